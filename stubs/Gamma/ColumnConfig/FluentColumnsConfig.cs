@@ -60,7 +60,7 @@ namespace Gamma.ColumnConfig
 					cell.TreeView = view;
 					column.PackStart((CellRenderer)cell, true);
 					column.SetCellDataFunc((CellRenderer)cell, new TreeCellDataFunc((col, renderer, model, iter) => {
-						var node = (TNode)model.GetValue(iter, 0);
+						var node = (TNode)view.NodeAt(iter);
 						foreach(var setter in rowSetters)
 							setter(renderer, node);
 						((INodeCellRenderer)renderer).RenderNode(node);

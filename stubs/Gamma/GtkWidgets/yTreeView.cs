@@ -15,7 +15,8 @@ namespace Gamma.GtkWidgets
 	{
 		public BindingController<yTreeView> Binding { get; }
 		internal readonly Dictionary<TreeViewColumn, Func<object, string>> ToolTips = new Dictionary<TreeViewColumn, Func<object, string>>();
-		readonly ListStore store = new ListStore(typeof(object));
+		readonly ListStore store = new ListStore(typeof(int));
+		readonly List<object> nodes = new List<object>();
 		readonly List<INotifyPropertyChanged> watchedItems = new List<INotifyPropertyChanged>();
 		IColumnsConfig columnsConfig;
 		object itemsDataSource;
@@ -73,8 +74,10 @@ namespace Gamma.GtkWidgets
 		internal object NodeAt(string path)
 		{
 			store.GetIter(out var iter, new TreePath(path));
-			return store.GetValue(iter, 0);
+			return NodeAt(iter);
 		}
+
+		internal object NodeAt(TreeIter iter) => nodes[(int)store.GetValue(iter, 0)];
 
 		void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => Refill();
 
@@ -86,10 +89,12 @@ namespace Gamma.GtkWidgets
 				item.PropertyChanged -= OnItemChanged;
 			watchedItems.Clear();
 			store.Clear();
+			nodes.Clear();
 			if(!(itemsDataSource is IEnumerable items))
 				return;
 			foreach(var item in items) {
-				store.AppendValues(item);
+				store.AppendValues(nodes.Count);
+				nodes.Add(item);
 				if(item is INotifyPropertyChanged notify) {
 					notify.PropertyChanged += OnItemChanged;
 					watchedItems.Add(notify);

@@ -16,10 +16,10 @@ namespace Gamma.GtkWidgets.Cells
 	public class NodeCellRendererText<TNode> : CellRendererText, INodeCellRenderer
 	{
 		public yTreeView TreeView { get; set; }
-		public Func<TNode, string> TextFunc;
-		public Action<TNode, string> EditedSetter;
-		public bool SearchHighlight;
-		public readonly List<Action<CellRendererText, TNode>> Setters = new List<Action<CellRendererText, TNode>>();
+		internal Func<TNode, string> TextFunc;
+		internal Action<TNode, string> EditedSetter;
+		internal bool SearchHighlight;
+		internal readonly List<Action<CellRendererText, TNode>> Setters = new List<Action<CellRendererText, TNode>>();
 
 		public void RenderNode(object node)
 		{
@@ -59,8 +59,8 @@ namespace Gamma.GtkWidgets.Cells
 	public class NodeCellRendererToggle<TNode> : CellRendererToggle, INodeCellRenderer
 	{
 		public yTreeView TreeView { get; set; }
-		public Func<TNode, bool> ActiveFunc;
-		public Action<TNode, bool> ToggledSetter;
+		internal Func<TNode, bool> ActiveFunc;
+		internal Action<TNode, bool> ToggledSetter;
 
 		public void RenderNode(object node)
 		{
