@@ -23,6 +23,7 @@ namespace ClientManager.HMap
 			Map(x => x.Count).Column("count");
 			Map(x => x.Status).Column("status");
 			Map(x => x.Comments).Column("comments");
+			Map(x => x.FixedInVersion).Column("fixed_in_version");
 			// Inverse means the message side writes bug_reports_id, so each message's RootReport
 			// must be set or the key stays empty. AllDeleteOrphan deletes a message removed from
 			// the list.

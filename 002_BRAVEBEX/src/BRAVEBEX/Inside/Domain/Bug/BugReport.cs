@@ -112,6 +112,14 @@ namespace BRAVEBEX.Inside.Domain.Bug
 			set => SetField(ref comments, value, () => Comments);
 		}
 
+		string fixedInVersion;
+
+		[Display(Name = "Исправлено в версии")]
+		public virtual string FixedInVersion {
+			get => fixedInVersion;
+			set => SetField(ref fixedInVersion, value, () => FixedInVersion);
+		}
+
 		IList<BugReportMessage> messages;
 
 		/// <summary>
