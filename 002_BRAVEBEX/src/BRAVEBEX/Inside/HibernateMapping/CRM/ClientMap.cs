@@ -13,7 +13,7 @@ namespace BRAVEBEX.Inside.HibernateMapping.CRM
 			Map(x => x.City).Column("city");
 			Map(x => x.Email).Column("email");
 			Map(x => x.EmailNotification).Column("email_notification");
-			Map(x => x.Comments).Column("comments");
+			Map(x => x.Comments).Column("comments").CustomSqlType("text");
 			HasMany(x => x.SerialNumbers).KeyColumn("client_id").Inverse();
 		}
 	}

@@ -14,7 +14,7 @@ namespace BRAVEBEX.Inside.HibernateMapping.CRM
 			Map(x => x.Instance).Column("instance");
 			Map(x => x.ActiveUntil).Column("active_until");
 			Map(x => x.Recall).Column("recall");
-			Map(x => x.Comment).Column("comment");
+			Map(x => x.Comment).Column("comment").CustomSqlType("text");
 			Map(x => x.IsNotify).Column("notify");
 			Map(x => x.NotifyByDays).Column("notify_by_days");
 		}

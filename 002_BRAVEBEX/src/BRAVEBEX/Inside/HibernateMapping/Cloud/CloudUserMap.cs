@@ -15,7 +15,7 @@ namespace BRAVEBEX.Inside.HibernateMapping.Cloud
 			Map(x => x.Post).Column("post");
 			Map(x => x.Phone).Column("phone");
 			Map(x => x.Email).Column("email");
-			Map(x => x.Comment).Column("comment");
+			Map(x => x.Comment).Column("comment").CustomSqlType("text");
 			Map(x => x.IsAccountAdmin).Column("is_account_admin");
 			Map(x => x.MultiIp).Column("multi_ip");
 			Map(x => x.LastLogin).Column("last_login");

@@ -13,7 +13,7 @@ namespace BRAVEBEX.Inside.HibernateMapping.Cloud
 			Map(x => x.BaseTitle).Column("base_title");
 			Map(x => x.RealName).Column("real_name");
 			Map(x => x.BaseGuid).Column("base_guid");
-			Map(x => x.Comments).Column("comments");
+			Map(x => x.Comments).Column("comments").CustomSqlType("text");
 			Map(x => x.EnableWearLk).Column("enable_wear_lk");
 			Map(x => x.EnableSizeEditing).Column("enable_size_editing");
 			Map(x => x.EnableClaimsLk).Column("enable_claims_lk");

@@ -12,7 +12,7 @@ namespace BRAVEBEX.Inside.HibernateMapping.Cloud
 			Map(x => x.ServerAddress).Column("server_address");
 			Map(x => x.ServiceUser).Column("service_user");
 			Map(x => x.ServicePassword).Column("service_password");
-			Map(x => x.Comment).Column("comment");
+			Map(x => x.Comment).Column("comment").CustomSqlType("text");
 		}
 	}
 }

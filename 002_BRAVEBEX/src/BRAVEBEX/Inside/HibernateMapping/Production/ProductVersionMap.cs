@@ -17,7 +17,7 @@ namespace BRAVEBEX.Inside.HibernateMapping.Production
 			Map(x => x.Channel).Column("channel").CustomType<int>();
 			Map(x => x.Modification).Column("modification");
 			Map(x => x.ReleaseDate).Column("release_date");
-			Map(x => x.Comment).Column("comment");
+			Map(x => x.Comment).Column("comment").CustomSqlType("text");
 			Map(x => x.Disabled).Column("disabled");
 		}
 	}
