@@ -15,6 +15,13 @@ namespace QS.ViewModels
 
 namespace QS.ViewModels.Dialog
 {
+	/// <summary>A dialog whose unsaved changes are offered for saving when its page closes.</summary>
+	public interface IAskSaveOnCloseViewModel
+	{
+		bool HasChanges { get; }
+		bool Save();
+	}
+
 	public abstract class DialogViewModelBase : ViewModelBase
 	{
 		public INavigationManager NavigationManager { get; }
@@ -42,7 +49,7 @@ namespace QS.ViewModels.Dialog
 		}
 	}
 
-	public abstract class EntityDialogViewModelBase<TEntity> : DialogViewModelBase, IDisposable
+	public abstract class EntityDialogViewModelBase<TEntity> : DialogViewModelBase, IAskSaveOnCloseViewModel, IDisposable
 		where TEntity : class, IDomainObject, new()
 	{
 		readonly IValidator validator;
@@ -51,6 +58,7 @@ namespace QS.ViewModels.Dialog
 		public IUnitOfWork UoW => UoWGeneric;
 		public TEntity Entity => UoWGeneric.Root;
 		public List<ValidationRequest> Validations { get; } = new List<ValidationRequest>();
+		public virtual bool HasChanges => UoW.HasChanges;
 
 		protected EntityDialogViewModelBase(IEntityUoWBuilder uowBuilder, IUnitOfWorkFactory unitOfWorkFactory, INavigationManager navigation, IValidator validator = null, UnitOfWorkProvider unitOfWorkProvider = null)
 			: base(navigation)
