@@ -1,6 +1,7 @@
 // Stand-in for the QS framework's list combo box with special items (no registry serves it).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Gtk;
 using QS.DomainModel.Entity;
@@ -15,7 +16,8 @@ namespace QS.Widgets.GtkUI
 
 	public class SpecialListComboBox : ComboBox, INotifyPropertyChanged
 	{
-		readonly ListStore store = new ListStore(typeof(object), typeof(string));
+		readonly ListStore store = new ListStore(typeof(string));
+		readonly List<object> rows = new List<object>();
 		bool filling;
 
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -25,7 +27,7 @@ namespace QS.Widgets.GtkUI
 			Model = store;
 			var cell = new CellRendererText();
 			PackStart(cell, true);
-			AddAttribute(cell, "text", 1);
+			AddAttribute(cell, "text", 0);
 		}
 
 		public bool AddIfNotExist { get; set; }
@@ -56,9 +58,9 @@ namespace QS.Widgets.GtkUI
 
 		public object SelectedItem {
 			get {
-				if(!GetActiveIter(out var iter))
+				if(Active < 0 || Active >= rows.Count)
 					return null;
-				var item = store.GetValue(iter, 0);
+				var item = rows[Active];
 				if(item is SpecialComboState state)
 					return state == SpecialComboState.Not && !SelectedItemStrictTyped ? item : null;
 				return item;
@@ -75,13 +77,14 @@ namespace QS.Widgets.GtkUI
 			var selected = SelectedItem;
 			filling = true;
 			store.Clear();
+			rows.Clear();
 			if(ShowSpecialStateAll)
-				store.AppendValues(SpecialComboState.All, "Все");
+				Append(SpecialComboState.All, "Все");
 			if(ShowSpecialStateNot)
-				store.AppendValues(SpecialComboState.Not, "Нет");
+				Append(SpecialComboState.Not, "Нет");
 			if(itemsList != null)
 				foreach(var item in itemsList)
-					store.AppendValues(item, DomainHelper.GetTitle(item));
+					Append(item, DomainHelper.GetTitle(item));
 			var wanted = selected;
 			if(wanted == null && DefaultFirst && itemsList != null)
 				foreach(var item in itemsList) {
@@ -100,17 +103,17 @@ namespace QS.Widgets.GtkUI
 				Active = -1;
 				return;
 			}
-			var found = false;
-			store.Foreach((model, path, iter) => {
-				if(!DomainHelper.EqualDomainObjects(model.GetValue(iter, 0), item))
-					return false;
-				SetActiveIter(iter);
-				return found = true;
-			});
-			if(!found && AddIfNotExist && !(item is SpecialComboState))
-				SetActiveIter(store.AppendValues(item, DomainHelper.GetTitle(item)));
-			else if(!found)
-				Active = ShowSpecialStateAll ? 0 : -1;
+			var index = rows.FindIndex(row => DomainHelper.EqualDomainObjects(row, item));
+			if(index < 0 && AddIfNotExist && !(item is SpecialComboState))
+				index = Append(item, DomainHelper.GetTitle(item));
+			Active = index >= 0 ? index : ShowSpecialStateAll ? 0 : -1;
+		}
+
+		int Append(object item, string title)
+		{
+			rows.Add(item);
+			store.AppendValues(title);
+			return rows.Count - 1;
 		}
 
 		protected override void OnChanged()
