@@ -1,6 +1,7 @@
 // Stand-in for the QS framework's entity entry widget (no registry serves it).
 using System.Collections.Generic;
 using System.ComponentModel;
+using Gamma.Binding;
 using QS.ViewModels.Control.EEVM;
 
 namespace QS.Views.Control
@@ -16,8 +17,11 @@ namespace QS.Views.Control
 		IList<object> completionEntities = new List<object>();
 		bool updatingText;
 
+		public BindingController<EntityEntry> Binding { get; }
+
 		public EntityEntry() : base(false, 0)
 		{
+			Binding = new BindingController<EntityEntry>(this);
 			entry.Changed += Entry_Changed;
 			entry.FocusOutEvent += (o, args) => UpdateFromViewModel();
 			var completion = new Gtk.EntryCompletion { Model = completionStore, TextColumn = 0, MinimumKeyLength = 2 };
