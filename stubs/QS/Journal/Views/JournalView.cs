@@ -16,7 +16,7 @@ namespace QS.Journal.Views
 	{
 		readonly IJournalViewModel viewModel;
 		readonly yTreeView tree = new yTreeView();
-		readonly Gtk.Button buttonSelect = new Gtk.Button("Выбрать") { Image = new Gtk.Image(Gtk.Stock.Apply, Gtk.IconSize.Button) };
+		readonly Gtk.Button buttonSelect = new Gtk.Button("Выбрать") { Image = new Gtk.Image(Gtk.Stock.Apply, Gtk.IconSize.Button), NoShowAll = true };
 		readonly List<(Gtk.Button Button, JournalAction Action)> actionButtons = new List<(Gtk.Button, JournalAction)>();
 
 		public JournalView(IJournalViewModel viewModel, IGtkViewResolver viewResolver) : base(false, 6)
