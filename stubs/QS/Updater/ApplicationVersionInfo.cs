@@ -1,0 +1,31 @@
+// Stand-in for the QS framework's application information (no registry serves it).
+using System;
+using System.Reflection;
+
+namespace QS.Updater
+{
+	public interface IApplicationInfo
+	{
+		/// <summary>The product's internal name, as in the products table.</summary>
+		string ProductName { get; }
+		string ProductTitle { get; }
+		Version Version { get; }
+	}
+
+	/// <summary>Reads the entry assembly: AssemblyProduct is the internal name, AssemblyTitle the title; both fall back to the assembly name.</summary>
+	public class ApplicationVersionInfo : IApplicationInfo
+	{
+		public ApplicationVersionInfo()
+		{
+			var assembly = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
+			var name = assembly.GetName();
+			ProductName = assembly.GetCustomAttribute<AssemblyProductAttribute>()?.Product ?? name.Name;
+			ProductTitle = assembly.GetCustomAttribute<AssemblyTitleAttribute>()?.Title ?? name.Name;
+			Version = name.Version;
+		}
+
+		public string ProductName { get; }
+		public string ProductTitle { get; }
+		public Version Version { get; }
+	}
+}
