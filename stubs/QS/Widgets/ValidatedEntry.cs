@@ -2,6 +2,7 @@
 using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Gamma.Binding;
 using Gtk;
 
 namespace QS.Widgets
@@ -17,6 +18,12 @@ namespace QS.Widgets
 		static readonly Regex emailRegex = new Regex(@"^[^@\s,;]+@[^@\s,;]+\.[^@\s,;]+$");
 
 		public event PropertyChangedEventHandler PropertyChanged;
+		public BindingController<ValidatedEntry> Binding { get; }
+
+		public ValidatedEntry()
+		{
+			Binding = new BindingController<ValidatedEntry>(this);
+		}
 
 		ValidationType validationMode;
 		public ValidationType ValidationMode {

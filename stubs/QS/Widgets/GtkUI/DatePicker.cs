@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Text.RegularExpressions;
+using Gamma.Binding;
 using Gtk;
 
 namespace QS.Widgets.GtkUI
@@ -16,9 +17,11 @@ namespace QS.Widgets.GtkUI
 		int lastLength;
 
 		public event PropertyChangedEventHandler PropertyChanged;
+		public BindingController<DatePicker> Binding { get; }
 
 		public DatePicker()
 		{
+			Binding = new BindingController<DatePicker>(this);
 			PackStart(entry, true, true, 0);
 			PackStart(buttonCalendar, false, false, 0);
 			PackStart(buttonClear, false, false, 0);

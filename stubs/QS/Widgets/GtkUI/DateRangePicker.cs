@@ -1,6 +1,7 @@
 // Stand-in for the QS framework's date range picker widget (no registry serves it).
 using System;
 using System.ComponentModel;
+using Gamma.Binding;
 using Gtk;
 
 namespace QS.Widgets.GtkUI
@@ -11,9 +12,11 @@ namespace QS.Widgets.GtkUI
 		readonly DatePicker end = new DatePicker { AutoSeparation = true };
 
 		public event PropertyChangedEventHandler PropertyChanged;
+		public BindingController<DateRangePicker> Binding { get; }
 
 		public DateRangePicker()
 		{
+			Binding = new BindingController<DateRangePicker>(this);
 			Spacing = 3;
 			PackStart(new Label("с"), false, false, 0);
 			PackStart(start, true, true, 0);

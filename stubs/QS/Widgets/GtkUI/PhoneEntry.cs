@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
+using Gamma.Binding;
 using Gtk;
 using QS.Utilities.Numeric;
 
@@ -20,6 +21,12 @@ namespace QS.Widgets.GtkUI
 		bool formatting;
 
 		public event PropertyChangedEventHandler PropertyChanged;
+		public BindingController<PhoneEntry> Binding { get; }
+
+		public PhoneEntry()
+		{
+			Binding = new BindingController<PhoneEntry>(this);
+		}
 
 		public PhoneFormat PhoneFormat { get; set; }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using Gamma.Binding;
 using Gtk;
 using QS.DomainModel.Entity;
 
@@ -21,9 +22,11 @@ namespace QS.Widgets.GtkUI
 		bool filling;
 
 		public event PropertyChangedEventHandler PropertyChanged;
+		public BindingController<SpecialListComboBox> Binding { get; }
 
 		public SpecialListComboBox()
 		{
+			Binding = new BindingController<SpecialListComboBox>(this);
 			Model = store;
 			var cell = new CellRendererText();
 			PackStart(cell, true);
