@@ -30,6 +30,7 @@ namespace QS.Widgets.GtkUI
 			buttonCalendar.Clicked += OnCalendarClicked;
 			buttonClear.Clicked += (sender, e) => DateOrNull = null;
 			ShowAll();
+			buttonCalendar.NoShowAll = buttonClear.NoShowAll = true;
 		}
 
 		DateTime? dateOrNull;
