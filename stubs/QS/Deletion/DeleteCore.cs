@@ -86,7 +86,7 @@ namespace QS.Deletion
 		{
 			var item = new Item {
 				Operation = new DeleteOperation { Entity = entity, Title = DomainHelper.GetTitle(entity), Kind = kind },
-				Type = NHibernateUtil.GetClass(entity),
+				Type = session.SessionFactory.GetClassMetadata(session.GetEntityName(entity)).MappedClass,
 				Id = session.GetIdentifier(entity),
 				Depth = depth
 			};

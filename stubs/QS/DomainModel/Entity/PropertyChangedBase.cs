@@ -11,7 +11,7 @@ namespace QS.DomainModel.Entity
 {
 	public class PropertyChangedBase : INotifyPropertyChanged
 	{
-		public event PropertyChangedEventHandler PropertyChanged;
+		public virtual event PropertyChangedEventHandler PropertyChanged;
 
 		protected bool SetField<T>(ref T field, T value, Expression<Func<T>> selectorExpression)
 		{
