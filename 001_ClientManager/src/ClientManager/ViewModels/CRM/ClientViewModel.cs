@@ -1,5 +1,4 @@
 using QS.DomainModel.UoW;
-using QS.HistoryLog;
 using BRAVEBEX.Inside.Domain.CRM;
 using BRAVEBEX.Inside.Domain.Production;
 using QS.Navigation;
@@ -9,7 +8,7 @@ using QS.Validation;
 using QS.ViewModels.Control.EEVM;
 using QS.ViewModels.Dialog;
 
-namespace ClientManager.ViewModels.CRM
+namespace Insider.ViewModels.CRM
 {
 	/// <summary>
 	/// Edit dialog for a client; all loading, validation and saving come from the entity dialog

@@ -7,7 +7,6 @@ using Autofac.Core;
 using ClientManager.ViewModels.Production;
 using ClientManager.Tools.Serial;
 using ClientManager.Journal.ViewModels.CRM;
-using QSOrmProject;
 using QSProjectsLib;
 using QS.Navigation;
 using QS.DomainModel.Entity;
@@ -16,6 +15,7 @@ using BRAVEBEX.Project.Domain;
 using QS.Serial.Encoding;
 using QS.Utilities;
 using QS.Validation;
+using QS.Bindings;
 using QS.ViewModels.Control.EEVM;
 using QS.ViewModels.Dialog;
 using BRAVEBEX.Project.Services;
@@ -25,7 +25,7 @@ using BRAVEBEX.Inside.Domain.Production;
 using Workwear.Tools.Features;
 using ClientManager.Journal.ViewModels.Production;
 
-namespace ClientManager.ViewModels.CRM
+namespace Insider.ViewModels.CRM
 {
 	/// <summary>
 	/// Dialog for a serial number record: decodes the stored number for display and keeps both
@@ -59,6 +59,11 @@ namespace ClientManager.ViewModels.CRM
 			OpenDecoder = openDecoder ?? throw new ArgumentNullException(nameof(openDecoder));
 			this.serialV2Generator = serialV2Generator ?? throw new ArgumentNullException(nameof(serialV2Generator));
 			this.serialV3Generator = serialV3Generator ?? throw new ArgumentNullException(nameof(serialV3Generator));
+			ReplaceSerialCommand = new DelegateCommand(ReplaceSerial, () => SensitiveReplaceSerial);
+			PropertyChanged += (sender, e) => {
+				if(e.PropertyName == nameof(IsGood))
+					ReplaceSerialCommand.RaiseCanExecuteChanged();
+			};
 
 			var entryBuilder = new CommonEEVMBuilderFactory<SerialNumber>(this, Entity, UoW, navigation){
 				AutofacScope = AutofacScope
@@ -104,6 +109,8 @@ namespace ClientManager.ViewModels.CRM
 			}
 		}
 
+		public DelegateCommand ReplaceSerialCommand { get; }
+
 		public bool SensitiveReplaceSerial {
 			get {
 				return IsGood;
@@ -137,6 +144,7 @@ namespace ClientManager.ViewModels.CRM
 		/// dependants are raised too.
 		/// </summary>
 		[PropertyChangedAlso(nameof(VisibleEmployees))]
+		[PropertyChangedAlso(nameof(VisiblePaidFeatures))]
 		[PropertyChangedAlso(nameof(Number))]
 		[PropertyChangedAlso(nameof(IsGood))]
 		public int CodeVersion {
@@ -145,6 +153,16 @@ namespace ClientManager.ViewModels.CRM
 		}
 
 		public IList<ProductEdition> Editions => Product?.Editions;
+
+		public bool IsNotify {
+			get => Entity.IsNotify;
+			set => Entity.IsNotify = value;
+		}
+
+		public int NotifyByDays {
+			get => Entity.NotifyByDays;
+			set => Entity.NotifyByDays = value;
+		}
 
 		public bool VisibleEmployees => CodeVersion == 3;
 		public bool VisiblePaidFeatures => CodeVersion == 3;
@@ -265,7 +283,10 @@ namespace ClientManager.ViewModels.CRM
 			if(e.PropertyName == "Number")
 			{
 				PrivateDecoder.Number = OpenDecoder.Number = Entity.Number;
+				OnPropertyChanged(nameof(SensitiveCreateNumber));
 			}
+			if(e.PropertyName == nameof(Entity.IsNotify) || e.PropertyName == nameof(Entity.NotifyByDays))
+				OnPropertyChanged(e.PropertyName);
 			if(e.PropertyName == "Client"){
 				// A changed client also changes the instance, because instances are numbered per
 				// client.
@@ -336,7 +357,7 @@ namespace ClientManager.ViewModels.CRM
 			var decrypt = new PrivateSNDecoder();
 			decrypt.Number = number.Number;
 			Product = UoW.GetById<Product>(decrypt.ProductId);
-			ProductEdition = UoW.GetById<ProductEdition>(decrypt.EditionId);
+			ProductEdition = Product?.Editions.FirstOrDefault(x => x.CodeNumber == decrypt.EditionId);
 			Users = decrypt.Users;
 			Employees = decrypt.Employees;
 			// The zero flag is skipped, because ANDing with 0 is never nonzero and it would add

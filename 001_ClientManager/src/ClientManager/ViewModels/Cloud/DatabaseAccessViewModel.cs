@@ -7,6 +7,7 @@ using QS.Navigation;
 using QS.Extensions.Observable.Collections.List;
 using BRAVEBEX.Project.Journal;
 using QS.DomainModel.Entity;
+using Insider.ViewModels.Cloud;
 
 namespace ClientManager.ViewModels.Cloud
 {

@@ -1,6 +1,8 @@
 using System;
 using QS.ViewModels;
 using BRAVEBEX.Inside.Domain.Cloud;
+using QS.DomainModel.Entity;
+using Insider.ViewModels.Cloud;
 
 namespace ClientManager.ViewModels.Cloud
 {

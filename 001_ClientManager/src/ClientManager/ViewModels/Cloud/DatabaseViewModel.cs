@@ -17,8 +17,9 @@ using System.Linq;
 using Autofac.Core;
 using BRAVEBEX.Cloud.Repositories;
 using QS.Validation;
+using ClientManager.ViewModels.Cloud;
 
-namespace ClientManager.ViewModels.Cloud
+namespace Insider.ViewModels.Cloud
 {
 	/// <summary>
 	/// Edit dialog for a customer database, with child view models for user access and API tokens

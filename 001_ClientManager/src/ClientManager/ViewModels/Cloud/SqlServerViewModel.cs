@@ -5,7 +5,7 @@ using BRAVEBEX.Project.Domain;
 using QS.Validation;
 using QS.ViewModels.Dialog;
 
-namespace ClientManager.ViewModels.Cloud
+namespace Insider.ViewModels.Cloud
 {
 	/// <summary>
 	/// Edit dialog for a database server; all loading, validation and saving come from the entity
