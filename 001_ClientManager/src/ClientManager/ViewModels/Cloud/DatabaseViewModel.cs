@@ -17,6 +17,7 @@ using System.Linq;
 using Autofac.Core;
 using BRAVEBEX.Cloud.Repositories;
 using QS.Validation;
+using QS.Bindings;
 using ClientManager.ViewModels.Cloud;
 
 namespace Insider.ViewModels.Cloud
@@ -50,6 +51,8 @@ namespace Insider.ViewModels.Cloud
 			// resolved after the base constructor has set Entity and UoW.
 			DatabaseAccessViewModel = autofacScope.Resolve<DatabaseAccessViewModel>(new TypedParameter(typeof(DatabaseViewModel), this));
 			DatabaseTokensViewModel = autofacScope.Resolve<DatabaseTokensViewModel>(new TypedParameter(typeof(DatabaseViewModel), this));
+			DatabaseParametersViewModel = new DatabaseParametersViewModel(Entity);
+			GetGuidFromBaseCommand = new DelegateCommand(GetGuidFromBase);
 
 			AccountEntryViewModel = entryBuilder
 				.ForProperty(x => x.Account)
@@ -94,9 +97,12 @@ namespace Insider.ViewModels.Cloud
 			{
 				OnPropertyChanged(nameof(SensitiveWearLFunc));
 				OnPropertyChanged(nameof(SensitiveStockAvailability));
+				OnPropertyChanged(nameof(SensitivePersonalDataFunc));
 			}
-			if(e.PropertyName == nameof(Entity.EnablePostomats))
+			if(e.PropertyName == nameof(Entity.EnablePostomats)) {
 				OnPropertyChanged(nameof(SensitivePostamatFunc));
+				OnPropertyChanged(nameof(SensitivePersonalDataFunc));
+			}
 			if(e.PropertyName == nameof(Entity.EnableSizeEditing))
 				OnPropertyChanged(nameof(SensitiveSizeEditingFunc));
 			if(e.PropertyName == nameof(Entity.EnableStockAvailability))
@@ -116,6 +122,8 @@ namespace Insider.ViewModels.Cloud
 		public bool SensitivePostamatFunc => Entity.EnablePostomats;
 
 		public bool SensitiveSizeEditingFunc => Entity.EnableSizeEditing;
+
+		public bool SensitivePersonalDataFunc => Entity.EnableWearLk || Entity.EnablePostomats;
 		#endregion
 
 		/// <summary>
@@ -140,6 +148,8 @@ namespace Insider.ViewModels.Cloud
 
 		public DatabaseAccessViewModel DatabaseAccessViewModel { get; private set; }
 		public DatabaseTokensViewModel DatabaseTokensViewModel { get; private set; }
+		public DatabaseParametersViewModel DatabaseParametersViewModel { get; }
+		public DelegateCommand GetGuidFromBaseCommand { get; }
 
 		/// <summary>
 		/// The save result is returned whether or not the admin sync succeeds; the sync runs even
