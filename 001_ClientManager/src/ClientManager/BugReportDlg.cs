@@ -56,8 +56,8 @@ namespace ClientManager
 			radiobuttonMain.Active = true;
 			labelNumber.Binding.AddBinding(Entity, e => e.Id, w => w.LabelProp, new IdToStringConverter()).InitializeFromSource();
 			ylabelCreated.Binding.AddFuncBinding(Entity, b => b.Created.ToString("d"), l => l.Text).InitializeFromSource();
-			// Shows the Created date, then Count in parentheses, for example "<date> (5)".
-			ylabelLastUpdate.Binding.AddFuncBinding(Entity, b => String.Format("{0:d} ({1})", b.Created, b.Count), l => l.Text).InitializeFromSource();
+			// Shows the LastUpdate date, then Count in parentheses, for example "<date> (5)".
+			ylabelLastUpdate.Binding.AddFuncBinding(Entity, b => String.Format("{0:d} ({1})", b.LastUpdate, b.Count), l => l.Text).InitializeFromSource();
 			// Joins product name, edition and version as "Name Edition vVersion". Product is
 			// dereferenced, so it must be loaded.
 			ylabelProduct.Binding.AddFuncBinding(Entity, b => String.Format("{0} {1} v{2}", b.Product.Name, b.Edition, b.VersionString), l => l.Text).InitializeFromSource();
