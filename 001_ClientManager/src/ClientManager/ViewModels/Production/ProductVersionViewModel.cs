@@ -40,6 +40,8 @@ namespace ClientManager.ViewModels.Production
 			versionText = Entity.TextVersion;//это требуется, т.к. иначе путь инициализации свойства - через Entity.Product.
 			//Это даёт ошибку в случае, когда Product == null, что обычно случается, когда Version добавляется через 
 			//список продуктов. Потому, сразу присваиваем значение с обходом Entity.
+			// The stored parts always form a valid version, so the text starts as correct.
+			versionIsCorrect = true;
 		}
 
 		public void CopyProductVersionFrom(int versionId)

@@ -1,0 +1,95 @@
+using BRAVEBEX.Inside.Domain.Production;
+using ClientManager.ViewModels.Production;
+using Gamma.GtkWidgets;
+using Gamma.Widgets;
+using Gtk;
+using Mono.Unix;
+using QS.Views.Control;
+using QS.Views.Dialog;
+using QS.Widgets.GtkUI;
+
+namespace ClientManager.Views.Production
+{
+	/// <summary>
+	/// Edits one ProductVersion; the version is typed as text and shown red while it is not a
+	/// version.
+	/// </summary>
+	public class ProductVersionView : EntityDialogViewBase<ProductVersionViewModel, ProductVersion>
+	{
+		private VBox vbox1;
+		private HBox hbox1;
+		private Button buttonSave;
+		private Button buttonCancel;
+		private Table table1;
+		private EntityEntry entityProduct;
+		private yEntry yentryVersion;
+		private yEnumComboBox comboChannel;
+		private yEntry yentryModification;
+		private DatePicker dateRelease;
+		private yTextView ytextComment;
+		private yCheckButton ycheckDisabled;
+
+		public ProductVersionView(ProductVersionViewModel viewModel) : base(viewModel)
+		{
+			Build();
+			ConfigureDlg();
+			CommonButtonSubscription();
+		}
+
+		private void ConfigureDlg()
+		{
+			entityProduct.ViewModel = ViewModel.ProductVersionEntryViewModel;
+			yentryVersion.Binding
+				.AddBinding(ViewModel, v => v.VersionText, w => w.Text)
+				.AddFuncBinding(ViewModel, v => v.VersionIsCorrect ? null : "red", w => w.TextColor)
+				.InitializeFromSource();
+			comboChannel.ItemsEnum = typeof(UpdateChannel);
+			comboChannel.Binding.AddBinding(Entity, e => e.Channel, w => w.SelectedItem).InitializeFromSource();
+			yentryModification.Binding.AddBinding(Entity, e => e.Modification, w => w.Text).InitializeFromSource();
+			dateRelease.Binding.AddBinding(Entity, e => e.ReleaseDate, w => w.Date).InitializeFromSource();
+			ytextComment.Binding.AddBinding(Entity, e => e.Comment, w => w.Buffer.Text).InitializeFromSource();
+			ycheckDisabled.Binding.AddBinding(Entity, e => e.Disabled, w => w.Active).InitializeFromSource();
+		}
+
+		protected virtual void Build()
+		{
+			Stetic.Gui.Initialize(this);
+			Stetic.BinContainer.Attach(this);
+			Name = "ClientManager.Views.Production.ProductVersionView";
+			vbox1 = new VBox { Name = "vbox1", Spacing = 6 };
+			hbox1 = new HBox { Name = "hbox1", Spacing = 6 };
+			buttonSave = new Button { CanFocus = true, Name = "buttonSave", UseUnderline = true, Label = Catalog.GetString("Сохранить") };
+			buttonSave.Image = new Image(Stetic.IconLoader.LoadIcon(this, "gtk-floppy", IconSize.Menu));
+			hbox1.PackStart(buttonSave, false, false, 0);
+			buttonCancel = new Button { CanFocus = true, Name = "buttonCancel", UseUnderline = true, Label = Catalog.GetString("Отмена") };
+			buttonCancel.Image = new Image(Stetic.IconLoader.LoadIcon(this, "gtk-revert-to-saved", IconSize.Menu));
+			hbox1.PackStart(buttonCancel, false, false, 0);
+			vbox1.PackStart(hbox1, false, false, 0);
+
+			table1 = new Table(7, 2, false) { Name = "table1", RowSpacing = 6, ColumnSpacing = 6, BorderWidth = 3 };
+			AddRow(0, "Продукт:", entityProduct = new EntityEntry { Name = "entityProduct" });
+			AddRow(1, "Версия:", yentryVersion = new yEntry { Name = "yentryVersion", CanFocus = true });
+			AddRow(2, "Канал:", comboChannel = new yEnumComboBox { Name = "comboChannel" });
+			AddRow(3, "Модификация:", yentryModification = new yEntry { Name = "yentryModification", CanFocus = true });
+			AddRow(4, "Дата выпуска:", dateRelease = new DatePicker { Name = "dateRelease" });
+			table1.Attach(new Label(Catalog.GetString("Комментарий:")) { Xalign = 1F, Yalign = 0F }, 0, 1, 5, 6, AttachOptions.Fill, AttachOptions.Fill, 0, 0);
+			var scrolledComment = new ScrolledWindow { Name = "scrolledComment", ShadowType = ShadowType.In };
+			ytextComment = new yTextView { Name = "ytextComment", CanFocus = true, WrapMode = WrapMode.WordChar };
+			scrolledComment.Add(ytextComment);
+			table1.Attach(scrolledComment, 1, 2, 5, 6);
+			ycheckDisabled = new yCheckButton { Name = "ycheckDisabled", CanFocus = true, Label = Catalog.GetString("Отключена"), DrawIndicator = true };
+			table1.Attach(ycheckDisabled, 1, 2, 6, 7, AttachOptions.Fill, AttachOptions.Fill, 0, 0);
+			vbox1.PackStart(table1, true, true, 0);
+			Add(vbox1);
+			if(Child != null)
+				Child.ShowAll();
+			Hide();
+		}
+
+		private void AddRow(uint row, string caption, Widget widget)
+		{
+			table1.Attach(new Label(Catalog.GetString(caption)) { Xalign = 1F }, 0, 1, row, row + 1, AttachOptions.Fill, AttachOptions.Fill, 0, 0);
+			table1.Attach(widget, 1, 2, row, row + 1, AttachOptions.Expand | AttachOptions.Fill, AttachOptions.Fill, 0, 0);
+		}
+	}
+}
