@@ -9,10 +9,11 @@ namespace QS.Updater
 		/// <summary>The product's internal name, as in the products table.</summary>
 		string ProductName { get; }
 		string ProductTitle { get; }
+		string Description { get; }
 		Version Version { get; }
 	}
 
-	/// <summary>Reads the entry assembly: AssemblyProduct is the internal name, AssemblyTitle the title; both fall back to the assembly name.</summary>
+	/// <summary>Reads the entry assembly: AssemblyProduct is the internal name, AssemblyTitle the title (both fall back to the assembly name), AssemblyDescription the description.</summary>
 	public class ApplicationVersionInfo : IApplicationInfo
 	{
 		public ApplicationVersionInfo()
@@ -21,11 +22,13 @@ namespace QS.Updater
 			var name = assembly.GetName();
 			ProductName = assembly.GetCustomAttribute<AssemblyProductAttribute>()?.Product ?? name.Name;
 			ProductTitle = assembly.GetCustomAttribute<AssemblyTitleAttribute>()?.Title ?? name.Name;
+			Description = assembly.GetCustomAttribute<AssemblyDescriptionAttribute>()?.Description;
 			Version = name.Version;
 		}
 
 		public string ProductName { get; }
 		public string ProductTitle { get; }
+		public string Description { get; }
 		public Version Version { get; }
 	}
 }

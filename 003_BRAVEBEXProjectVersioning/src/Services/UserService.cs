@@ -1,0 +1,28 @@
+using System;
+using QS.DomainModel.UoW;
+using BRAVEBEX.Project.Domain;
+using BRAVEBEX.Project.Repositories;
+
+namespace BRAVEBEX.Project.Services
+{
+	/// <summary>The current user is the row of the users table whose login is the one the program signed in with.</summary>
+	public class UserService : IUserService
+	{
+		readonly IUnitOfWorkFactory unitOfWorkFactory;
+		readonly string login;
+
+		public UserService(IUnitOfWorkFactory unitOfWorkFactory, string login)
+		{
+			this.unitOfWorkFactory = unitOfWorkFactory;
+			this.login = login;
+		}
+
+		public UserBase GetCurrentUser()
+		{
+			using(var uow = unitOfWorkFactory.CreateWithoutRoot()) {
+				return UserRepository.GetUserByLogin(uow, login)
+					?? throw new InvalidOperationException($"В таблице пользователей нет пользователя с логином «{login}».");
+			}
+		}
+	}
+}
