@@ -87,6 +87,7 @@ public partial class MainWindow : Gtk.Window
 		DependencyInjection.AddGuiTrackedUoW(services);
 		CoreDependencyInjection.AddEntityChangeWatcher(services);
 		services.AddDatabaseSettings(connectionSettings);
+		ClientManager.DependencyInjection.AddStartupConfig(services, connectionSettings);
 		services.AddClassConfig(login, sessionId);
 		ClientManager.DependencyInjection.AddGtkClassConfig(services);
 		progress.CheckPoint("Конфигурация классов приложения");

@@ -14,6 +14,7 @@ using QS.Journal;
 using QS.Journal.Search;
 using QS.Journal.Views;
 using QS.Navigation;
+using BRAVEBEX.Project.DB;
 using BRAVEBEX.Project.Services;
 using BRAVEBEX.Project.Versioning;
 using BRAVEBEX.Project.Versioning.ViewModels;
@@ -40,6 +41,30 @@ namespace ClientManager
 		static Logger logger = NLog.LogManager.GetCurrentClassLogger();
 		public static ILifetimeScope AppDIContainer;
 		internal static IContainer startupContainer;
+
+		[STAThread]
+		public static void Main(string[] args)
+		{
+			Gtk.Application.Init();
+			var logConfig = new NLog.Config.LoggingConfiguration();
+			logConfig.AddRule(NLog.LogLevel.Debug, NLog.LogLevel.Fatal, new NLog.Targets.FileTarget("file") {
+				FileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ClientManager", "ClientManager.log"),
+				Layout = "${longdate}|${level}|${logger}|${message}${onexception:|${exception:format=tostring}}",
+			});
+			LogManager.Configuration = logConfig;
+			logger.Info("Запуск программы");
+
+			var builder = new ContainerBuilder();
+			AutofacStartupConfig(builder);
+			startupContainer = builder.Build();
+			var unhandledExceptionHandler = new UnhandledExceptionHandler(startupContainer);
+			var settings = new DatabaseConnectionSettings(startupContainer.Resolve<IChangeableConfiguration>());
+			BRAVEBEX.Inside.Configure.ConfigureDeletion();
+
+			MainWindow = new MainWindow();
+			MainWindow.StartApplication(unhandledExceptionHandler, settings, settings.UserName, Guid.NewGuid().ToString(), null);
+			Gtk.Application.Run();
+		}
 
 		private static void AutofacStartupConfig(ContainerBuilder builder)
 		{
