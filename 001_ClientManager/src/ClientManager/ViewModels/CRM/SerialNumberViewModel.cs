@@ -6,7 +6,7 @@ using Autofac;
 using Autofac.Core;
 using ClientManager.ViewModels.Production;
 using ClientManager.Tools.Serial;
-using ClientManager.Journal.ViewModels.CRM;
+using Insider.Journal.ViewModels.CRM;
 using QSOrmProject;
 using QSProjectsLib;
 using QS.Navigation;
@@ -23,7 +23,7 @@ using QS.Updater;
 using BRAVEBEX.Inside.Domain.CRM;
 using BRAVEBEX.Inside.Domain.Production;
 using Workwear.Tools.Features;
-using ClientManager.Journal.ViewModels.Production;
+using Insider.Journal.ViewModels.Production;
 
 namespace ClientManager.ViewModels.CRM
 {

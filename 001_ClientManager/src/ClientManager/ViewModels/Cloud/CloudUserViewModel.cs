@@ -6,7 +6,7 @@ using QS.DomainModel.UoW;
 using BRAVEBEX.Project.Domain;
 using BRAVEBEX.Cloud;
 using BRAVEBEX.Project.Journal;
-using ClientManager.Journal.ViewModels.Cloud;
+using Insider.Journal.ViewModels.Cloud;
 using System.Linq;
 using QS.Extensions.Observable.Collections.List;
 using QS.ViewModels.Dialog;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using ClientManager.Journal.ViewModels.Cloud;
+using Insider.Journal.ViewModels.Cloud;
 using QS.ViewModels;
 using BRAVEBEX.Inside.Domain.Cloud;
 using QS.Navigation;

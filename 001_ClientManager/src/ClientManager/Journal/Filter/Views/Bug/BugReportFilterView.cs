@@ -1,5 +1,5 @@
 using System;
-using ClientManager.Journal.Filter.ViewModels.Bug;
+using Insider.Journal.ViewModels.Bug;
 using BRAVEBEX.Inside.Domain.Bug;
 
 namespace ClientManager.Journal.Filter.Views.Bug

@@ -1,4 +1,4 @@
-using ClientManager.Journal.Filter.ViewModels.Cloud;
+using Insider.Journal.ViewModels.Cloud;
 
 namespace ClientManager.Journal.Filter.Views.Cloud
 {

@@ -1,4 +1,4 @@
-using ClientManager.Journal.Filter.ViewModels.Production;
+using Insider.Journal.ViewModels.Production;
 
 namespace ClientManager.Journal.Filter.Views.Production
 {
