@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BRAVEBEX.Inside.Domain.Bug;
 using BRAVEBEX.Inside.Domain.Production;
-using QS.Commands;
+using QS.Bindings;
 using QS.DomainModel.Entity;
 using QS.DomainModel.UoW;
 using QS.ViewModels;
