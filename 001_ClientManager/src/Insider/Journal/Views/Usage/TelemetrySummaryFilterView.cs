@@ -1,6 +1,5 @@
 using QS.Views;
 using Insider.Journal.ViewModels.Usage;
-using BRAVEBEX.Cloud.Client.ViewModels;
 using Gtk;
 using System.ComponentModel;
 
