@@ -1,5 +1,6 @@
 using QS.Views;
 using Insider.Journal.ViewModels.Usage;
+using BRAVEBEX.Cloud.Client.ViewModels;
 using Gtk;
 using System.ComponentModel;
 
