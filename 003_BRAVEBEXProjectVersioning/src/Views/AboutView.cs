@@ -6,8 +6,8 @@ namespace BRAVEBEX.Project.Views
 	{
 		public AboutView(AboutViewModel viewModel)
 		{
-			Title = "О программе";
 			ProgramName = viewModel.ProductTitle;
+			Title = "О программе";
 			Version = viewModel.Version;
 			Comments = viewModel.Description;
 		}
