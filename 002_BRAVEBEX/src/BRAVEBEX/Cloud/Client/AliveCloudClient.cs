@@ -27,8 +27,10 @@ namespace BRAVEBEX.Cloud.Client
 
 		public void KeepAlive()
 		{
-			if(loop == null)
-				loop = Task.Run(Loop);
+			if(loop != null)
+				return;
+			logger.Info($"Облачная сессия {sessionId} пользователя {login}");
+			loop = Task.Run(Loop);
 		}
 
 		async Task Loop()
