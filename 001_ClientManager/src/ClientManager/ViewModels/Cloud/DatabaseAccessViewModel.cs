@@ -1,12 +1,13 @@
 using System;
 using System.Linq;
-using ClientManager.Journal.ViewModels.Cloud;
+using Insider.Journal.ViewModels.Cloud;
 using QS.ViewModels;
 using BRAVEBEX.Inside.Domain.Cloud;
 using QS.Navigation;
 using QS.Extensions.Observable.Collections.List;
 using BRAVEBEX.Project.Journal;
 using QS.DomainModel.Entity;
+using Insider.ViewModels.Cloud;
 
 namespace ClientManager.ViewModels.Cloud
 {

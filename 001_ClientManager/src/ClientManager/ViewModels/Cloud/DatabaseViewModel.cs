@@ -17,8 +17,10 @@ using System.Linq;
 using Autofac.Core;
 using BRAVEBEX.Cloud.Repositories;
 using QS.Validation;
+using QS.Bindings;
+using ClientManager.ViewModels.Cloud;
 
-namespace ClientManager.ViewModels.Cloud
+namespace Insider.ViewModels.Cloud
 {
 	/// <summary>
 	/// Edit dialog for a customer database, with child view models for user access and API tokens
@@ -49,6 +51,8 @@ namespace ClientManager.ViewModels.Cloud
 			// resolved after the base constructor has set Entity and UoW.
 			DatabaseAccessViewModel = autofacScope.Resolve<DatabaseAccessViewModel>(new TypedParameter(typeof(DatabaseViewModel), this));
 			DatabaseTokensViewModel = autofacScope.Resolve<DatabaseTokensViewModel>(new TypedParameter(typeof(DatabaseViewModel), this));
+			DatabaseParametersViewModel = new DatabaseParametersViewModel(Entity);
+			GetGuidFromBaseCommand = new DelegateCommand(GetGuidFromBase);
 
 			AccountEntryViewModel = entryBuilder
 				.ForProperty(x => x.Account)
@@ -93,9 +97,12 @@ namespace ClientManager.ViewModels.Cloud
 			{
 				OnPropertyChanged(nameof(SensitiveWearLFunc));
 				OnPropertyChanged(nameof(SensitiveStockAvailability));
+				OnPropertyChanged(nameof(SensitivePersonalDataFunc));
 			}
-			if(e.PropertyName == nameof(Entity.EnablePostomats))
+			if(e.PropertyName == nameof(Entity.EnablePostomats)) {
 				OnPropertyChanged(nameof(SensitivePostamatFunc));
+				OnPropertyChanged(nameof(SensitivePersonalDataFunc));
+			}
 			if(e.PropertyName == nameof(Entity.EnableSizeEditing))
 				OnPropertyChanged(nameof(SensitiveSizeEditingFunc));
 			if(e.PropertyName == nameof(Entity.EnableStockAvailability))
@@ -115,6 +122,8 @@ namespace ClientManager.ViewModels.Cloud
 		public bool SensitivePostamatFunc => Entity.EnablePostomats;
 
 		public bool SensitiveSizeEditingFunc => Entity.EnableSizeEditing;
+
+		public bool SensitivePersonalDataFunc => Entity.EnableWearLk || Entity.EnablePostomats;
 		#endregion
 
 		/// <summary>
@@ -139,6 +148,8 @@ namespace ClientManager.ViewModels.Cloud
 
 		public DatabaseAccessViewModel DatabaseAccessViewModel { get; private set; }
 		public DatabaseTokensViewModel DatabaseTokensViewModel { get; private set; }
+		public DatabaseParametersViewModel DatabaseParametersViewModel { get; }
+		public DelegateCommand GetGuidFromBaseCommand { get; }
 
 		/// <summary>
 		/// The save result is returned whether or not the admin sync succeeds; the sync runs even
