@@ -28,17 +28,7 @@ namespace ClientManager.Tests
 		public static IContainer Create()
 		{
 			var settings = new TestDatabaseSettings();
-			var server = new MySqlConnectionStringBuilder {
-				Server = settings.ServerName, Port = settings.Port, UserID = settings.UserName, Password = settings.Password
-			};
-			using(var connection = new MySqlConnection(server.ConnectionString)) {
-				connection.Open();
-				var name = settings.DatabaseName.Replace("`", "``");
-				var command = connection.CreateCommand();
-				command.CommandText = $"DROP DATABASE IF EXISTS `{name}`; CREATE DATABASE `{name}` CHARACTER SET utf8mb4; USE `{name}`;\n"
-					+ File.ReadAllText(Path.Combine(TestContext.CurrentContext.TestDirectory, "schema.sql"));
-				command.ExecuteNonQuery();
-			}
+			CreateSchema(settings, settings.DatabaseName);
 
 			var services = new ServiceCollection()
 				.AddMappingAssemblies(typeof(UserBaseMap).Assembly, typeof(Account).Assembly)
@@ -50,6 +40,22 @@ namespace ClientManager.Tests
 			var builder = new ContainerBuilder();
 			builder.Populate(services);
 			return builder.Build();
+		}
+
+		/// <summary>Drops and creates the named database from schema.sql.</summary>
+		public static void CreateSchema(IDatabaseConnectionSettings settings, string database)
+		{
+			var server = new MySqlConnectionStringBuilder {
+				Server = settings.ServerName, Port = settings.Port, UserID = settings.UserName, Password = settings.Password
+			};
+			using(var connection = new MySqlConnection(server.ConnectionString)) {
+				connection.Open();
+				var name = database.Replace("`", "``");
+				var command = connection.CreateCommand();
+				command.CommandText = $"DROP DATABASE IF EXISTS `{name}`; CREATE DATABASE `{name}` CHARACTER SET utf8mb4; USE `{name}`;\n"
+					+ File.ReadAllText(Path.Combine(TestContext.CurrentContext.TestDirectory, "schema.sql"));
+				command.ExecuteNonQuery();
+			}
 		}
 	}
 }

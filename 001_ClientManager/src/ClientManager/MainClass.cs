@@ -53,7 +53,13 @@ namespace ClientManager
 			});
 			LogManager.Configuration = logConfig;
 			logger.Info("Запуск программы");
+			Start();
+			Gtk.Application.Run();
+		}
 
+		/// <summary>Builds the startup container, the deletion rules and the main window, and runs its startup sequence.</summary>
+		internal static void Start()
+		{
 			var builder = new ContainerBuilder();
 			AutofacStartupConfig(builder);
 			startupContainer = builder.Build();
@@ -63,7 +69,6 @@ namespace ClientManager
 
 			MainWindow = new MainWindow();
 			MainWindow.StartApplication(unhandledExceptionHandler, settings, settings.UserName, Guid.NewGuid().ToString(), null);
-			Gtk.Application.Run();
 		}
 
 		private static void AutofacStartupConfig(ContainerBuilder builder)
