@@ -1,4 +1,5 @@
 using QS.DomainModel.UoW;
+using QS.HistoryLog;
 using BRAVEBEX.Inside.Domain.CRM;
 using BRAVEBEX.Inside.Domain.Production;
 using QS.Navigation;

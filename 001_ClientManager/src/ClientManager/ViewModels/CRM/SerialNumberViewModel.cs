@@ -7,6 +7,7 @@ using Autofac.Core;
 using ClientManager.ViewModels.Production;
 using ClientManager.Tools.Serial;
 using Insider.Journal.ViewModels.CRM;
+using QSOrmProject;
 using QSProjectsLib;
 using QS.Navigation;
 using QS.DomainModel.Entity;
