@@ -21,6 +21,7 @@ namespace QS.DomainModel.UoW
 		public UnitOfWork(ISessionFactory sessionFactory, TRootEntity root, bool isNew)
 		{
 			Session = sessionFactory.OpenSession();
+			Session.FlushMode = FlushMode.Commit;
 			transaction = Session.BeginTransaction();
 			IsNew = isNew;
 			Root = root;

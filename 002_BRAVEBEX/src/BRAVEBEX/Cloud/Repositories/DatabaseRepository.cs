@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using NHibernate;
-using NHibernate.Linq;
 using QS.DomainModel.UoW;
 using BRAVEBEX.Inside.Domain.Cloud;
 
@@ -20,7 +18,7 @@ namespace BRAVEBEX.Cloud.Repositories
 		/// match.
 		/// </summary>
 		public Database GetByGuid(Guid guid) {
-			return unitOfWorkProvider.UoW.Session.Query<Database>().WithOptions(o => o.SetFlushMode(FlushMode.Manual)).SingleOrDefault(d => d.BaseGuid == guid);
+			return unitOfWorkProvider.UoW.Session.Query<Database>().SingleOrDefault(d => d.BaseGuid == guid);
 		}
 	}
 }
