@@ -78,6 +78,7 @@ namespace QS.Views.Control
 				completionStore.AppendValues(ViewModel.GetTitle(completionEntities[i]), i);
 		}
 
+		[GLib.ConnectBefore]
 		void Completion_MatchSelected(object o, Gtk.MatchSelectedArgs args)
 		{
 			ViewModel.SelectEntity(completionEntities[(int)args.Model.GetValue(args.Iter, 1)]);
