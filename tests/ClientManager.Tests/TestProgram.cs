@@ -46,7 +46,6 @@ namespace ClientManager.Tests
 			services = Process.Start(new ProcessStartInfo("mono", $"Services.exe {port} \"{ConnectionString}\"") {
 				WorkingDirectory = TestContext.CurrentContext.TestDirectory, UseShellExecute = false
 			});
-			AppDomain.CurrentDomain.ProcessExit += (s, e) => { if(!services.HasExited) services.Kill(); };
 
 			var config = Path.Combine(TestContext.CurrentContext.WorkDirectory, "config");
 			Directory.CreateDirectory(config);
@@ -59,6 +58,12 @@ namespace ClientManager.Tests
 			MainClass.Start();
 			ProcessEvents();
 			return Window;
+		}
+
+		public static void Stop()
+		{
+			if(services != null && !services.HasExited)
+				services.Kill();
 		}
 
 		public static string ConnectionString {
@@ -87,5 +92,12 @@ namespace ClientManager.Tests
 				}
 			return true;
 		}
+	}
+
+	[SetUpFixture]
+	public class TestProgramTeardown
+	{
+		[OneTimeTearDown]
+		public void StopServices() => TestProgram.Stop();
 	}
 }
