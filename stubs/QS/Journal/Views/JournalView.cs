@@ -72,7 +72,7 @@ namespace QS.Journal.Views
 
 		void UpdateSelectionMode()
 		{
-			tree.Selection.Mode = viewModel.SelectionMode == JournalSelectionMode.Multiple ? Gtk.SelectionMode.Multiple : Gtk.SelectionMode.Single;
+			tree.Selection.Mode = viewModel.SelectionMode == JournalSelectionMode.Single ? Gtk.SelectionMode.Single : Gtk.SelectionMode.Multiple;
 			buttonSelect.Visible = viewModel.SelectionMode != JournalSelectionMode.None;
 			UpdateSensitivity();
 		}
