@@ -28,11 +28,9 @@ namespace QS.Dialog
 		void Add(double addValue = 1, string text = null);
 		void Update(string text);
 		void Close();
-		bool IsStarted { get; }
 	}
 
 	public interface IClipboardService
 	{
-		void SetText(string text);
 	}
 }

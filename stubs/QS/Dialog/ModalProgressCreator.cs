@@ -8,8 +8,6 @@ namespace QS.Dialog
 		global::Gtk.Window window;
 		ProgressWidget progress;
 
-		public bool IsStarted => progress?.IsStarted ?? false;
-
 		public void Start(double maxValue = 1, double minValue = 0, string text = null)
 		{
 			if(window == null) {

@@ -12,7 +12,6 @@ namespace QS.Navigation
 	{
 		None = 0,
 		AsSlave = 1,
-		IgnoreHash = 2,
 	}
 
 	public enum CloseSource
@@ -20,10 +19,6 @@ namespace QS.Navigation
 		Self,
 		Save,
 		Cancel,
-		ClosePage,
-		AppQuit,
-		External,
-		FromParentPage,
 	}
 
 	public interface IPage
@@ -46,8 +41,8 @@ namespace QS.Navigation
 		IPage<TViewModel> OpenViewModel<TViewModel, TCtorArg1>(DialogViewModelBase master, TCtorArg1 arg1, OpenPageOptions options = OpenPageOptions.None)
 			where TViewModel : DialogViewModelBase;
 		IPage FindPage(DialogViewModelBase viewModel);
-		bool AskClosePage(IPage page, CloseSource source = CloseSource.External);
-		void ForceClosePage(IPage page, CloseSource source = CloseSource.External);
+		bool AskClosePage(IPage page);
+		void ForceClosePage(IPage page);
 	}
 
 	public enum JournalSelectionMode

@@ -36,8 +36,8 @@ namespace QS.Navigation
 		public IPage FindPage(DialogViewModelBase viewModel)
 			=> viewModel == null ? null : pages.OfType<IPage>().FirstOrDefault(p => p.ViewModel == viewModel);
 
-		public abstract bool AskClosePage(IPage page, CloseSource source = CloseSource.External);
-		public abstract void ForceClosePage(IPage page, CloseSource source = CloseSource.External);
+		public abstract bool AskClosePage(IPage page);
+		public abstract void ForceClosePage(IPage page);
 
 		protected void AddPage(PageBase page, PageBase masterPage, OpenPageOptions options)
 		{
@@ -53,7 +53,7 @@ namespace QS.Navigation
 			foreach(var master in pages)
 				master.SlavePages.Remove(page);
 			foreach(var slave in page.SlavePages.ToList())
-				ForceClosePage((IPage)slave, CloseSource.FromParentPage);
+				ForceClosePage((IPage)slave);
 			page.OnClosed();
 		}
 	}
@@ -106,28 +106,24 @@ namespace QS.Navigation
 			if(SwitchOnPage(hash) is IPage openPage)
 				return openPage;
 			var page = tdiPageFactory.CreateTdiPageTypedArgs<TTab>(new[] { typeof(TCtorArg1) }, new object[] { arg1 }, hash);
-			if(page.TdiTab.FailInitialize) {
-				page.OnClosed();
-				return null;
-			}
 			AddTab(page, page.TdiTab, null, (PageBase)FindPage(master), options);
 			return page;
 		}
 
-		public override bool AskClosePage(IPage page, CloseSource source = CloseSource.External)
+		public override bool AskClosePage(IPage page)
 		{
 			var tab = TabOf(page);
-			return tab == null || TdiNotebook.AskToCloseTab(tab, source);
+			return tab == null || TdiNotebook.AskToCloseTab(tab);
 		}
 
-		public override void ForceClosePage(IPage page, CloseSource source = CloseSource.External)
+		public override void ForceClosePage(IPage page)
 		{
 			var tab = TabOf(page);
 			if(tab != null)
-				TdiNotebook.ForceCloseTab(tab, source);
+				TdiNotebook.ForceCloseTab(tab);
 		}
 
-		static bool UsesHash(OpenPageOptions options) => (options & (OpenPageOptions.AsSlave | OpenPageOptions.IgnoreHash)) == 0;
+		static bool UsesHash(OpenPageOptions options) => !options.HasFlag(OpenPageOptions.AsSlave);
 
 		ITdiTab TabOf(IPage page) => tabs.FirstOrDefault(x => x.Value == page).Key;
 
@@ -173,7 +169,7 @@ namespace QS.Navigation
 			};
 			window.DeleteEvent += (sender, e) => {
 				e.RetVal = true;
-				AskClosePage(page, CloseSource.ClosePage);
+				AskClosePage(page);
 			};
 			var masterPage = (PageBase)FindPage(master);
 			if(masterPage != null)
@@ -186,17 +182,17 @@ namespace QS.Navigation
 			return page;
 		}
 
-		public override bool AskClosePage(IPage page, CloseSource source = CloseSource.External)
+		public override bool AskClosePage(IPage page)
 		{
 			if(page.ViewModel is IAskSaveOnCloseViewModel dialog && dialog.HasChanges
 				&& interactive.Question($"Сохранить изменения в окне «{page.Title}»?", "Закрытие окна")
 				&& !dialog.Save())
 				return false;
-			ForceClosePage(page, source);
+			ForceClosePage(page);
 			return true;
 		}
 
-		public override void ForceClosePage(IPage page, CloseSource source = CloseSource.External)
+		public override void ForceClosePage(IPage page)
 		{
 			var pageBase = (PageBase)page;
 			if(!windows.TryGetValue(pageBase, out var window))

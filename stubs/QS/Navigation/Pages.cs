@@ -72,9 +72,7 @@ namespace QS.Navigation
 		}
 
 		public event EventHandler<TdiTabNameChangedEventArgs> TabNameChanged;
-		public event EventHandler<TdiTabCloseEventArgs> CloseTab;
-		public ITdiTabParent TabParent { get; set; }
-		public bool FailInitialize => false;
+		public event EventHandler CloseTab;
 		public bool CompareHashName(string hashName) => page.PageHash != null && page.PageHash == hashName;
 		public bool HasChanges => page.ViewModel is IAskSaveOnCloseViewModel dialog && dialog.HasChanges;
 		public bool Save() => ((IAskSaveOnCloseViewModel)page.ViewModel).Save();

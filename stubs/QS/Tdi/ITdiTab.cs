@@ -1,6 +1,5 @@
 // Stand-in for the QS framework's tabbed-document interface contracts (no registry serves it).
 using System;
-using QS.Navigation;
 
 namespace QS.Tdi
 {
@@ -8,9 +7,7 @@ namespace QS.Tdi
 	{
 		string TabName { get; set; }
 		event EventHandler<TdiTabNameChangedEventArgs> TabNameChanged;
-		event EventHandler<TdiTabCloseEventArgs> CloseTab;
-		ITdiTabParent TabParent { get; set; }
-		bool FailInitialize { get; }
+		event EventHandler CloseTab;
 		bool CompareHashName(string hashName);
 	}
 
@@ -21,12 +18,6 @@ namespace QS.Tdi
 		bool Save();
 	}
 
-	public interface ITdiTabParent
-	{
-		bool AskToCloseTab(ITdiTab tab, CloseSource source = CloseSource.External);
-		void ForceCloseTab(ITdiTab tab, CloseSource source = CloseSource.External);
-	}
-
 	public class TdiTabNameChangedEventArgs : EventArgs
 	{
 		public string NewName { get; }
@@ -34,18 +25,6 @@ namespace QS.Tdi
 		public TdiTabNameChangedEventArgs(string newName)
 		{
 			NewName = newName;
-		}
-	}
-
-	public class TdiTabCloseEventArgs : EventArgs
-	{
-		public bool AskSave { get; }
-		public CloseSource Source { get; }
-
-		public TdiTabCloseEventArgs(bool askSave, CloseSource source = CloseSource.Self)
-		{
-			AskSave = askSave;
-			Source = source;
 		}
 	}
 

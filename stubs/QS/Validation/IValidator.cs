@@ -18,7 +18,6 @@ namespace QS.Validation
 
 	public interface IValidator
 	{
-		bool Validate(IEnumerable<ValidationRequest> requests, bool showValidationResults = true);
-		List<ValidationResult> Results { get; }
+		bool Validate(IEnumerable<ValidationRequest> requests);
 	}
 }

@@ -19,16 +19,14 @@ namespace QS.Validation
 			this.viewFactory = viewFactory;
 		}
 
-		public List<ValidationResult> Results { get; } = new List<ValidationResult>();
-
-		public bool Validate(IEnumerable<ValidationRequest> requests, bool showValidationResults = true)
+		public bool Validate(IEnumerable<ValidationRequest> requests)
 		{
-			Results.Clear();
+			var results = new List<ValidationResult>();
 			foreach(var request in requests)
-				Validator.TryValidateObject(request.Entity, request.Context, Results, true);
-			if(Results.Any() && showValidationResults)
-				viewFactory?.ShowValidationResults(Results);
-			return !Results.Any();
+				Validator.TryValidateObject(request.Entity, request.Context, results, true);
+			if(results.Any())
+				viewFactory?.ShowValidationResults(results);
+			return !results.Any();
 		}
 	}
 

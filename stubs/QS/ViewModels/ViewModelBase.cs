@@ -43,9 +43,9 @@ namespace QS.ViewModels.Dialog
 			if(page == null)
 				return;
 			if(askSave)
-				NavigationManager.AskClosePage(page, source);
+				NavigationManager.AskClosePage(page);
 			else
-				NavigationManager.ForceClosePage(page, source);
+				NavigationManager.ForceClosePage(page);
 		}
 	}
 

@@ -9,14 +9,11 @@ namespace QS.Widgets
 	{
 		double min, max, value;
 
-		public bool IsStarted { get; private set; }
-
 		public void Start(double maxValue = 1, double minValue = 0, string text = null)
 		{
 			min = minValue;
 			max = maxValue;
 			value = minValue;
-			IsStarted = true;
 			ShowProgress(0, text);
 		}
 
@@ -28,11 +25,7 @@ namespace QS.Widgets
 
 		public void Update(string text) => ShowProgress(Fraction, text);
 
-		public void Close()
-		{
-			IsStarted = false;
-			ShowProgress(0, null);
-		}
+		public void Close() => ShowProgress(0, null);
 
 		void ShowProgress(double fraction, string text)
 		{

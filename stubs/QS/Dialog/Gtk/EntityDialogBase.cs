@@ -3,7 +3,6 @@ using System;
 using System.Reflection;
 using QS.DomainModel.Entity;
 using QS.DomainModel.UoW;
-using QS.Navigation;
 using QS.Tdi;
 
 namespace QS.Dialog.Gtk
@@ -25,12 +24,10 @@ namespace QS.Dialog.Gtk
 		}
 
 		public event EventHandler<TdiTabNameChangedEventArgs> TabNameChanged;
-		public event EventHandler<TdiTabCloseEventArgs> CloseTab;
-		public ITdiTabParent TabParent { get; set; }
-		public virtual bool FailInitialize => false;
+		public event EventHandler CloseTab;
 		public virtual bool CompareHashName(string hashName) => false;
 
-		protected void OnCloseTab(bool askSave, CloseSource source) => CloseTab?.Invoke(this, new TdiTabCloseEventArgs(askSave, source));
+		protected void OnCloseTab() => CloseTab?.Invoke(this, EventArgs.Empty);
 	}
 
 	/// <summary>An old-style entity dialog. Setting UoWGeneric (after Build) names the tab and wires its buttonSave/buttonCancel if it has them.</summary>
@@ -64,10 +61,10 @@ namespace QS.Dialog.Gtk
 			if(FindButton("buttonSave") is global::Gtk.Button buttonSave)
 				buttonSave.Clicked += (sender, e) => {
 					if(Save())
-						OnCloseTab(false, CloseSource.Save);
+						OnCloseTab();
 				};
 			if(FindButton("buttonCancel") is global::Gtk.Button buttonCancel)
-				buttonCancel.Clicked += (sender, e) => OnCloseTab(false, CloseSource.Cancel);
+				buttonCancel.Clicked += (sender, e) => OnCloseTab();
 		}
 
 		object FindButton(string name)

@@ -10,7 +10,6 @@ namespace QS.Dialog
 
 	public interface ITrackerActionInvoker
 	{
-		void Invoke(Action action);
 	}
 }
 
@@ -23,6 +22,5 @@ namespace QS.Dialog.GtkUI
 
 	public class GuiTrackerInvoker : ITrackerActionInvoker
 	{
-		public void Invoke(Action action) => global::Gtk.Application.Invoke((s, e) => action());
 	}
 }

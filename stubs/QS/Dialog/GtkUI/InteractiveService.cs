@@ -50,7 +50,5 @@ namespace QS.Dialog.GtkUI
 
 	public class GtkClipboardService : IClipboardService
 	{
-		public void SetText(string text)
-			=> global::Gtk.Clipboard.Get(global::Gdk.Atom.Intern("CLIPBOARD", false)).Text = text;
 	}
 }

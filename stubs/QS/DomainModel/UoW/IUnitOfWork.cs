@@ -9,7 +9,6 @@ namespace QS.DomainModel.UoW
 	{
 		ISession Session { get; }
 		bool IsNew { get; }
-		object RootObject { get; }
 		bool HasChanges { get; }
 		T GetById<T>(int id);
 		IList<T> GetById<T>(IEnumerable<int> ids);
@@ -27,8 +26,8 @@ namespace QS.DomainModel.UoW
 	public interface IUnitOfWorkFactory
 	{
 		IUnitOfWork CreateWithoutRoot(string title = null);
-		IUnitOfWorkGeneric<TEntity> CreateWithNewRoot<TEntity>(string title = null) where TEntity : class, new();
-		IUnitOfWorkGeneric<TEntity> CreateForRoot<TEntity>(int id, string title = null) where TEntity : class;
+		IUnitOfWorkGeneric<TEntity> CreateWithNewRoot<TEntity>() where TEntity : class, new();
+		IUnitOfWorkGeneric<TEntity> CreateForRoot<TEntity>(int id) where TEntity : class;
 	}
 
 	/// <summary>Tells an entity dialog whether it opens an existing entity or creates a new one.</summary>
@@ -36,7 +35,7 @@ namespace QS.DomainModel.UoW
 	{
 		bool IsNewEntity { get; }
 		int EntityOpenId { get; }
-		IUnitOfWorkGeneric<TEntity> CreateUoW<TEntity>(IUnitOfWorkFactory factory, string title = null) where TEntity : class, new();
+		IUnitOfWorkGeneric<TEntity> CreateUoW<TEntity>(IUnitOfWorkFactory factory) where TEntity : class, new();
 	}
 
 	public class EntityUoWBuilder : IEntityUoWBuilder
@@ -49,8 +48,8 @@ namespace QS.DomainModel.UoW
 		public static EntityUoWBuilder ForOpen(int id) => new EntityUoWBuilder(id);
 		public static EntityUoWBuilder ForCreate() => new EntityUoWBuilder(0);
 
-		public IUnitOfWorkGeneric<TEntity> CreateUoW<TEntity>(IUnitOfWorkFactory factory, string title = null) where TEntity : class, new()
-			=> IsNewEntity ? factory.CreateWithNewRoot<TEntity>(title) : factory.CreateForRoot<TEntity>(EntityOpenId, title);
+		public IUnitOfWorkGeneric<TEntity> CreateUoW<TEntity>(IUnitOfWorkFactory factory) where TEntity : class, new()
+			=> IsNewEntity ? factory.CreateWithNewRoot<TEntity>() : factory.CreateForRoot<TEntity>(EntityOpenId);
 	}
 
 	/// <summary>Holds the unit of work of the dialog open in the current lifetime scope, so that repositories resolved beside it use the same session.</summary>

@@ -15,7 +15,6 @@ namespace QS.DomainModel.UoW
 		public ISession Session { get; }
 		public bool IsNew { get; private set; }
 		public TRootEntity Root { get; private set; }
-		public object RootObject => Root;
 		public bool HasChanges => IsNew || toSave.Any() || Session.IsDirty();
 
 		public UnitOfWork(ISessionFactory sessionFactory, TRootEntity root, bool isNew)
@@ -90,10 +89,10 @@ namespace QS.DomainModel.UoW
 
 		public IUnitOfWork CreateWithoutRoot(string title = null) => new UnitOfWork<object>(sessionFactory, null, false);
 
-		public IUnitOfWorkGeneric<TEntity> CreateWithNewRoot<TEntity>(string title = null) where TEntity : class, new()
+		public IUnitOfWorkGeneric<TEntity> CreateWithNewRoot<TEntity>() where TEntity : class, new()
 			=> new UnitOfWork<TEntity>(sessionFactory, new TEntity(), true);
 
-		public IUnitOfWorkGeneric<TEntity> CreateForRoot<TEntity>(int id, string title = null) where TEntity : class
+		public IUnitOfWorkGeneric<TEntity> CreateForRoot<TEntity>(int id) where TEntity : class
 			=> new UnitOfWork<TEntity>(sessionFactory, id);
 	}
 }

@@ -3,11 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QS.Dialog;
-using QS.Navigation;
 
 namespace QS.Tdi.Gtk
 {
-	public class TdiNotebook : global::Gtk.Notebook, ITdiTabParent
+	public class TdiNotebook : global::Gtk.Notebook
 	{
 		readonly Dictionary<ITdiTab, global::Gtk.Widget> tabs = new Dictionary<ITdiTab, global::Gtk.Widget>();
 
@@ -29,7 +28,7 @@ namespace QS.Tdi.Gtk
 				FocusOnClick = false,
 				TooltipText = "Закрыть вкладку",
 			};
-			closeButton.Clicked += (sender, e) => AskToCloseTab(tab, CloseSource.ClosePage);
+			closeButton.Clicked += (sender, e) => AskToCloseTab(tab);
 			var labelBox = new global::Gtk.HBox(false, 2);
 			labelBox.PackStart(label, true, true, 0);
 			labelBox.PackStart(closeButton, false, false, 0);
@@ -37,7 +36,6 @@ namespace QS.Tdi.Gtk
 
 			tab.TabNameChanged += (sender, e) => label.Text = e.NewName;
 			tab.CloseTab += OnTabCloseRequested;
-			tab.TabParent = this;
 
 			int position = afterTab != null && tabs.TryGetValue(afterTab, out var afterWidget) ? PageNum(afterWidget) + 1 : -1;
 			tabs.Add(tab, widget);
@@ -54,17 +52,17 @@ namespace QS.Tdi.Gtk
 		}
 
 		/// <summary>A tab with unsaved changes asks whether to save them; it stays open if saving fails.</summary>
-		public bool AskToCloseTab(ITdiTab tab, CloseSource source = CloseSource.External)
+		public bool AskToCloseTab(ITdiTab tab)
 		{
 			if(tab is ITdiDialog dialog && dialog.HasChanges && Interactive != null
 				&& Interactive.Question($"Сохранить изменения на вкладке «{tab.TabName}»?", "Закрытие вкладки")
 				&& !dialog.Save())
 				return false;
-			ForceCloseTab(tab, source);
+			ForceCloseTab(tab);
 			return true;
 		}
 
-		public void ForceCloseTab(ITdiTab tab, CloseSource source = CloseSource.External)
+		public void ForceCloseTab(ITdiTab tab)
 		{
 			if(!tabs.TryGetValue(tab, out var widget))
 				return;
@@ -79,17 +77,11 @@ namespace QS.Tdi.Gtk
 		public bool CloseAllTabs()
 		{
 			foreach(var tab in tabs.Keys.ToList())
-				if(tabs.ContainsKey(tab) && !AskToCloseTab(tab, CloseSource.AppQuit))
+				if(tabs.ContainsKey(tab) && !AskToCloseTab(tab))
 					return false;
 			return true;
 		}
 
-		void OnTabCloseRequested(object sender, TdiTabCloseEventArgs e)
-		{
-			if(e.AskSave)
-				AskToCloseTab((ITdiTab)sender, e.Source);
-			else
-				ForceCloseTab((ITdiTab)sender, e.Source);
-		}
+		void OnTabCloseRequested(object sender, EventArgs e) => ForceCloseTab((ITdiTab)sender);
 	}
 }

@@ -5,18 +5,12 @@ namespace QS.ViewModels.Resolve
 {
 	public interface IViewModelResolver
 	{
-		TViewModel Resolve<TViewModel>() where TViewModel : ViewModelBase;
 	}
 
 	public class AutofacViewModelResolver : IViewModelResolver
 	{
-		readonly ILifetimeScope scope;
-
 		public AutofacViewModelResolver(ILifetimeScope scope)
 		{
-			this.scope = scope;
 		}
-
-		public TViewModel Resolve<TViewModel>() where TViewModel : ViewModelBase => scope.Resolve<TViewModel>();
 	}
 }

@@ -23,16 +23,14 @@ namespace QS.Widgets.GtkUI
 			PackStart(new Label("по"), false, false, 0);
 			PackStart(end, true, true, 0);
 			ShowAll();
-			start.PropertyChanged += (sender, e) => Relay(e, nameof(StartDateOrNull), nameof(StartDate));
-			end.PropertyChanged += (sender, e) => Relay(e, nameof(EndDateOrNull), nameof(EndDate));
+			start.PropertyChanged += (sender, e) => Relay(e, nameof(StartDateOrNull));
+			end.PropertyChanged += (sender, e) => Relay(e, nameof(EndDateOrNull));
 		}
 
-		void Relay(PropertyChangedEventArgs e, string orNull, string plain)
+		void Relay(PropertyChangedEventArgs e, string name)
 		{
 			if(e.PropertyName == nameof(DatePicker.DateOrNull))
-				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(orNull));
-			if(e.PropertyName == nameof(DatePicker.Date))
-				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(plain));
+				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
 		}
 
 		public DateTime? StartDateOrNull {

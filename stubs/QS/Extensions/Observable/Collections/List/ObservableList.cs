@@ -12,7 +12,5 @@ namespace QS.Extensions.Observable.Collections.List
 
 	public class ObservableList<T> : ObservableCollection<T>, IObservableList<T>
 	{
-		public ObservableList() { }
-		public ObservableList(IEnumerable<T> items) : base(items) { }
 	}
 }
