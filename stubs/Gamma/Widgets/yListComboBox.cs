@@ -15,8 +15,9 @@ namespace Gamma.Widgets
 		public BindingController<yListComboBox> Binding { get; }
 		readonly List<object> values = new List<object>();
 		Func<object, string> renderText = item => item.ToString();
+		protected Func<object, object, bool> SameItem = (a, b) => Equals(a, b);
 		IEnumerable itemsList;
-		bool showSpecialStateAll, showSpecialStateNot, filling;
+		bool showSpecialStateAll, filling;
 
 		public yListComboBox() : base(new string[0])
 		{
@@ -25,19 +26,12 @@ namespace Gamma.Widgets
 
 		public bool AddIfNotExist { get; set; }
 		public bool DefaultFirst { get; set; }
+		public bool ShowSpecialStateNot { get; set; }
 
 		public bool ShowSpecialStateAll {
 			get => showSpecialStateAll;
 			set {
 				showSpecialStateAll = value;
-				Fill();
-			}
-		}
-
-		public bool ShowSpecialStateNot {
-			get => showSpecialStateNot;
-			set {
-				showSpecialStateNot = value;
 				Fill();
 			}
 		}
@@ -53,16 +47,8 @@ namespace Gamma.Widgets
 		public object SelectedItem {
 			get => Active >= 0 && Active < values.Count ? values[Active] : null;
 			set {
-				if(value == null && ShowSpecialStateAll)
-					value = SpecialComboState.All;
-				int index = values.FindIndex(item => item.Equals(value));
-				if(index < 0 && value != null && AddIfNotExist) {
-					Append(value, renderText(value));
-					index = values.Count - 1;
-				}
-				if(index < 0 && DefaultFirst && values.Count > 0)
-					index = 0;
-				Active = index;
+				int index = values.FindIndex(item => SameItem(item, value));
+				Active = index < 0 && ShowSpecialStateAll ? 0 : index;
 			}
 		}
 
@@ -85,8 +71,6 @@ namespace Gamma.Widgets
 			values.Clear();
 			if(ShowSpecialStateAll)
 				Append(SpecialComboState.All, "Все");
-			if(ShowSpecialStateNot)
-				Append(SpecialComboState.Not, "Нет");
 			if(itemsList != null)
 				foreach(var item in itemsList)
 					Append(item, renderText(item));

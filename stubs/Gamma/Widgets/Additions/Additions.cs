@@ -7,8 +7,7 @@ namespace Gamma.Widgets.Additions
 {
 	public enum SpecialComboState
 	{
-		All,
-		Not
+		All
 	}
 
 	internal static class EnumTitle
