@@ -29,9 +29,7 @@ namespace QS.ErrorReporting
 
 	public class ErrorReportingSettings : IErrorReportingSettings
 	{
-		/// <param name="requestEmail">The error dialog asks for an e-mail.</param>
 		/// <param name="sendAutomatically">The report goes out even when the user closes the dialog without "Отправить".</param>
-		/// <param name="requestDescription">The error dialog asks for a description.</param>
 		/// <param name="logRowCount">How many last lines of the log go with the report.</param>
 		public ErrorReportingSettings(bool requestEmail, bool sendAutomatically, bool requestDescription, int logRowCount)
 		{

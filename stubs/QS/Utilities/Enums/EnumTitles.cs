@@ -7,7 +7,6 @@ namespace QS.Utilities.Enums
 {
 	public static class EnumTitles
 	{
-		/// <summary>The ShortName (else Name) of the value's [Display], else the value's name.</summary>
 		public static string GetEnumShortTitle(this Enum value)
 		{
 			var display = value.GetType().GetField(value.ToString())?.GetCustomAttribute<DisplayAttribute>();

@@ -6,7 +6,6 @@ using QS.ViewModels.Control.EEVM;
 
 namespace QS.Views.Control
 {
-	/// <summary>An entry showing the chosen entity, with autocompletion and select, open and clear buttons.</summary>
 	public class EntityEntry : Gtk.HBox
 	{
 		readonly Gtk.Entry entry = new Gtk.Entry();
