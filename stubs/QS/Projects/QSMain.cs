@@ -10,7 +10,6 @@ namespace QSProjectsLib
 			var dialog = new Gtk.MessageDialog(parent, Gtk.DialogFlags.Modal | Gtk.DialogFlags.DestroyWithParent,
 				Gtk.MessageType.Error, Gtk.ButtonsType.Close, false, "{0}", "Произошла ошибка: " + ex.Message) {
 				Title = "Ошибка",
-				SecondaryText = ex.ToString(),
 			};
 			dialog.Run();
 			dialog.Destroy();
