@@ -75,16 +75,21 @@ namespace BRAVEBEX.Project.Journal
 
 		protected abstract IEnumerable<TNode> LoadItems(IUnitOfWork uow);
 
-		/// <summary>
-		/// Every word of the search must occur in one of the given columns (compared as text).
-		/// </summary>
 		protected ICriterion GetSearchCriterion(params Expression<Func<object>>[] aliasProperties)
+		{
+			return GetSearchCriterion(aliasProperties.Select(p => (IProjection)Projections.Property(p)).ToArray());
+		}
+
+		/// <summary>
+		/// Every word of the search must occur in one of the given columns (compared as text), which may be computed in SQL.
+		/// </summary>
+		protected ICriterion GetSearchCriterion(params IProjection[] projections)
 		{
 			var conjunction = Restrictions.Conjunction();
 			foreach(var word in Search.SearchValues) {
 				var disjunction = Restrictions.Disjunction();
-				foreach(var property in aliasProperties)
-					disjunction.Add(Restrictions.Like(Projections.Cast(NHibernateUtil.String, Projections.Property(property)), word, MatchMode.Anywhere));
+				foreach(var projection in projections)
+					disjunction.Add(Restrictions.Like(Projections.Cast(NHibernateUtil.String, projection), word, MatchMode.Anywhere));
 				conjunction.Add(disjunction);
 			}
 			return conjunction;

@@ -16,11 +16,8 @@ namespace ClientManager.Views.Production
 	/// </summary>
 	public class ProductVersionView : EntityDialogViewBase<ProductVersionViewModel, ProductVersion>
 	{
-		private VBox vbox1;
-		private HBox hbox1;
 		private Button buttonSave;
 		private Button buttonCancel;
-		private Table table1;
 		private EntityEntry entityProduct;
 		private yEntry yentryVersion;
 		private yEnumComboBox comboChannel;
@@ -53,25 +50,16 @@ namespace ClientManager.Views.Production
 
 		protected virtual void Build()
 		{
-			Stetic.Gui.Initialize(this);
-			Stetic.BinContainer.Attach(this);
 			Name = "ClientManager.Views.Production.ProductVersionView";
-			vbox1 = new VBox { Name = "vbox1", Spacing = 6 };
-			hbox1 = new HBox { Name = "hbox1", Spacing = 6 };
-			buttonSave = new Button { CanFocus = true, Name = "buttonSave", UseUnderline = true, Label = Catalog.GetString("Сохранить") };
-			buttonSave.Image = new Image(Stetic.IconLoader.LoadIcon(this, "gtk-floppy", IconSize.Menu));
-			hbox1.PackStart(buttonSave, false, false, 0);
-			buttonCancel = new Button { CanFocus = true, Name = "buttonCancel", UseUnderline = true, Label = Catalog.GetString("Отмена") };
-			buttonCancel.Image = new Image(Stetic.IconLoader.LoadIcon(this, "gtk-revert-to-saved", IconSize.Menu));
-			hbox1.PackStart(buttonCancel, false, false, 0);
-			vbox1.PackStart(hbox1, false, false, 0);
+			var vbox1 = new VBox { Name = "vbox1", Spacing = 6 };
+			vbox1.PackStart(DialogLayout.SaveCancelButtons(this, out buttonSave, out buttonCancel), false, false, 0);
 
-			table1 = new Table(7, 2, false) { Name = "table1", RowSpacing = 6, ColumnSpacing = 6, BorderWidth = 3 };
-			AddRow(0, "Продукт:", entityProduct = new EntityEntry { Name = "entityProduct" });
-			AddRow(1, "Версия:", yentryVersion = new yEntry { Name = "yentryVersion", CanFocus = true });
-			AddRow(2, "Канал:", comboChannel = new yEnumComboBox { Name = "comboChannel" });
-			AddRow(3, "Модификация:", yentryModification = new yEntry { Name = "yentryModification", CanFocus = true });
-			AddRow(4, "Дата выпуска:", dateRelease = new DatePicker { Name = "dateRelease" });
+			var table1 = new Table(7, 2, false) { Name = "table1", RowSpacing = 6, ColumnSpacing = 6, BorderWidth = 3 };
+			table1.AddRow(0, "Продукт:", entityProduct = new EntityEntry { Name = "entityProduct" });
+			table1.AddRow(1, "Версия:", yentryVersion = new yEntry { Name = "yentryVersion", CanFocus = true });
+			table1.AddRow(2, "Канал:", comboChannel = new yEnumComboBox { Name = "comboChannel" });
+			table1.AddRow(3, "Модификация:", yentryModification = new yEntry { Name = "yentryModification", CanFocus = true });
+			table1.AddRow(4, "Дата выпуска:", dateRelease = new DatePicker { Name = "dateRelease" });
 			table1.Attach(new Label(Catalog.GetString("Комментарий:")) { Xalign = 1F, Yalign = 0F }, 0, 1, 5, 6, AttachOptions.Fill, AttachOptions.Fill, 0, 0);
 			var scrolledComment = new ScrolledWindow { Name = "scrolledComment", ShadowType = ShadowType.In };
 			ytextComment = new yTextView { Name = "ytextComment", CanFocus = true, WrapMode = WrapMode.WordChar };
@@ -84,12 +72,6 @@ namespace ClientManager.Views.Production
 			if(Child != null)
 				Child.ShowAll();
 			Hide();
-		}
-
-		private void AddRow(uint row, string caption, Widget widget)
-		{
-			table1.Attach(new Label(Catalog.GetString(caption)) { Xalign = 1F }, 0, 1, row, row + 1, AttachOptions.Fill, AttachOptions.Fill, 0, 0);
-			table1.Attach(widget, 1, 2, row, row + 1, AttachOptions.Expand | AttachOptions.Fill, AttachOptions.Fill, 0, 0);
 		}
 	}
 }

@@ -12,17 +12,12 @@ namespace ClientManager.Views.Production
 	/// </summary>
 	public class ProductView : EntityDialogViewBase<ProductViewModel, Product>
 	{
-		private VBox vbox1;
-		private HBox hbox1;
 		private Button buttonSave;
 		private Button buttonCancel;
-		private Table table1;
 		private yEntry yentryName;
 		private yEntry yentryInternalName;
 		private yEntry yentryTelegram;
-		private ScrolledWindow scrolledEditions;
 		private yTreeView treeEditions;
-		private HBox hboxEditions;
 		private yButton buttonAddEdition;
 		private yButton buttonDeleteEdition;
 
@@ -65,31 +60,22 @@ namespace ClientManager.Views.Production
 
 		protected virtual void Build()
 		{
-			Stetic.Gui.Initialize(this);
-			Stetic.BinContainer.Attach(this);
 			Name = "ClientManager.Views.Production.ProductView";
-			vbox1 = new VBox { Name = "vbox1", Spacing = 6 };
-			hbox1 = new HBox { Name = "hbox1", Spacing = 6 };
-			buttonSave = new Button { CanFocus = true, Name = "buttonSave", UseUnderline = true, Label = Catalog.GetString("Сохранить") };
-			buttonSave.Image = new Image(Stetic.IconLoader.LoadIcon(this, "gtk-floppy", IconSize.Menu));
-			hbox1.PackStart(buttonSave, false, false, 0);
-			buttonCancel = new Button { CanFocus = true, Name = "buttonCancel", UseUnderline = true, Label = Catalog.GetString("Отмена") };
-			buttonCancel.Image = new Image(Stetic.IconLoader.LoadIcon(this, "gtk-revert-to-saved", IconSize.Menu));
-			hbox1.PackStart(buttonCancel, false, false, 0);
-			vbox1.PackStart(hbox1, false, false, 0);
+			var vbox1 = new VBox { Name = "vbox1", Spacing = 6 };
+			vbox1.PackStart(DialogLayout.SaveCancelButtons(this, out buttonSave, out buttonCancel), false, false, 0);
 
-			table1 = new Table(4, 2, false) { Name = "table1", RowSpacing = 6, ColumnSpacing = 6, BorderWidth = 3 };
-			AddRow(0, "Название:", yentryName = new yEntry { Name = "yentryName", CanFocus = true });
-			AddRow(1, "Внутреннее имя:", yentryInternalName = new yEntry { Name = "yentryInternalName", CanFocus = true });
-			AddRow(2, "Чат уведомлений:", yentryTelegram = new yEntry { Name = "yentryTelegram", CanFocus = true });
+			var table1 = new Table(4, 2, false) { Name = "table1", RowSpacing = 6, ColumnSpacing = 6, BorderWidth = 3 };
+			table1.AddRow(0, "Название:", yentryName = new yEntry { Name = "yentryName", CanFocus = true });
+			table1.AddRow(1, "Внутреннее имя:", yentryInternalName = new yEntry { Name = "yentryInternalName", CanFocus = true });
+			table1.AddRow(2, "Чат уведомлений:", yentryTelegram = new yEntry { Name = "yentryTelegram", CanFocus = true });
 			table1.Attach(new Label(Catalog.GetString("Редакции:")) { Xalign = 1F, Yalign = 0F }, 0, 1, 3, 4, AttachOptions.Fill, AttachOptions.Fill, 0, 0);
-			scrolledEditions = new ScrolledWindow { Name = "scrolledEditions", ShadowType = ShadowType.In, HeightRequest = 150 };
+			var scrolledEditions = new ScrolledWindow { Name = "scrolledEditions", ShadowType = ShadowType.In, HeightRequest = 150 };
 			treeEditions = new yTreeView { Name = "treeEditions", CanFocus = true };
 			scrolledEditions.Add(treeEditions);
 			table1.Attach(scrolledEditions, 1, 2, 3, 4);
 			vbox1.PackStart(table1, true, true, 0);
 
-			hboxEditions = new HBox { Name = "hboxEditions", Spacing = 6 };
+			var hboxEditions = new HBox { Name = "hboxEditions", Spacing = 6 };
 			buttonAddEdition = new yButton { Name = "buttonAddEdition", CanFocus = true, Label = Catalog.GetString("Добавить редакцию") };
 			hboxEditions.PackStart(buttonAddEdition, false, false, 0);
 			buttonDeleteEdition = new yButton { Name = "buttonDeleteEdition", CanFocus = true, Label = Catalog.GetString("Удалить редакцию") };
@@ -99,12 +85,6 @@ namespace ClientManager.Views.Production
 			if(Child != null)
 				Child.ShowAll();
 			Hide();
-		}
-
-		private void AddRow(uint row, string caption, Widget widget)
-		{
-			table1.Attach(new Label(Catalog.GetString(caption)) { Xalign = 1F }, 0, 1, row, row + 1, AttachOptions.Fill, AttachOptions.Fill, 0, 0);
-			table1.Attach(widget, 1, 2, row, row + 1, AttachOptions.Expand | AttachOptions.Fill, AttachOptions.Fill, 0, 0);
 		}
 	}
 }

@@ -7,7 +7,6 @@ namespace Insider.Views.Cloud
 {
 	public class DatabaseParametersView : ViewBase<DatabaseParametersViewModel>
 	{
-		private ScrolledWindow scrolledParameters;
 		private yTreeView treeviewParameters;
 
 		public DatabaseParametersView(DatabaseParametersViewModel viewModel) : base(viewModel)
@@ -22,15 +21,9 @@ namespace Insider.Views.Cloud
 
 		protected virtual void Build()
 		{
-			Stetic.Gui.Initialize(this);
-			Stetic.BinContainer.Attach(this);
 			Name = "Insider.Views.Cloud.DatabaseParametersView";
-			scrolledParameters = new ScrolledWindow();
-			scrolledParameters.Name = "scrolledParameters";
-			scrolledParameters.ShadowType = ShadowType.In;
-			treeviewParameters = new yTreeView();
-			treeviewParameters.CanFocus = true;
-			treeviewParameters.Name = "treeviewParameters";
+			var scrolledParameters = new ScrolledWindow { Name = "scrolledParameters", ShadowType = ShadowType.In };
+			treeviewParameters = new yTreeView { Name = "treeviewParameters", CanFocus = true };
 			scrolledParameters.Add(treeviewParameters);
 			Add(scrolledParameters);
 			if(Child != null)

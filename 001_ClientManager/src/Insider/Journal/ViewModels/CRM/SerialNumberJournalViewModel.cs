@@ -30,7 +30,7 @@ namespace Insider.Journal.ViewModels.CRM
 				Projections.Constant(SerialNumberJournalNode.RecalledText), Projections.Constant(String.Empty));
 			return uow.Session.QueryOver(() => serialAlias)
 				.JoinAlias(() => serialAlias.Client, () => clientAlias, JoinType.LeftOuterJoin)
-				.Where(Search.InProjections(Projections.Property(() => serialAlias.Id), Projections.Property(() => serialAlias.Number),
+				.Where(GetSearchCriterion(Projections.Property(() => serialAlias.Id), Projections.Property(() => serialAlias.Number),
 					recallText, Projections.Property(() => clientAlias.Name), Projections.Property(() => serialAlias.Comment)))
 				.SelectList(list => list
 					.Select(() => serialAlias.Id).WithAlias(() => resultAlias.Id)

@@ -40,7 +40,7 @@ namespace Insider.Journal.ViewModels.Production
 				query.Where(() => versionAlias.ReleaseDate < end);
 			}
 			return query
-				.Where(Search.InProjections(Projections.Property(() => versionAlias.Id), Projections.Property(() => versionAlias.Modification),
+				.Where(GetSearchCriterion(Projections.Property(() => versionAlias.Id), Projections.Property(() => versionAlias.Modification),
 					FullVersionProjection(nameof(versionAlias))))
 				.SelectList(list => list
 					.Select(() => versionAlias.Id).WithAlias(() => resultAlias.Id)
