@@ -57,7 +57,6 @@ namespace ClientManager
 			Gtk.Application.Run();
 		}
 
-		/// <summary>Builds the startup container, the deletion rules and the main window, and runs its startup sequence.</summary>
 		internal static void Start()
 		{
 			var builder = new ContainerBuilder();

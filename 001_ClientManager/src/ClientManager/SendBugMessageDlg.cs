@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BRAVEBEX.Inside.Domain.Bug;
 using Gtk;
 using Insider.ViewModels.Bug;
@@ -6,13 +7,11 @@ using NLog;
 
 namespace ClientManager
 {
-	/// <summary>
-	/// Writes a message to the people who reported the error and mails it to them.
-	/// </summary>
 	public class SendBugMessageDlg : Dialog
 	{
 		private static Logger logger = LogManager.GetCurrentClassLogger();
 		private readonly BugReport report;
+		private readonly IList<string> addresses;
 		private readonly TextView textMessage;
 
 		public SendBugMessageDlg(BugReport report)
@@ -21,7 +20,8 @@ namespace ClientManager
 			Title = $"Уведомление по ошибке №{report.Id}";
 			Modal = true;
 			SetDefaultSize(500, 300);
-			var labelTo = new Label("Кому: " + String.Join(", ", ReportersMail.Addresses(new[] { report }))) { Xalign = 0F, Wrap = true };
+			addresses = ReportersMail.Addresses(new[] { report });
+			var labelTo = new Label("Кому: " + String.Join(", ", addresses)) { Xalign = 0F, Wrap = true };
 			VBox.PackStart(labelTo, false, false, 6);
 			var scrolled = new ScrolledWindow { ShadowType = ShadowType.In };
 			textMessage = new TextView { WrapMode = WrapMode.WordChar };
@@ -40,12 +40,8 @@ namespace ClientManager
 			set => textMessage.Buffer.Text = value;
 		}
 
-		/// <summary>
-		/// Sends the message to every reporter; the text says to whom it went or why it did not.
-		/// </summary>
-		public bool Send(out string result)
+		bool Send(out string result)
 		{
-			var addresses = ReportersMail.Addresses(new[] { report });
 			if(addresses.Count == 0) {
 				result = "У ошибки нет адресов для отправки.";
 				return false;

@@ -62,7 +62,6 @@ namespace BRAVEBEX.Project.DB
 		{
 			return services
 				.AddSingleton(settings)
-				.AddDatabaseConnectionString()
 				.AddTransient(provider => new MySqlConnection(provider.GetRequiredService<MySqlConnectionStringBuilder>().ConnectionString));
 		}
 	}

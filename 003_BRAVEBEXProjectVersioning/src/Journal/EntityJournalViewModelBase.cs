@@ -12,10 +12,6 @@ using QS.ViewModels.Dialog;
 
 namespace BRAVEBEX.Project.Journal
 {
-	/// <summary>
-	/// A journal of <typeparamref name="TEntity"/> rows projected into <typeparamref name="TNode"/> (whose Id is the entity's),
-	/// with Add, Edit and Delete. Add and Edit open <typeparamref name="TEntityViewModel"/>.
-	/// </summary>
 	public abstract class EntityJournalViewModelBase<TEntity, TEntityViewModel, TNode> : JournalViewModelBase<TNode>, IEntityJournalViewModel<TEntity>
 		where TEntity : class, IDomainObject
 		where TEntityViewModel : DialogViewModelBase
@@ -24,9 +20,11 @@ namespace BRAVEBEX.Project.Journal
 		protected EntityJournalViewModelBase(IUnitOfWorkFactory unitOfWorkFactory, INavigationManager navigation) : base(unitOfWorkFactory, navigation)
 		{
 			Title = DomainHelper.GetSubjectNames(typeof(TEntity))?.NominativePlural;
-			Actions.Add(new JournalAction("Добавить", nodes => true, nodes => CreateEntityDialog()));
+			AddAction("Добавить", nodes => RefreshOnClose(NavigationManager.OpenViewModel<TEntityViewModel, IEntityUoWBuilder>(this, EntityUoWBuilder.ForCreate())),
+				nodes => true);
 			AddAction("Изменить", nodes => EditEntityDialog(nodes[0]), nodes => nodes.Length == 1);
-			AddAction("Удалить", nodes => DeleteEntity(nodes[0]), nodes => nodes.Length == 1);
+			AddAction("Удалить", nodes => RefreshOnClose(NavigationManager.OpenViewModel<DeletionViewModel, (Type, int)>(this, (typeof(TEntity), GetId(nodes[0])))),
+				nodes => nodes.Length == 1);
 		}
 
 		/// <summary>
@@ -45,22 +43,12 @@ namespace BRAVEBEX.Project.Journal
 				EditEntityDialog((TNode)nodes[0]);
 		}
 
-		protected static int GetId(TNode node) => new object[] { node }.GetIds().First();
-
-		protected virtual void CreateEntityDialog()
-		{
-			RefreshOnClose(NavigationManager.OpenViewModel<TEntityViewModel, IEntityUoWBuilder>(this, EntityUoWBuilder.ForCreate()));
-		}
+		static int GetId(TNode node) => new object[] { node }.GetIds().First();
 
 		/// <summary>Override to open another kind of dialog (an old-style tab) for the row.</summary>
 		protected virtual void EditEntityDialog(TNode node)
 		{
 			RefreshOnClose(NavigationManager.OpenViewModel<TEntityViewModel, IEntityUoWBuilder>(this, EntityUoWBuilder.ForOpen(GetId(node))));
-		}
-
-		void DeleteEntity(TNode node)
-		{
-			RefreshOnClose(NavigationManager.OpenViewModel<DeletionViewModel, (Type, int)>(this, (typeof(TEntity), GetId(node))));
 		}
 	}
 

@@ -21,17 +21,17 @@ namespace BRAVEBEX.Project.Journal
 	public abstract class JournalViewModelBase<TNode> : DialogViewModelBase, IJournalViewModel, IDisposable
 		where TNode : class
 	{
-		protected readonly IUnitOfWorkFactory UnitOfWorkFactory;
+		readonly IUnitOfWorkFactory unitOfWorkFactory;
 		IUnitOfWork uow;
 
 		protected JournalViewModelBase(IUnitOfWorkFactory unitOfWorkFactory, INavigationManager navigation) : base(navigation)
 		{
-			UnitOfWorkFactory = unitOfWorkFactory ?? throw new ArgumentNullException(nameof(unitOfWorkFactory));
+			this.unitOfWorkFactory = unitOfWorkFactory;
 			Search.OnSearch += (sender, e) => Refresh();
 		}
 
 		/// <summary>Holds the entities chosen in the filter; the rows themselves are not loaded through it.</summary>
-		public IUnitOfWork UoW => uow ?? (uow = UnitOfWorkFactory.CreateWithoutRoot());
+		public IUnitOfWork UoW => uow ?? (uow = unitOfWorkFactory.CreateWithoutRoot());
 
 		List<TNode> items;
 		public IList<TNode> Items => items;
@@ -50,7 +50,6 @@ namespace BRAVEBEX.Project.Journal
 
 		public IList<JournalAction> Actions { get; } = new List<JournalAction>();
 
-		/// <summary>Adds a button working on the selected rows; by default it is sensitive when any row is selected.</summary>
 		protected void AddAction(string title, Action<TNode[]> execute, Func<TNode[], bool> sensitive = null)
 		{
 			Actions.Add(new JournalAction(title,
@@ -68,7 +67,7 @@ namespace BRAVEBEX.Project.Journal
 
 		public void Refresh()
 		{
-			using(var loadUoW = UnitOfWorkFactory.CreateWithoutRoot())
+			using(var loadUoW = unitOfWorkFactory.CreateWithoutRoot())
 				items = LoadItems(loadUoW).ToList();
 			OnPropertyChanged(nameof(Items));
 		}
@@ -109,7 +108,6 @@ namespace BRAVEBEX.Project.Journal
 			Close(false, CloseSource.Self);
 		}
 
-		/// <summary>Refreshes the rows once the given page (a dialog opened from the journal) closes.</summary>
 		protected void RefreshOnClose(IPage page)
 		{
 			if(page != null)

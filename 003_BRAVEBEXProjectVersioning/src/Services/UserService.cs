@@ -5,7 +5,6 @@ using BRAVEBEX.Project.Repositories;
 
 namespace BRAVEBEX.Project.Services
 {
-	/// <summary>The current user is the row of the users table whose login is the one the program signed in with.</summary>
 	public class UserService : IUserService
 	{
 		readonly IUnitOfWorkFactory unitOfWorkFactory;

@@ -5,7 +5,6 @@ using QS.ViewModels.Dialog;
 
 namespace BRAVEBEX.Project.Versioning.ViewModels
 {
-	/// <summary>The version history from changes.txt, which ships beside the program.</summary>
 	public class ChangeLogViewModel : DialogViewModelBase
 	{
 		public ChangeLogViewModel(INavigationManager navigation) : base(navigation)

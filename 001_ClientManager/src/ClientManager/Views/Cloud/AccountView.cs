@@ -9,9 +9,6 @@ using QS.Widgets.GtkUI;
 
 namespace ClientManager.Views.Cloud
 {
-	/// <summary>
-	/// Edits one Account: its own fields and its client.
-	/// </summary>
 	public class AccountView : EntityDialogViewBase<AccountViewModel, Account>
 	{
 		private Button buttonSave;

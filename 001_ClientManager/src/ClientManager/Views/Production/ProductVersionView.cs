@@ -10,10 +10,6 @@ using QS.Widgets.GtkUI;
 
 namespace ClientManager.Views.Production
 {
-	/// <summary>
-	/// Edits one ProductVersion; the version is typed as text and shown red while it is not a
-	/// version.
-	/// </summary>
 	public class ProductVersionView : EntityDialogViewBase<ProductVersionViewModel, ProductVersion>
 	{
 		private Button buttonSave;

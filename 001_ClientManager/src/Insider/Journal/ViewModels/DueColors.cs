@@ -4,7 +4,6 @@ namespace Insider.Journal.ViewModels
 {
 	public static class DueColors
 	{
-		/// <summary>Red once the date has passed, orange within a month of it, otherwise the default colour.</summary>
 		public static string ByDate(DateTime? date)
 		{
 			if(date == null)

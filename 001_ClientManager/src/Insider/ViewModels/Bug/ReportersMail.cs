@@ -9,9 +9,6 @@ using BRAVEBEX.Inside.Domain.Bug;
 
 namespace Insider.ViewModels.Bug
 {
-	/// <summary>
-	/// Mail to the people who reported errors, through SmtpClient and system.net/mailSettings/smtp.
-	/// </summary>
 	public static class ReportersMail
 	{
 		public static IList<string> Addresses(IEnumerable<BugReport> reports)

@@ -7,7 +7,6 @@ namespace BRAVEBEX.Cloud.Client
 {
 	public static class CloudClientDependencyInjection
 	{
-		/// <summary>Services of the signed-in user: the current user by login and this run's cloud session.</summary>
 		public static IServiceCollection AddClassConfig(this IServiceCollection services, string login, string sessionId)
 		{
 			return services

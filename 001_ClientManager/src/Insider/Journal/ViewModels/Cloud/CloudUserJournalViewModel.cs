@@ -63,7 +63,6 @@ namespace Insider.Journal.ViewModels.Cloud
 		public string Email { get; set; }
 		public string Comment { get; set; }
 
-		/// <summary>Green for a login within a week, grey for none in three months.</summary>
 		public string LastLoginColor {
 			get {
 				if(LastLogin == null)
