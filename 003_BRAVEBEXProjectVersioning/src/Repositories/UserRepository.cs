@@ -1,5 +1,4 @@
 using System.Linq;
-using NHibernate.Linq;
 using QS.DomainModel.UoW;
 using BRAVEBEX.Project.Domain;
 
