@@ -83,6 +83,9 @@ namespace ClientManager.Tests
 			Assert.That(Ids(), Is.EqualTo(new[] { supported }));
 			journal.Filter.ClearStackTraceCommand.Execute();
 			Assert.That(Ids(), Is.EquivalentTo(new[] { supported, endOfLife }));
+			var filterView = ((Gtk.Container)Notebook.CurrentPageWidget).Children.OfType<Insider.Journal.Views.Bug.BugReportFilterView>().Single();
+			Field<QS.Widgets.GtkUI.SpecialListComboBox>(filterView, "comboVersion").Active = 0;
+			Assert.That(Ids(), Is.EquivalentTo(new[] { supported, disabledVersion, endOfLife }));
 			TestProgram.Window.NavigationManager.ForceClosePage(page);
 		}
 

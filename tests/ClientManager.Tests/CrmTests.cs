@@ -128,13 +128,18 @@ namespace ClientManager.Tests
 			vm.Users = 7;
 			vm.Employees = 33;
 			vm.CreateDate = new DateTime(2024, 3, 1);
-			vm.ExpiryDate = new DateTime(2026, 3, 1);
+			var expiry = Field<Gtk.Entry>(Field<QS.Widgets.GtkUI.DatePicker>(view, "dateEnd"), "entry");
+			foreach(var key in "01.03.2026") {
+				var position = expiry.Text.Length;
+				expiry.InsertText(key.ToString(), ref position);
+				TestProgram.ProcessEvents();
+			}
 			vm.PaidFeatures = new List<PaidFeatures> { PaidFeatures.Barcodes, PaidFeatures.Postomats };
 
 			var decoder = new PrivateSNDecoder { Number = vm.Number };
 			Assert.That(new object[] { decoder.IsValid, decoder.CodeVersion, decoder.ClientId, decoder.Instance, decoder.Users, decoder.Employees,
 				decoder.RegisterDate, decoder.ExpiryDate, decoder.ProductId, decoder.EditionId, decoder.PaidFeaturesFags },
-				Is.EqualTo(new object[] { true, 3, clientId, vm.Instance, 7, 33, vm.CreateDate, vm.ExpiryDate, productId, 4, 12 }));
+				Is.EqualTo(new object[] { true, 3, clientId, vm.Instance, 7, 33, vm.CreateDate, new DateTime(2026, 3, 1), productId, 4, 12 }));
 
 			Field<yRadioButton>(view, "radioV2").Active = true;
 			var number = vm.Number;

@@ -89,7 +89,8 @@ namespace Gamma.Binding
 				return;
 			foreach(var item in items.Where(i => i.SourcePath != null && i.SourcePath.CanWrite && i.WidgetPath.Name == e.PropertyName)) {
 				var value = item.WidgetPath.Get(widget);
-				value = item.Converter != null ? item.Converter.ConvertBack(value, item.SourcePath.Type) : ValueConvert.ChangeType(value, item.SourcePath.Type);
+				value = item.Converter != null ? item.Converter.ConvertBack(value, item.SourcePath.Type)
+					: value == null && !item.SourcePath.Type.IsValueType ? null : ValueConvert.ChangeType(value, item.SourcePath.Type);
 				item.WritingSource = true;
 				try {
 					item.SourcePath.Set(item.Source, value);

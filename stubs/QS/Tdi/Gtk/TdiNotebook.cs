@@ -68,7 +68,11 @@ namespace QS.Tdi.Gtk
 				return;
 			tabs.Remove(tab);
 			tab.CloseTab -= OnTabCloseRequested;
-			RemovePage(PageNum(widget));
+			var page = PageNum(widget);
+			var wasCurrent = page == CurrentPage;
+			RemovePage(page);
+			if(wasCurrent && page > 0)
+				CurrentPage = page - 1;
 			widget.Destroy();
 			TabClosed?.Invoke(tab);
 		}

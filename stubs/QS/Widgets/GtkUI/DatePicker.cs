@@ -98,6 +98,7 @@ namespace QS.Widgets.GtkUI
 			lastLength = text.Length;
 			if(AutoSeparation && grown) {
 				var separated = Regex.IsMatch(text, @"^\d{2}(\.\d{2})?$") ? text + "."
+					: Regex.IsMatch(text, @"^\d{2}(\.\d{2})?\.\.$") ? text.Remove(text.Length - 1)
 					: Regex.IsMatch(text, @"^\d{8}$") ? text.Insert(4, ".").Insert(2, ".") : null;
 				if(separated != null) {
 					GLib.Idle.Add(() => {
