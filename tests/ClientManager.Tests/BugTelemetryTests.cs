@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using BRAVEBEX.Inside.Domain.Bug;
 using Dapper;
 using Gamma.Widgets;
@@ -9,7 +8,8 @@ using Insider.Journal.ViewModels.Bug;
 using Insider.Journal.ViewModels.Usage;
 using Insider.ViewModels.Bug;
 using NUnit.Framework;
-using QS.Tdi.Gtk;
+
+using static ClientManager.Tests.TestProgram;
 
 namespace ClientManager.Tests
 {
@@ -40,11 +40,6 @@ namespace ClientManager.Tests
 					+ "VALUES (NOW(), NOW(), @productId, 'T', @version, @stackTrace, @emails, 1, @status, @comments); SELECT LAST_INSERT_ID();",
 					new { productId, version, stackTrace, emails, status, comments });
 		}
-
-		static T Field<T>(object owner, string name)
-			=> (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-
-		static TdiNotebook Notebook => Field<TdiNotebook>(TestProgram.Window, "tdiMain");
 
 		static BugReportDlg OpenReport(int id)
 		{

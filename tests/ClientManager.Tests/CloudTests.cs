@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using BRAVEBEX.Cloud;
 using BRAVEBEX.Inside.Domain.Cloud;
 using ClientManager.ViewModels.Cloud;
@@ -14,8 +13,9 @@ using QS.DomainModel.UoW;
 using BRAVEBEX.Project.Journal;
 using QS.Journal;
 using QS.Navigation;
-using QS.Tdi.Gtk;
 using QS.ViewModels.Dialog;
+
+using static ClientManager.Tests.TestProgram;
 
 namespace ClientManager.Tests
 {
@@ -25,11 +25,6 @@ namespace ClientManager.Tests
 		static readonly string Customer = new TestDatabaseSettings().DatabaseName + "_cloud";
 		static readonly Guid CustomerGuid = Guid.NewGuid(), UsedGuid = Guid.NewGuid();
 		int accountA, accountB, userAdmin, userOther, userNew, userB, baseA, baseB, openSession, closedSession;
-
-		static T Field<T>(object owner, string name)
-			=> (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-
-		static TdiNotebook Notebook => Field<TdiNotebook>(TestProgram.Window, "tdiMain");
 
 		static int Insert(MySqlConnection c, string sql, object values = null) => c.ExecuteScalar<int>(sql + "; SELECT LAST_INSERT_ID();", values);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using BRAVEBEX.Inside.Domain.CRM;
 using BRAVEBEX.Inside.Domain.Production;
 using ClientManager.Tools.Serial;
@@ -14,9 +13,10 @@ using NUnit.Framework;
 using QS.Deletion.Views;
 using QS.DomainModel.UoW;
 using QS.Navigation;
-using QS.Tdi.Gtk;
 using QS.Widgets;
 using Workwear.Tools.Features;
+
+using static ClientManager.Tests.TestProgram;
 
 namespace ClientManager.Tests
 {
@@ -25,23 +25,10 @@ namespace ClientManager.Tests
 	{
 		static INavigationManager Navigation => TestProgram.Window.NavigationManager;
 
-		static T Field<T>(object owner, string name)
-			=> (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-
 		static Gtk.Widget CurrentTab()
 		{
 			TestProgram.ProcessEvents();
-			var notebook = Field<TdiNotebook>(TestProgram.Window, "tdiMain");
-			return notebook.GetNthPage(notebook.CurrentPage);
-		}
-
-		static IEnumerable<Gtk.Widget> Widgets(Gtk.Widget widget)
-			=> new[] { widget }.Concat((widget as Gtk.Container)?.Children.SelectMany(Widgets) ?? Enumerable.Empty<Gtk.Widget>());
-
-		static int Insert(string sql, object values = null)
-		{
-			using(var connection = TestProgram.Connect())
-				return connection.ExecuteScalar<int>(sql + "; SELECT LAST_INSERT_ID();", values);
+			return Notebook.GetNthPage(Notebook.CurrentPage);
 		}
 
 		static T Scalar<T>(string sql, object values)

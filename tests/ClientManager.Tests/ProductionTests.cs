@@ -8,6 +8,8 @@ using NUnit.Framework;
 using QS.DomainModel.UoW;
 using QS.Navigation;
 
+using static ClientManager.Tests.TestProgram;
+
 namespace ClientManager.Tests
 {
 	[TestFixture]
@@ -17,12 +19,6 @@ namespace ClientManager.Tests
 
 		[OneTimeSetUp]
 		public void Start() => TestProgram.Start();
-
-		static int Insert(string sql, object values)
-		{
-			using(var connection = TestProgram.Connect())
-				return connection.ExecuteScalar<int>(sql + "; SELECT LAST_INSERT_ID();", values);
-		}
 
 		static int InsertProduct(string internalName)
 			=> Insert("INSERT INTO products (name, internal_name, telegram_for_notify) VALUES (@name, @internalName, '@chat_t7')",

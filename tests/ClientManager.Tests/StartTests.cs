@@ -1,18 +1,15 @@
 using System.Linq;
-using System.Reflection;
 using NUnit.Framework;
 using QS.Journal.Views;
-using QS.Tdi.Gtk;
 using QS.Widgets;
+
+using static ClientManager.Tests.TestProgram;
 
 namespace ClientManager.Tests
 {
 	[TestFixture]
 	public class StartTests
 	{
-		static T Field<T>(object owner, string name)
-			=> (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-
 		[Test]
 		public void ProgramStartsAndOpensEveryJournal()
 		{
@@ -21,7 +18,7 @@ namespace ClientManager.Tests
 			Assert.That(Field<StatusBarView>(window, "statusbar1").ViewModel.UserName, Is.EqualTo("Тестовый Пользователь"));
 			Assert.That(Field<Gtk.MenuBar>(window, "menubar1").Sensitive, Is.True);
 
-			var notebook = Field<TdiNotebook>(window, "tdiMain");
+			var notebook = Notebook;
 			var pagesBefore = notebook.NPages;
 			foreach(var action in new[] { "ActionClients", "ActionSerialNumbers", "ActionProducts", "ActionVersions", "ActionServers",
 				"ActionSessions", "ActionAccounts", "ActionCloudUsers", "ActionBases" })

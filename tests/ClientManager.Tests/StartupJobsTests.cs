@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Threading;
 using Autofac;
 using BRAVEBEX.Cloud.Client;
@@ -18,7 +17,8 @@ using Newtonsoft.Json.Linq;
 using NUnit.Framework;
 using QS.Dialog;
 using QS.DomainModel.UoW;
-using QS.Tdi.Gtk;
+
+using static ClientManager.Tests.TestProgram;
 
 namespace ClientManager.Tests
 {
@@ -28,13 +28,7 @@ namespace ClientManager.Tests
 		static MainWindow Window => TestProgram.Window;
 		static List<string> Messages => TestProgram.Messages;
 
-		static T Field<T>(object owner, string name)
-			=> (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-
 		static void Activate(string action) => Field<Gtk.Action>(Window, action).Activate();
-
-		static IEnumerable<Gtk.Widget> Widgets(Gtk.Widget widget)
-			=> new[] { widget }.Concat(widget is Gtk.Container container ? container.Children.SelectMany(Widgets) : Enumerable.Empty<Gtk.Widget>());
 
 		/// <summary>Acts once on the next shown dialog with this title that is not a message dialog.</summary>
 		static void OnDialog(string title, Action<Gtk.Dialog> act)
@@ -172,7 +166,7 @@ namespace ClientManager.Tests
 		[Test]
 		public void VersionHistoryShowsShippedChangeLog()
 		{
-			var notebook = Field<TdiNotebook>(Window, "tdiMain");
+			var notebook = Notebook;
 			Activate("ActionVersionsLog");
 			var view = (ChangeLogView)notebook.GetNthPage(notebook.CurrentPage);
 			Assert.That(Widgets(view).OfType<Gtk.TextView>().Single().Buffer.Text,

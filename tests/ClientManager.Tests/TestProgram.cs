@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Autofac;
 using Dapper;
 using MySqlConnector;
 using NUnit.Framework;
+using QS.Tdi.Gtk;
 
 namespace ClientManager.Tests
 {
@@ -76,6 +79,20 @@ namespace ClientManager.Tests
 		}
 
 		public static MySqlConnection Connect() => new MySqlConnection(ConnectionString);
+
+		public static int Insert(string sql, object values = null)
+		{
+			using(var connection = Connect())
+				return connection.ExecuteScalar<int>(sql + "; SELECT LAST_INSERT_ID();", values);
+		}
+
+		public static T Field<T>(object owner, string name)
+			=> (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+
+		public static TdiNotebook Notebook => Field<TdiNotebook>(Window, "tdiMain");
+
+		public static IEnumerable<Gtk.Widget> Widgets(Gtk.Widget widget)
+			=> new[] { widget }.Concat(widget is Gtk.Container container ? container.Children.SelectMany(Widgets) : Enumerable.Empty<Gtk.Widget>());
 
 		public static void ProcessEvents()
 		{
