@@ -67,7 +67,7 @@ namespace Gamma.Binding
 		void OnSourceChanged(object source, string name)
 		{
 			foreach(var item in items.Where(i => ReferenceEquals(i.Source, source) && !i.WritingSource).ToList())
-				if(item.Func != null || string.IsNullOrEmpty(name) || name == item.SourcePath.First || name == item.SourcePath.Name)
+				if(item.Func != null || string.IsNullOrEmpty(name) || name == item.SourcePath.Name)
 					UpdateWidget(item);
 		}
 
@@ -75,6 +75,8 @@ namespace Gamma.Binding
 		{
 			var value = item.Func != null ? item.Func(item.Source) : item.SourcePath.Get(item.Source);
 			value = item.Converter != null ? item.Converter.Convert(value, item.WidgetPath.Type) : ValueConvert.ChangeType(value, item.WidgetPath.Type);
+			if(value == null && item.WidgetPath.Type == typeof(string))
+				value = "";
 			updatingWidget = true;
 			try {
 				item.WidgetPath.Set(widget, value);
@@ -89,8 +91,7 @@ namespace Gamma.Binding
 				return;
 			foreach(var item in items.Where(i => i.SourcePath != null && i.SourcePath.CanWrite && i.WidgetPath.Name == e.PropertyName)) {
 				var value = item.WidgetPath.Get(widget);
-				value = item.Converter != null ? item.Converter.ConvertBack(value, item.SourcePath.Type)
-					: value == null && !item.SourcePath.Type.IsValueType ? null : ValueConvert.ChangeType(value, item.SourcePath.Type);
+				value = item.Converter != null ? item.Converter.ConvertBack(value, item.SourcePath.Type) : ValueConvert.ChangeType(value, item.SourcePath.Type);
 				item.WritingSource = true;
 				try {
 					item.SourcePath.Set(item.Source, value);
@@ -135,7 +136,6 @@ namespace Gamma.Binding
 	internal class MemberPath
 	{
 		public readonly string Name;
-		public readonly string First;
 		public readonly Type Type;
 		readonly Func<object, object> get;
 		readonly Func<object, object> getOwner;
@@ -152,7 +152,6 @@ namespace Gamma.Binding
 			for(var e = body as MemberExpression; e != null; e = e.Expression as MemberExpression)
 				names.Insert(0, e.Member.Name);
 			Name = string.Join(".", names);
-			First = names.FirstOrDefault();
 			if(body is MemberExpression m && (m.Member is FieldInfo || ((PropertyInfo)m.Member).CanWrite)) {
 				member = m.Member;
 				getOwner = Compile(lambda, m.Expression);
@@ -185,7 +184,7 @@ namespace Gamma.Binding
 		public static object ChangeType(object value, Type type)
 		{
 			if(value == null)
-				return type == typeof(string) ? "" : type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
+				return type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
 			if(type.IsInstanceOfType(value))
 				return value;
 			var target = Nullable.GetUnderlyingType(type) ?? type;

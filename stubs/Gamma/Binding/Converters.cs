@@ -25,7 +25,7 @@ namespace Gamma.Binding.Converters
 
 		public object ConvertBack(object value, Type targetType)
 		{
-			return value == null || System.Convert.ToDecimal(value) == 0 ? null : ValueConvert.ChangeType(value, targetType);
+			return System.Convert.ToDecimal(value) == 0 ? null : ValueConvert.ChangeType(value, targetType);
 		}
 	}
 

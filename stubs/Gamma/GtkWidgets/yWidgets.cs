@@ -54,14 +54,7 @@ namespace Gamma.GtkWidgets
 		public yTextView()
 		{
 			Binding = new BindingController<yTextView>(this);
-			Buffer.Changed += OnBufferChanged;
-			AddNotification("buffer", (o, args) => Buffer.Changed += OnBufferChanged);
-		}
-
-		void OnBufferChanged(object sender, System.EventArgs e)
-		{
-			if(sender == Buffer)
-				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Buffer.Text"));
+			Buffer.Changed += (sender, e) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Buffer.Text"));
 		}
 	}
 
@@ -99,20 +92,10 @@ namespace Gamma.GtkWidgets
 		}
 	}
 
-	public class yRadioButton : RadioButton, INotifyPropertyChanged
+	public class yRadioButton : RadioButton
 	{
-		public event PropertyChangedEventHandler PropertyChanged;
-		public BindingController<yRadioButton> Binding { get; }
-
 		public yRadioButton(string label) : base(label)
 		{
-			Binding = new BindingController<yRadioButton>(this);
-		}
-
-		protected override void OnToggled()
-		{
-			base.OnToggled();
-			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Active)));
 		}
 	}
 
@@ -139,7 +122,7 @@ namespace Gamma.GtkWidgets
 		protected override void OnValueChanged()
 		{
 			base.OnValueChanged();
-			foreach(var name in new[] { nameof(Value), nameof(ValueAsInt), nameof(ValueAsDecimal) })
+			foreach(var name in new[] { nameof(Value), nameof(ValueAsInt) })
 				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
 		}
 	}
@@ -156,31 +139,16 @@ namespace Gamma.GtkWidgets
 
 	public class yVBox : VBox
 	{
-		public BindingController<yVBox> Binding { get; }
-
-		public yVBox()
-		{
-			Binding = new BindingController<yVBox>(this);
-		}
 	}
 
 	public class yTable : Table
 	{
-		public BindingController<yTable> Binding { get; }
-
 		public yTable() : base(1, 1, false)
 		{
-			Binding = new BindingController<yTable>(this);
 		}
 	}
 
 	public class yNotebook : Notebook
 	{
-		public BindingController<yNotebook> Binding { get; }
-
-		public yNotebook()
-		{
-			Binding = new BindingController<yNotebook>(this);
-		}
 	}
 }
