@@ -103,7 +103,7 @@ namespace QS.Deletion
 						property.SetValue(entity, null);
 				}
 				foreach(var item in items.Where(x => x.Operation.Kind == DeleteOperationKind.Delete).OrderByDescending(x => x.Depth))
-					uow.Delete(uow.Session.Get(item.Type, item.Id));
+					uow.Session.Delete(uow.Session.Get(item.Type, item.Id));
 				uow.Commit();
 			}
 		}

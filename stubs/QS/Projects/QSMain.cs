@@ -3,7 +3,7 @@ using System;
 
 namespace QSProjectsLib
 {
-	public static partial class QSMain
+	public static class QSMain
 	{
 		public static void ErrorMessage(Gtk.Window parent, Exception ex)
 		{

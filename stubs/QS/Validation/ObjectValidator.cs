@@ -14,7 +14,7 @@ namespace QS.Validation
 	{
 		readonly IValidationViewFactory viewFactory;
 
-		public ObjectValidator(IValidationViewFactory viewFactory = null)
+		public ObjectValidator(IValidationViewFactory viewFactory)
 		{
 			this.viewFactory = viewFactory;
 		}
@@ -25,7 +25,7 @@ namespace QS.Validation
 			foreach(var request in requests)
 				Validator.TryValidateObject(request.Entity, request.Context, results, true);
 			if(results.Any())
-				viewFactory?.ShowValidationResults(results);
+				viewFactory.ShowValidationResults(results);
 			return !results.Any();
 		}
 	}

@@ -38,9 +38,8 @@ namespace QS.DomainModel.Entity
 		public static bool EqualDomainObjects(object first, object second)
 		{
 			if(first is IDomainObject a && second is IDomainObject b)
-				return a.GetType() == b.GetType() || NHibernate.NHibernateUtil.GetClass(a) == NHibernate.NHibernateUtil.GetClass(b)
-					? (a.Id == 0 && b.Id == 0 ? ReferenceEquals(a, b) : a.Id == b.Id)
-					: false;
+				return (a.GetType() == b.GetType() || NHibernate.NHibernateUtil.GetClass(a) == NHibernate.NHibernateUtil.GetClass(b))
+					&& (a.Id == 0 && b.Id == 0 ? ReferenceEquals(a, b) : a.Id == b.Id);
 			return Equals(first, second);
 		}
 

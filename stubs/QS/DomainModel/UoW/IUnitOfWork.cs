@@ -14,7 +14,6 @@ namespace QS.DomainModel.UoW
 		IList<T> GetById<T>(IEnumerable<int> ids);
 		void Save(object entity);
 		void Save();
-		void Delete(object entity);
 		void Commit();
 	}
 

@@ -55,14 +55,11 @@ namespace QS.DomainModel.UoW
 			Commit();
 		}
 
-		public void Delete(object entity) => Session.Delete(entity);
-
 		public void Commit()
 		{
 			try {
 				transaction.Commit();
-				if(Root != null)
-					IsNew = Root is IDomainObject domainObject ? domainObject.Id == 0 : false;
+				IsNew = Root is IDomainObject domainObject && domainObject.Id == 0;
 				toSave.Clear();
 			}
 			finally {

@@ -7,7 +7,7 @@ using NHibernate.Engine;
 
 namespace QS.Extensions.Observable.Collections.List
 {
-	public class PersistentObservableList<T> : PersistentGenericBag<T>, IObservableList<T>, IList<T>, ICollection<T>
+	public class PersistentObservableList<T> : PersistentGenericBag<T>, IObservableList<T>
 	{
 		public event NotifyCollectionChangedEventHandler CollectionChanged;
 		public event PropertyChangedEventHandler PropertyChanged;
