@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using QS.DomainModel.Entity;
 using QS.Serial.Encoding;
 
@@ -77,17 +76,8 @@ namespace ClientManager.Tools.Serial
 		{
 			if(String.IsNullOrWhiteSpace(text))
 				return null;
-			byte[] all;
-			try {
-				all = BaseXEncoding.Decode(SerialCommon.RemoveHyphens(text), Base58Encoding.Digits);
-			}
-			catch(FormatException) {
-				return null;
-			}
-			if(all.Length <= 4)
-				return null;
-			var data = all.Take(all.Length - 4).ToArray();
-			return Base58Encoding.GetCheckSum(data).SequenceEqual(all.Skip(data.Length)) ? data : null;
+			var data = Base58Encoding.DecodeWithCheckSum(SerialCommon.RemoveHyphens(text));
+			return data?.Length > 0 ? data : null;
 		}
 	}
 }

@@ -9,7 +9,7 @@ using QS.Serial.Encoding;
 using QS.Views.Dialog;
 using Workwear.Tools.Features;
 using BRAVEBEX.Inside.Domain.Production;
-using ClientManager.Tools.Serial;
+using Insider.Tools.Serial;
 
 namespace Insider.Views.CRM
 {
