@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QS.DomainModel.Entity;
 using QS.ViewModels.Dialog;
 
 namespace QS.Navigation
@@ -23,8 +22,6 @@ namespace QS.Navigation
 
 	public interface IPage
 	{
-		string PageHash { get; }
-		string Title { get; }
 		DialogViewModelBase ViewModel { get; }
 		event EventHandler PageClosed;
 	}
@@ -65,6 +62,6 @@ namespace QS.Navigation
 	public static class SelectedObjectsExtensions
 	{
 		public static IEnumerable<int> GetIds(this IEnumerable<object> nodes)
-			=> nodes.Select(n => n is IDomainObject entity ? entity.Id : (int)n.GetType().GetProperty("Id").GetValue(n));
+			=> nodes.Select(n => (int)n.GetType().GetProperty("Id").GetValue(n));
 	}
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Autofac;
 using QS.Dialog;
 using QS.Tdi;
 using QS.Tdi.Gtk;
@@ -94,8 +93,8 @@ namespace QS.Navigation
 			var hash = UsesHash(options) ? hashGenerator.GetHash(typeof(TViewModel), ctorValues) : null;
 			if(SwitchOnPage(hash) is IPage<TViewModel> openPage)
 				return openPage;
-			var page = viewModelsFactory.CreateViewModelTypedArgs<TViewModel>(this, ctorTypes, ctorValues, hash);
-			AddTab(page, new ViewModelTdiTab(page), viewResolver.Resolve(page.ViewModel), (PageBase)FindPage(master), options);
+			var page = viewModelsFactory.CreateViewModelTypedArgs<TViewModel>(this, ctorTypes, ctorValues);
+			AddTab(page, new ViewModelTdiTab(page.ViewModel, hash), viewResolver.Resolve(page.ViewModel), (PageBase)FindPage(master), options);
 			return page;
 		}
 
@@ -105,7 +104,7 @@ namespace QS.Navigation
 			var hash = UsesHash(options) ? typeof(TTab).FullName + "#" + arg1 : null;
 			if(SwitchOnPage(hash) is IPage openPage)
 				return openPage;
-			var page = tdiPageFactory.CreateTdiPageTypedArgs<TTab>(new[] { typeof(TCtorArg1) }, new object[] { arg1 }, hash);
+			var page = tdiPageFactory.CreateTdiPageTypedArgs<TTab>(new[] { typeof(TCtorArg1) }, new object[] { arg1 });
 			AddTab(page, page.TdiTab, null, (PageBase)FindPage(master), options);
 			return page;
 		}
@@ -144,63 +143,19 @@ namespace QS.Navigation
 		}
 	}
 
-	/// <summary>Opens each page in its own window (used before the main window exists).</summary>
+	/// <summary>Registered for the start-up container only: every page opens through the main window's TdiNavigationManager, which replaces it in the application container.</summary>
 	public class GtkWindowsNavigationManager : NavigationManagerBase
 	{
-		readonly ILifetimeScope scope;
-		readonly IInteractiveQuestion interactive;
-		readonly Dictionary<PageBase, global::Gtk.Window> windows = new Dictionary<PageBase, global::Gtk.Window>();
-
-		public GtkWindowsNavigationManager(IViewModelsPageFactory viewModelsFactory, ILifetimeScope scope, IInteractiveQuestion interactive) : base(viewModelsFactory)
+		public GtkWindowsNavigationManager(IViewModelsPageFactory viewModelsFactory) : base(viewModelsFactory)
 		{
-			this.scope = scope;
-			this.interactive = interactive;
 		}
 
 		protected override IPage<TViewModel> OpenViewModelTypedArgs<TViewModel>(DialogViewModelBase master, OpenPageOptions options, Type[] ctorTypes, object[] ctorValues)
-		{
-			var page = viewModelsFactory.CreateViewModelTypedArgs<TViewModel>(this, ctorTypes, ctorValues, null);
-			var viewResolver = scope.ResolveOptional<IGtkViewResolver>() ?? new ClassNamesBaseGtkViewResolver(new GtkViewFactory(scope), typeof(TViewModel));
-			var view = viewResolver.Resolve(page.ViewModel);
-			var window = new global::Gtk.Window(page.Title) { WindowPosition = global::Gtk.WindowPosition.Center };
-			page.ViewModel.PropertyChanged += (sender, e) => {
-				if(e.PropertyName == nameof(DialogViewModelBase.Title))
-					window.Title = page.Title;
-			};
-			window.DeleteEvent += (sender, e) => {
-				e.RetVal = true;
-				AskClosePage(page);
-			};
-			var masterPage = (PageBase)FindPage(master);
-			if(masterPage != null)
-				window.TransientFor = windows[masterPage];
-			window.Add(view);
-			view.Show();
-			AddPage(page, masterPage, options);
-			windows.Add(page, window);
-			window.Show();
-			return page;
-		}
+			=> throw new NotSupportedException();
 
-		public override bool AskClosePage(IPage page)
-		{
-			if(page.ViewModel is IAskSaveOnCloseViewModel dialog && dialog.HasChanges
-				&& interactive.Question($"Сохранить изменения в окне «{page.Title}»?", "Закрытие окна")
-				&& !dialog.Save())
-				return false;
-			ForceClosePage(page);
-			return true;
-		}
+		public override bool AskClosePage(IPage page) => throw new NotSupportedException();
 
-		public override void ForceClosePage(IPage page)
-		{
-			var pageBase = (PageBase)page;
-			if(!windows.TryGetValue(pageBase, out var window))
-				return;
-			windows.Remove(pageBase);
-			window.Destroy();
-			OnPageClosed(pageBase);
-		}
+		public override void ForceClosePage(IPage page) => throw new NotSupportedException();
 	}
 
 	public interface IApplicationQuitService

@@ -12,13 +12,13 @@ namespace QS.Navigation
 {
 	public interface IViewModelsPageFactory
 	{
-		Page<TViewModel> CreateViewModelTypedArgs<TViewModel>(INavigationManager navigation, Type[] ctorTypes, object[] ctorValues, string hash)
+		Page<TViewModel> CreateViewModelTypedArgs<TViewModel>(INavigationManager navigation, Type[] ctorTypes, object[] ctorValues)
 			where TViewModel : DialogViewModelBase;
 	}
 
 	public interface ITdiPageFactory
 	{
-		TdiTabPage CreateTdiPageTypedArgs<TTab>(Type[] ctorTypes, object[] ctorValues, string hash) where TTab : ITdiTab;
+		TdiTabPage CreateTdiPageTypedArgs<TTab>(Type[] ctorTypes, object[] ctorValues) where TTab : ITdiTab;
 	}
 
 	/// <summary>Resolves each page's view model in a new child scope of the given scope, disposed when the page closes.</summary>
@@ -31,12 +31,12 @@ namespace QS.Navigation
 			this.scope = scope;
 		}
 
-		public Page<TViewModel> CreateViewModelTypedArgs<TViewModel>(INavigationManager navigation, Type[] ctorTypes, object[] ctorValues, string hash)
+		public Page<TViewModel> CreateViewModelTypedArgs<TViewModel>(INavigationManager navigation, Type[] ctorTypes, object[] ctorValues)
 			where TViewModel : DialogViewModelBase
 		{
 			var pageScope = PageScope.Begin<TViewModel>(scope);
 			var parameters = PageScope.Parameters(ctorTypes, ctorValues).Append(new TypedParameter(typeof(INavigationManager), navigation));
-			var page = new Page<TViewModel>(pageScope.Resolve<TViewModel>(parameters), hash);
+			var page = new Page<TViewModel>(pageScope.Resolve<TViewModel>(parameters));
 			page.PageClosed += (sender, e) => pageScope.Dispose();
 			return page;
 		}
@@ -59,12 +59,12 @@ namespace QS.Navigation
 			this.scope = scope;
 		}
 
-		public TdiTabPage CreateTdiPageTypedArgs<TTab>(Type[] ctorTypes, object[] ctorValues, string hash) where TTab : ITdiTab
+		public TdiTabPage CreateTdiPageTypedArgs<TTab>(Type[] ctorTypes, object[] ctorValues) where TTab : ITdiTab
 		{
 			var pageScope = PageScope.Begin<TTab>(scope);
 			if(pageScope.TryResolve(out IUnitOfWorkFactory unitOfWorkFactory))
 				TdiTabBase.UnitOfWorkFactory = unitOfWorkFactory;
-			var page = new TdiTabPage(pageScope.Resolve<TTab>(PageScope.Parameters(ctorTypes, ctorValues)), hash);
+			var page = new TdiTabPage(pageScope.Resolve<TTab>(PageScope.Parameters(ctorTypes, ctorValues)));
 			page.PageClosed += (sender, e) => pageScope.Dispose();
 			return page;
 		}

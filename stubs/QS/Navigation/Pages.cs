@@ -11,13 +11,7 @@ namespace QS.Navigation
 	{
 		internal readonly List<PageBase> SlavePages = new List<PageBase>();
 
-		public string PageHash { get; }
 		public event EventHandler PageClosed;
-
-		protected PageBase(string hash)
-		{
-			PageHash = hash;
-		}
 
 		internal void OnClosed() => PageClosed?.Invoke(this, EventArgs.Empty);
 	}
@@ -26,9 +20,8 @@ namespace QS.Navigation
 	{
 		public TViewModel ViewModel { get; }
 		DialogViewModelBase IPage.ViewModel => ViewModel;
-		public string Title => ViewModel.Title;
 
-		public Page(TViewModel viewModel, string hash) : base(hash)
+		public Page(TViewModel viewModel)
 		{
 			ViewModel = viewModel;
 		}
@@ -39,9 +32,8 @@ namespace QS.Navigation
 	{
 		public ITdiTab TdiTab { get; }
 		DialogViewModelBase IPage.ViewModel => null;
-		public string Title => TdiTab.TabName;
 
-		public TdiTabPage(ITdiTab tab, string hash) : base(hash)
+		public TdiTabPage(ITdiTab tab)
 		{
 			TdiTab = tab;
 		}
@@ -50,16 +42,18 @@ namespace QS.Navigation
 	/// <summary>The tab that shows a view-model page in a TdiNotebook.</summary>
 	class ViewModelTdiTab : ITdiDialog
 	{
-		readonly IPage page;
+		readonly DialogViewModelBase viewModel;
+		readonly string hash;
 		string tabName;
 
-		public ViewModelTdiTab(IPage page)
+		public ViewModelTdiTab(DialogViewModelBase viewModel, string hash)
 		{
-			this.page = page;
-			tabName = page.Title;
-			page.ViewModel.PropertyChanged += (sender, e) => {
+			this.viewModel = viewModel;
+			this.hash = hash;
+			tabName = viewModel.Title;
+			viewModel.PropertyChanged += (sender, e) => {
 				if(e.PropertyName == nameof(DialogViewModelBase.Title))
-					TabName = page.Title;
+					TabName = viewModel.Title;
 			};
 		}
 
@@ -73,9 +67,9 @@ namespace QS.Navigation
 
 		public event EventHandler<TdiTabNameChangedEventArgs> TabNameChanged;
 		public event EventHandler CloseTab;
-		public bool CompareHashName(string hashName) => page.PageHash != null && page.PageHash == hashName;
-		public bool HasChanges => page.ViewModel is IAskSaveOnCloseViewModel dialog && dialog.HasChanges;
-		public bool Save() => ((IAskSaveOnCloseViewModel)page.ViewModel).Save();
+		public bool CompareHashName(string hashName) => hash == hashName;
+		public bool HasChanges => viewModel is IAskSaveOnCloseViewModel dialog && dialog.HasChanges;
+		public bool Save() => ((IAskSaveOnCloseViewModel)viewModel).Save();
 	}
 
 	public interface IPageHashGenerator
