@@ -18,10 +18,8 @@ namespace QS.Dialog
 					BorderWidth = 12,
 					WindowPosition = global::Gtk.WindowPosition.CenterOnParent,
 					DefaultWidth = 400,
+					TransientFor = GtkUI.GtkMessageDialogsInteractive.ActiveWindow(),
 				};
-				foreach(var toplevel in global::Gtk.Window.ListToplevels())
-					if(toplevel != window && toplevel.IsActive)
-						window.TransientFor = toplevel;
 				progress = new ProgressWidget();
 				window.Add(progress);
 				window.ShowAll();

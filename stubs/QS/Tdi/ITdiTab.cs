@@ -33,17 +33,9 @@ namespace QS.Tdi
 		global::Gtk.Widget Resolve(ITdiTab tab);
 	}
 
-	/// <summary>Gives the tab itself when it is a widget, otherwise the widget type named like the tab with "View" for "ViewModel", built from the tab.</summary>
+	/// <summary>Gives the tab itself: the program's old-style tabs are widgets.</summary>
 	public class BasedOnNameTDIResolver : ITDIWidgetResolver
 	{
-		public global::Gtk.Widget Resolve(ITdiTab tab)
-		{
-			if(tab is global::Gtk.Widget widget)
-				return widget;
-			var type = tab.GetType();
-			var viewType = type.Assembly.GetType(type.FullName.Replace("ViewModel", "View"))
-				?? throw new InvalidOperationException($"Не найден виджет для вкладки {type.FullName}");
-			return (global::Gtk.Widget)Activator.CreateInstance(viewType, tab);
-		}
+		public global::Gtk.Widget Resolve(ITdiTab tab) => (global::Gtk.Widget)tab;
 	}
 }

@@ -60,7 +60,7 @@ namespace QS.ViewModels.Dialog
 		public List<ValidationRequest> Validations { get; } = new List<ValidationRequest>();
 		public virtual bool HasChanges => UoW.HasChanges;
 
-		protected EntityDialogViewModelBase(IEntityUoWBuilder uowBuilder, IUnitOfWorkFactory unitOfWorkFactory, INavigationManager navigation, IValidator validator = null, UnitOfWorkProvider unitOfWorkProvider = null)
+		protected EntityDialogViewModelBase(IEntityUoWBuilder uowBuilder, IUnitOfWorkFactory unitOfWorkFactory, INavigationManager navigation, IValidator validator, UnitOfWorkProvider unitOfWorkProvider = null)
 			: base(navigation)
 		{
 			this.validator = validator;

@@ -59,13 +59,6 @@ namespace QS.Views.Dialog
 		}
 
 		object FindButton(string name)
-		{
-			for(var type = GetType(); type != null; type = type.BaseType) {
-				var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-				if(field != null)
-					return field.GetValue(this);
-			}
-			return null;
-		}
+			=> GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(this);
 	}
 }

@@ -20,18 +20,15 @@ namespace QS.Widgets
 		public StatusBarViewModel ViewModel {
 			get => viewModel;
 			set {
-				if(viewModel != null)
-					viewModel.PropertyChanged -= OnViewModelChanged;
 				viewModel = value;
-				if(viewModel != null)
-					viewModel.PropertyChanged += OnViewModelChanged;
+				viewModel.PropertyChanged += OnViewModelChanged;
 				OnViewModelChanged(this, new PropertyChangedEventArgs(null));
 			}
 		}
 
 		void OnViewModelChanged(object sender, PropertyChangedEventArgs e)
 		{
-			labelUser.Text = string.IsNullOrEmpty(viewModel?.UserName) ? string.Empty : "Пользователь: " + viewModel.UserName;
+			labelUser.Text = string.IsNullOrEmpty(viewModel.UserName) ? string.Empty : "Пользователь: " + viewModel.UserName;
 		}
 	}
 }

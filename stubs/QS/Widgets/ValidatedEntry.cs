@@ -1,8 +1,7 @@
 // Stand-in for the QS framework's validated entry widget (no registry serves it).
-using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Gamma.Binding;
+using Gamma.GtkWidgets;
 using Gtk;
 
 namespace QS.Widgets
@@ -13,17 +12,9 @@ namespace QS.Widgets
 		multiemail
 	}
 
-	public class ValidatedEntry : Entry, INotifyPropertyChanged
+	public class ValidatedEntry : yEntry
 	{
 		static readonly Regex emailRegex = new Regex(@"^[^@\s,;]+@[^@\s,;]+\.[^@\s,;]+$");
-
-		public event PropertyChangedEventHandler PropertyChanged;
-		public BindingController<ValidatedEntry> Binding { get; }
-
-		public ValidatedEntry()
-		{
-			Binding = new BindingController<ValidatedEntry>(this);
-		}
 
 		ValidationType validationMode;
 		public ValidationType ValidationMode {
@@ -35,7 +26,6 @@ namespace QS.Widgets
 		{
 			base.OnChanged();
 			MarkValidity();
-			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Text)));
 		}
 
 		void MarkValidity()

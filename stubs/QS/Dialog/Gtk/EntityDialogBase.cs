@@ -35,7 +35,6 @@ namespace QS.Dialog.Gtk
 		where TEntity : class, IDomainObject, new()
 	{
 		IUnitOfWorkGeneric<TEntity> uowGeneric;
-		bool buttonsWired;
 
 		public IUnitOfWorkGeneric<TEntity> UoWGeneric {
 			get => uowGeneric;
@@ -55,9 +54,6 @@ namespace QS.Dialog.Gtk
 
 		void WireButtons()
 		{
-			if(buttonsWired)
-				return;
-			buttonsWired = true;
 			if(FindButton("buttonSave") is global::Gtk.Button buttonSave)
 				buttonSave.Clicked += (sender, e) => {
 					if(Save())

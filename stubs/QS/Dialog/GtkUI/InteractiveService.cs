@@ -1,4 +1,6 @@
 // Stand-in for the QS framework's GTK message and question dialogs (no registry serves it).
+using System.Linq;
+
 namespace QS.Dialog.GtkUI
 {
 	public class GtkMessageDialogsInteractive : IInteractiveMessage
@@ -23,13 +25,7 @@ namespace QS.Dialog.GtkUI
 			}
 		}
 
-		internal static global::Gtk.Window ActiveWindow()
-		{
-			foreach(var window in global::Gtk.Window.ListToplevels())
-				if(window.IsActive)
-					return window;
-			return null;
-		}
+		internal static global::Gtk.Window ActiveWindow() => global::Gtk.Window.ListToplevels().FirstOrDefault(window => window.IsActive);
 	}
 
 	public class GtkQuestionDialogsInteractive : IInteractiveQuestion

@@ -15,11 +15,7 @@ namespace QS.Journal.GtkUI
 		}
 
 		public static IColumnsConfig Resolve(Type journalType)
-		{
-			for(var type = journalType; type != null; type = type.BaseType)
-				if(configs.TryGetValue(type, out var createConfig))
-					return createConfig();
-			throw new InvalidOperationException($"Для журнала {journalType} не зарегистрированы колонки.");
-		}
+			=> configs.TryGetValue(journalType, out var createConfig) ? createConfig()
+				: throw new InvalidOperationException($"Для журнала {journalType} не зарегистрированы колонки.");
 	}
 }

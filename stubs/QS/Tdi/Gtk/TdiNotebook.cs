@@ -19,9 +19,9 @@ namespace QS.Tdi.Gtk
 		internal event Action<ITdiTab> TabClosed;
 
 		/// <summary>Adds the tab (its widget is <paramref name="view"/>, else what WidgetResolver gives) after <paramref name="afterTab"/> or at the end, and switches to it.</summary>
-		public void AddTab(ITdiTab tab, global::Gtk.Widget view = null, ITdiTab afterTab = null)
+		public void AddTab(ITdiTab tab, global::Gtk.Widget view, ITdiTab afterTab)
 		{
-			var widget = view ?? (WidgetResolver ?? new BasedOnNameTDIResolver()).Resolve(tab);
+			var widget = view ?? WidgetResolver.Resolve(tab);
 			var label = new global::Gtk.Label(tab.TabName);
 			var closeButton = new global::Gtk.Button(new global::Gtk.Image(global::Gtk.Stock.Close, global::Gtk.IconSize.Menu)) {
 				Relief = global::Gtk.ReliefStyle.None,
@@ -54,7 +54,7 @@ namespace QS.Tdi.Gtk
 		/// <summary>A tab with unsaved changes asks whether to save them; it stays open if saving fails.</summary>
 		public bool AskToCloseTab(ITdiTab tab)
 		{
-			if(tab is ITdiDialog dialog && dialog.HasChanges && Interactive != null
+			if(tab is ITdiDialog dialog && dialog.HasChanges
 				&& Interactive.Question($"Сохранить изменения на вкладке «{tab.TabName}»?", "Закрытие вкладки")
 				&& !dialog.Save())
 				return false;

@@ -15,7 +15,7 @@ namespace QS.ViewModels.Control
 		public string Title { get; }
 		public object Value { get; }
 
-		public ChoiceItem(string title, object value = null, bool selected = false)
+		public ChoiceItem(string title, object value, bool selected)
 		{
 			Title = title;
 			Value = value;

@@ -10,8 +10,6 @@ namespace QS.Views.Control
 			get => viewModel;
 			set {
 				viewModel = value;
-				foreach(var child in Children)
-					child.Destroy();
 				foreach(var item in viewModel.Items) {
 					var check = new Gtk.CheckButton(item.Title) { Active = item.Selected };
 					check.Toggled += (sender, e) => item.Selected = check.Active;

@@ -44,8 +44,6 @@ namespace QS.Views.Control
 		public IEntityEntryViewModel ViewModel {
 			get => viewModel;
 			set {
-				if(viewModel != null)
-					viewModel.PropertyChanged -= ViewModel_PropertyChanged;
 				viewModel = value;
 				viewModel.PropertyChanged += ViewModel_PropertyChanged;
 				UpdateFromViewModel();

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using Autofac;
-using Autofac.Core;
 using QS.DomainModel.Entity;
 using QS.DomainModel.UoW;
 using QS.Journal;
@@ -63,13 +62,10 @@ namespace QS.ViewModels.Control.EEVM
 			return this;
 		}
 
-		/// <summary>
-		/// Uses the journal that lists <typeparamref name="TEntity"/> and the entity dialog of <typeparamref name="TEntity"/>,
-		/// looked up among the registered types first, then among the loaded assemblies.
-		/// </summary>
+		/// <summary>Uses the journal that lists <typeparamref name="TEntity"/> and the entity dialog of <typeparamref name="TEntity"/>, found among the loaded assemblies.</summary>
 		public CommonEEVMBuilder<TSource, TEntity> MakeByType()
 		{
-			var types = CandidateTypes().Where(t => t.IsClass && !t.IsAbstract).ToList();
+			var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes).Where(t => t.IsClass && !t.IsAbstract).ToList();
 			var dialogBase = typeof(EntityDialogViewModelBase<>).MakeGenericType(typeof(TEntity));
 			var journal = types.FirstOrDefault(t => typeof(IEntityJournalViewModel<TEntity>).IsAssignableFrom(t) && typeof(DialogViewModelBase).IsAssignableFrom(t))
 				?? throw new InvalidOperationException($"Не найден журнал для {typeof(TEntity)}.");
@@ -78,14 +74,6 @@ namespace QS.ViewModels.Control.EEVM
 			if(dialog != null)
 				GetType().GetMethod(nameof(UseViewModelDialog)).MakeGenericMethod(dialog).Invoke(this, null);
 			return this;
-		}
-
-		IEnumerable<Type> CandidateTypes()
-		{
-			var registered = factory.AutofacScope?.ComponentRegistry.Registrations
-				.SelectMany(r => r.Services.OfType<IServiceWithType>().Select(s => s.ServiceType))
-				?? Enumerable.Empty<Type>();
-			return registered.Concat(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes));
 		}
 
 		static IEnumerable<Type> LoadableTypes(Assembly assembly)

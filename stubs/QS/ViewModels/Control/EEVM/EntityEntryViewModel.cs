@@ -72,7 +72,7 @@ namespace QS.ViewModels.Control.EEVM
 			OnPropertyChanged(nameof(CanClearEntity));
 		}
 
-		public string EntityTitle => Entity == null ? null : GetTitle(Entity);
+		public string EntityTitle => DomainHelper.GetTitle(Entity);
 		public bool CanSelectEntity => openJournal != null;
 		public bool CanViewEntity => openDialog != null && Entity != null;
 		public bool CanClearEntity => Entity != null;
@@ -101,12 +101,7 @@ namespace QS.ViewModels.Control.EEVM
 			return uow.Session.CreateCriteria(typeof(TEntity)).Add(disjunction).SetMaxResults(20).List<object>();
 		}
 
-		public string GetTitle(object entity)
-		{
-			var type = entity.GetType();
-			var title = type.GetProperty("Title") ?? type.GetProperty("Name");
-			return title?.GetValue(entity)?.ToString() ?? entity.ToString();
-		}
+		public string GetTitle(object entity) => DomainHelper.GetTitle(entity);
 
 		public void SelectEntity(object entity) => Entity = (TEntity)entity;
 	}
