@@ -60,9 +60,7 @@ namespace BRAVEBEX.Project.DB
 
 		public static IServiceCollection AddDatabaseSettings(this IServiceCollection services, IDatabaseConnectionSettings settings)
 		{
-			return services
-				.AddSingleton(settings)
-				.AddTransient(provider => new MySqlConnection(provider.GetRequiredService<MySqlConnectionStringBuilder>().ConnectionString));
+			return services.AddTransient(provider => new MySqlConnection(provider.GetRequiredService<MySqlConnectionStringBuilder>().ConnectionString));
 		}
 	}
 }

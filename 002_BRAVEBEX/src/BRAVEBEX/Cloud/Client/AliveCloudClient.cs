@@ -16,7 +16,6 @@ namespace BRAVEBEX.Cloud.Client
 		readonly string login;
 		readonly string sessionId;
 		readonly IChangeableConfiguration configuration;
-		Task loop;
 
 		public AliveCloudClient(string login, string sessionId, IChangeableConfiguration configuration)
 		{
@@ -27,10 +26,8 @@ namespace BRAVEBEX.Cloud.Client
 
 		public void KeepAlive()
 		{
-			if(loop != null)
-				return;
 			logger.Info($"Облачная сессия {sessionId} пользователя {login}");
-			loop = Task.Run(Loop);
+			Task.Run(Loop);
 		}
 
 		async Task Loop()
