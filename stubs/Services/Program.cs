@@ -106,7 +106,7 @@ namespace Services
 			};
 		}
 
-		/// <summary>Answers the newest enabled version of the product above the client's one, on the same channel and for its edition or for all editions.</summary>
+		/// <summary>Answers the newest enabled version of the product for all editions above the client's one, on the same channel.</summary>
 		static JObject CheckUpdate(JObject query, string clientIp)
 		{
 			var version = Version.Parse((string)query["version"]);
@@ -115,13 +115,12 @@ namespace Services
 				var newest = connection.QueryFirstOrDefault<VersionRow>(
 					"SELECT version_major AS Major, version_minor AS Minor, version_build AS Build, version_revision AS Revision, comment AS Comment, release_date AS ReleaseDate FROM product_versions " +
 					"WHERE product_id = @productId AND channel = @channel AND NOT disabled " +
-					"AND (modification IS NULL OR modification = '' OR modification = @edition) " +
+					"AND (modification IS NULL OR modification = '') " +
 					"AND (version_major, version_minor, version_build, version_revision) > (@major, @minor, @build, @revision) " +
 					"ORDER BY version_major DESC, version_minor DESC, version_build DESC, version_revision DESC LIMIT 1",
 					new {
 						productId,
-						channel = (int?)query["channel"] ?? 0,
-						edition = (string)query["edition"],
+						channel = (int)query["channel"],
 						major = version.Major,
 						minor = version.Minor,
 						build = Math.Max(version.Build, 0),
@@ -129,13 +128,11 @@ namespace Services
 					});
 				var newVersion = newest == null ? null : $"{newest.Major}.{newest.Minor}.{newest.Build}.{newest.Revision}";
 				connection.Execute(
-					"INSERT INTO update_statistics (date, product_id, edition, serial_number, client_version, client_ip, new_version) " +
-					"VALUES (@date, @productId, @edition, @serial, @clientVersion, @clientIp, @newVersion)",
+					"INSERT INTO update_statistics (date, product_id, client_version, client_ip, new_version) " +
+					"VALUES (@date, @productId, @clientVersion, @clientIp, @newVersion)",
 					new {
 						date = DateTime.UtcNow,
 						productId,
-						edition = (string)query["edition"],
-						serial = (string)query["serial"],
 						clientVersion = version.ToString(),
 						clientIp,
 						newVersion,

@@ -3,7 +3,6 @@ using System.Net;
 using Dapper;
 using MySqlConnector;
 using NLog;
-using QS.Configuration;
 using QS.Dialog;
 using QS.Updater;
 using QS.Updater.App.Views;
@@ -23,17 +22,15 @@ namespace BRAVEBEX.Project.Versioning
 		readonly IInteractiveService interactive;
 		readonly IAppUpdater appUpdater;
 		readonly UpdateServiceClient updateService;
-		readonly IChangeableConfiguration configuration;
 
 		public VersionCheckerService(IApplicationInfo applicationInfo, MySqlConnection connection, IInteractiveService interactive,
-			IAppUpdater appUpdater, UpdateServiceClient updateService, IChangeableConfiguration configuration)
+			IAppUpdater appUpdater, UpdateServiceClient updateService)
 		{
 			this.applicationInfo = applicationInfo;
 			this.connection = connection;
 			this.interactive = interactive;
 			this.appUpdater = appUpdater;
 			this.updateService = updateService;
-			this.configuration = configuration;
 		}
 
 		public void RunUpdate()
@@ -58,8 +55,7 @@ namespace BRAVEBEX.Project.Versioning
 
 			UpdateInfo update;
 			try {
-				int.TryParse(configuration["Updater:Channel"], out var channel);
-				update = updateService.CheckForUpdate(applicationInfo.ProductName, null, channel, applicationInfo.Version, null);
+				update = updateService.CheckForUpdate(applicationInfo.ProductName, applicationInfo.Version);
 			}
 			catch(WebException e) {
 				logger.Warn(e, "Сервис обновлений недоступен.");

@@ -16,7 +16,8 @@ namespace QS.Updater
 		public DateTime? Date { get; set; }
 	}
 
-	/// <summary>Asks the update service (setting "Services:Url", path "updates/check") for the newest version above the given one.</summary>
+	/// <summary>Asks the update service (setting "Services:Url", path "updates/check") for the newest version above the given one
+	/// on the channel of the setting "Updater:Channel" (ordinal, 0 when absent).</summary>
 	public class UpdateServiceClient
 	{
 		readonly IChangeableConfiguration configuration;
@@ -27,14 +28,13 @@ namespace QS.Updater
 		}
 
 		/// <summary>Null when there is no newer version.</summary>
-		public UpdateInfo CheckForUpdate(string productName, string edition, int channel, Version version, string serial)
+		public UpdateInfo CheckForUpdate(string productName, Version version)
 		{
+			int.TryParse(configuration["Updater:Channel"], out var channel);
 			var request = new JObject {
 				["product"] = productName,
-				["edition"] = edition,
 				["channel"] = channel,
 				["version"] = version.ToString(),
-				["serial"] = serial,
 			};
 			using(var web = new WebClient { Encoding = Encoding.UTF8 }) {
 				web.Headers[HttpRequestHeader.ContentType] = "application/json";

@@ -34,8 +34,7 @@ namespace QS.Validation
 	{
 		public void ShowValidationResults(IList<ValidationResult> results)
 		{
-			var parent = Gtk.Window.ListToplevels().FirstOrDefault(w => w.IsActive);
-			var dialog = new Gtk.Dialog("Проверка данных", parent, Gtk.DialogFlags.Modal | Gtk.DialogFlags.DestroyWithParent, Gtk.Stock.Ok, Gtk.ResponseType.Ok) {
+			var dialog = new Gtk.Dialog("Проверка данных", Dialog.GtkUI.GtkMessageDialogsInteractive.ActiveWindow(), Gtk.DialogFlags.Modal | Gtk.DialogFlags.DestroyWithParent, Gtk.Stock.Ok, Gtk.ResponseType.Ok) {
 				BorderWidth = 6,
 			};
 			var header = new Gtk.Label("Данные не сохранены, исправьте ошибки:") { Xalign = 0 };

@@ -10,7 +10,7 @@ namespace Gamma.Widgets.Additions
 		All
 	}
 
-	internal static class EnumTitle
+	public static class EnumTitle
 	{
 		public static string Get(Enum value, bool shortTitle)
 		{

@@ -1,6 +1,5 @@
 // Stand-in for the QS framework's application self-update check (no registry serves it).
 using Autofac;
-using QS.Configuration;
 using QS.Dialog;
 using QS.Updater.App.Views;
 using QS.Utilities;
@@ -16,27 +15,24 @@ namespace QS.Updater
 
 namespace QS.Updater.App
 {
-	/// <summary>Checks the running program against the update service; the channel is the setting "Updater:Channel" (ordinal, 0 when absent).</summary>
+	/// <summary>Checks the running program against the update service.</summary>
 	public class ApplicationUpdater : IAppUpdater
 	{
 		readonly UpdateServiceClient client;
 		readonly IApplicationInfo application;
-		readonly IChangeableConfiguration configuration;
 		readonly IInteractiveMessage interactive;
 		UpdateInfo update;
 
-		public ApplicationUpdater(UpdateServiceClient client, IApplicationInfo application, IChangeableConfiguration configuration, IInteractiveMessage interactive)
+		public ApplicationUpdater(UpdateServiceClient client, IApplicationInfo application, IInteractiveMessage interactive)
 		{
 			this.client = client;
 			this.application = application;
-			this.configuration = configuration;
 			this.interactive = interactive;
 		}
 
 		public void CheckUpdate()
 		{
-			int.TryParse(configuration["Updater:Channel"], out var channel);
-			update = client.CheckForUpdate(application.ProductName, null, channel, application.Version, null);
+			update = client.CheckForUpdate(application.ProductName, application.Version);
 		}
 
 		public void RunUpdate()

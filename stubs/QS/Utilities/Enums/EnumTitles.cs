@@ -1,16 +1,11 @@
 // Stand-in for the QS framework's enum title helpers (no registry serves it).
 using System;
-using System.ComponentModel.DataAnnotations;
-using System.Reflection;
+using Gamma.Widgets.Additions;
 
 namespace QS.Utilities.Enums
 {
 	public static class EnumTitles
 	{
-		public static string GetEnumShortTitle(this Enum value)
-		{
-			var display = value.GetType().GetField(value.ToString())?.GetCustomAttribute<DisplayAttribute>();
-			return display?.GetShortName() ?? value.ToString();
-		}
+		public static string GetEnumShortTitle(this Enum value) => EnumTitle.Get(value, true);
 	}
 }
