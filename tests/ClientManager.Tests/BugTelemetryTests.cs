@@ -90,8 +90,10 @@ namespace ClientManager.Tests
 			var id = Report("2.8.0.0", "New", "at Y\nSystem.T9BetaException: boom");
 			using(var db = TestProgram.Connect())
 				db.Execute("INSERT INTO bug_reports_messages (bug_reports_id, created, log_file) VALUES "
-					+ "(@id, NOW(), '2024-05-01 10:00|Error|Stock|failed'), (@id, NOW(), '-- Logs begin --\nMay 20 12:00:00 host app[12]: fail: crashed')", new { id });
+					+ "(@id, NOW(), '2024-05-01 10:00|Error|Stock|failed'), (@id, NOW(), '-- Logs begin --\nMay 20 12:00:00 host app[12]: fail: crashed');"
+					+ "UPDATE bug_reports SET created = '2024-05-01', last_update = '2024-05-20' WHERE id = @id", new { id });
 			var dlg = OpenReport(id);
+			Assert.That(Field<Gamma.GtkWidgets.yLabel>(dlg, "ylabelLastUpdate").Text, Is.EqualTo($"{new DateTime(2024, 5, 20):d} (1)"));
 
 			string TagAt(Gtk.TextBuffer buffer, string text)
 				=> buffer.GetIterAtOffset(buffer.Text.IndexOf(text) + 1).Tags.Single().Name;

@@ -111,7 +111,7 @@ namespace ClientManager.Tests
 		}
 
 		[Test]
-		public void CloudUser_SetPasswordAndSaveSyncsAdminPastUnreachableBase()
+		public void CloudUser_SetPasswordAndSaveSyncsAdminPastUnreachableBase_AddedAccessCanBeDeleted()
 		{
 			var page = Open<CloudUserViewModel>(userAdmin);
 			page.ViewModel.Password = "пароль 1";
@@ -125,6 +125,15 @@ namespace ClientManager.Tests
 			Assert.That(Gtk.Window.ListToplevels().Any(w => w.Visible && w.Title == "Выполнение"), Is.False);
 			using(var c = TestProgram.Connect())
 				Assert.That(c.ExecuteScalar<string>("SELECT password_hash FROM cloud_users WHERE id = @userAdmin", new { userAdmin }), Is.EqualTo(Cryptography.ComputeHash("пароль 1")));
+
+			var other = Open<CloudUserViewModel>(userOther);
+			other.ViewModel.AddAccess();
+			var journal = (DatabaseJournalViewModel)Field<IJournalViewModel>(Notebook.CurrentPageWidget, "viewModel");
+			journal.Refresh();
+			journal.Select(journal.Items.ToArray<object>());
+			other.ViewModel.DeleteAccess(other.ViewModel.Entity.Accesses.Single(a => a.Id == 0));
+			Assert.That(other.ViewModel.Entity.Accesses.Select(a => a.Database.Id), Is.EqualTo(new[] { baseA }));
+			Close(other);
 		}
 
 		[Test]
@@ -136,6 +145,8 @@ namespace ClientManager.Tests
 			Assert.That(page.ViewModel.Save(), Is.True);
 
 			page.ViewModel.Entity.BaseGuid = UsedGuid;
+			var access = page.ViewModel.Entity.Accesses.Single(a => a.User.Id == userOther);
+			access.IsAdmin = !access.IsAdmin;
 			var shown = new List<string>();
 			var timer = GLib.Timeout.Add(50, () => {
 				foreach(var dialog in Gtk.Window.ListToplevels().OfType<Gtk.Dialog>().Where(d => d.Visible && d.Title == "Проверка данных").ToList()) {
@@ -148,6 +159,7 @@ namespace ClientManager.Tests
 			GLib.Source.Remove(timer);
 			Assert.That(saved, Is.False);
 			Assert.That(shown, Has.Some.Contains(UsedGuid.ToString()).And.Some.Contains("База Б"));
+			Assert.That(CustomerAdmin("cloud.other"), Is.Not.EqualTo(access.IsAdmin));
 			Close(page);
 			using(var c = TestProgram.Connect())
 				Assert.That(c.ExecuteScalar<Guid>("SELECT base_guid FROM bases WHERE id = @baseA", new { baseA }), Is.EqualTo(CustomerGuid));

@@ -134,11 +134,9 @@ namespace ClientManager.ViewModels.Cloud
 
 		public void DeleteAccess(BaseAccess access)
 		{
-			// Only persisted accesses can be removed; an access added in this session but not yet
-			// saved stays in the list.
-			if(access.Id > 0) {
-				Entity.Accesses.Remove(access);
-			}
+			// An access added in this session and not yet saved is removed as well, so an addition can
+			// be undone before saving.
+			Entity.Accesses.Remove(access);
 		}
 
 		public override bool Save()
@@ -148,11 +146,13 @@ namespace ClientManager.ViewModels.Cloud
 			progressCreator.Start(Entity.Accesses.Count + 1, text: "Сохранение");
 			var result = base.Save();
 
-			foreach(var access in Entity.Accesses)
-			{
-				progressCreator.Add(text: $"Синхронизация прав в базе {access.Database.RealName}");
-				TrySyncAdmins(access);
-			}
+			// Admin flags go to the customer databases only once the user is stored.
+			if(result)
+				foreach(var access in Entity.Accesses)
+				{
+					progressCreator.Add(text: $"Синхронизация прав в базе {access.Database.RealName}");
+					TrySyncAdmins(access);
+				}
 
 
 			progressCreator.Close();

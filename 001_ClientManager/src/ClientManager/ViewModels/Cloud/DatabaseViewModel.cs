@@ -152,13 +152,14 @@ namespace Insider.ViewModels.Cloud
 		public DelegateCommand GetGuidFromBaseCommand { get; }
 
 		/// <summary>
-		/// The save result is returned whether or not the admin sync succeeds; the sync runs even
-		/// when base.Save fails.
+		/// The save result is returned whether or not the admin sync succeeds; the sync runs only
+		/// when base.Save succeeds.
 		/// </summary>
 		public override bool Save()
 		{
 			var result = base.Save();
-			TrySyncAdmins();
+			if(result)
+				TrySyncAdmins();
 			return result;
 		}
 

@@ -39,8 +39,9 @@ namespace Insider.Journal.Views.Usage
                 .InitializeFromSource();
 
 			// Completion depends on Versions, which can change after construction, so it is
-			// rebuilt on each change rather than once here.
+			// built here from the current list and rebuilt on each change.
 			ViewModel.PropertyChanged += ViewModel_PropertyChanged;
+			ViewModel_PropertyChanged(ViewModel, new PropertyChangedEventArgs(nameof(ViewModel.Versions)));
 		}
 
 		private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
