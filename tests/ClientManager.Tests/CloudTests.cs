@@ -34,7 +34,7 @@ namespace ClientManager.Tests
 			TestProgram.Start();
 			TestDatabase.CreateSchema(new TestDatabaseSettings(), Customer);
 			using(var c = new MySqlConnection(new MySqlConnectionStringBuilder(TestProgram.ConnectionString) { Database = Customer }.ConnectionString))
-				c.Execute("INSERT INTO users (name, login, admin) VALUES ('Админ клиента', 'Cloud.Admin', 0), ('Прочий', 'cloud.other', 1);"
+				c.Execute("INSERT INTO users (name, login, admin) VALUES ('Без логина', NULL, 0), ('Админ клиента', 'Cloud.Admin', 0), ('Прочий', 'cloud.other', 1);"
 					+ "INSERT INTO base_parameters (name, str_value) VALUES ('BaseGuid', @guid), ('version', '2.5');", new { guid = CustomerGuid.ToString() });
 			using(var c = TestProgram.Connect()) {
 				var server = Insert(c, "INSERT INTO sql_servers (server_address, service_user, service_password) VALUES ('127.0.0.1', @UserName, @Password)", new TestDatabaseSettings());

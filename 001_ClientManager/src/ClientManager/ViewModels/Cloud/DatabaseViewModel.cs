@@ -179,9 +179,9 @@ namespace Insider.ViewModels.Cloud
 
 					foreach(var customerUser in customerUsers)
 					{
-						// Users with no access record in this database are left unchanged. A null
-						// login on either side throws and is caught below.
-						var cloudUser = Entity.Accesses.FirstOrDefault(x => x.User.Login.ToLower() == customerUser.Login.ToLower());
+						// Users with no access record in this database, or with no login, are left
+						// unchanged.
+						var cloudUser = Entity.Accesses.FirstOrDefault(x => customerUser.Login != null && x.User.Login?.ToLower() == customerUser.Login.ToLower());
 
 						if(cloudUser == null)
 							continue;
