@@ -26,7 +26,6 @@ namespace BRAVEBEX.Cloud.Client
 
 		public void KeepAlive()
 		{
-			logger.Info($"Облачная сессия {sessionId} пользователя {login}");
 			Task.Run(Loop);
 		}
 
