@@ -150,11 +150,11 @@ namespace Insider.Views.CRM
             this.notebook1.Name = "notebook1";
             this.notebook1.CurrentPage = 0;
             // Container child notebook1.Gtk.Notebook+NotebookChild
-            this.table1 = new Table(((uint)(5)), ((uint)(2)), false);
+            this.table1 = new Table(5, 2, false);
             this.table1.Name = "table1";
-            this.table1.RowSpacing = ((uint)(6));
-            this.table1.ColumnSpacing = ((uint)(6));
-            this.table1.BorderWidth = ((uint)(3));
+            this.table1.RowSpacing = 6;
+            this.table1.ColumnSpacing = 6;
+            this.table1.BorderWidth = 3;
             // Container child table1.Gtk.Table+TableChild
             this.entryEmailNotify = new ValidatedEntry();
             this.entryEmailNotify.CanFocus = true;
@@ -166,14 +166,13 @@ namespace Insider.Views.CRM
             this.entryEmailNotify.InvisibleChar = '●';
             this.table1.Add(this.entryEmailNotify);
             Table.TableChild emailNotifyChild = ((Table.TableChild)(this.table1[this.entryEmailNotify]));
-            emailNotifyChild.TopAttach = ((uint)(3));
-            emailNotifyChild.BottomAttach = ((uint)(4));
-            emailNotifyChild.LeftAttach = ((uint)(1));
-            emailNotifyChild.RightAttach = ((uint)(2));
-            // In Gtk, AttachOptions value 4 is Fill. Without Expand, this cell does not grow when
-            // the window is resized.
-            emailNotifyChild.XOptions = ((AttachOptions)(4));
-            emailNotifyChild.YOptions = ((AttachOptions)(4));
+            emailNotifyChild.TopAttach = 3;
+            emailNotifyChild.BottomAttach = 4;
+            emailNotifyChild.LeftAttach = 1;
+            emailNotifyChild.RightAttach = 2;
+            // Without Expand, this cell does not grow when the window is resized.
+            emailNotifyChild.XOptions = AttachOptions.Fill;
+            emailNotifyChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.GtkScrolledWindow = new ScrolledWindow();
             this.GtkScrolledWindow.Name = "GtkScrolledWindow";
@@ -187,10 +186,10 @@ namespace Insider.Views.CRM
             // No XOptions or YOptions are set here, so the comments area keeps the Gtk default of
             // Expand and Fill. It is the cell that absorbs extra space in the table.
             Table.TableChild commentsChild = ((Table.TableChild)(this.table1[this.GtkScrolledWindow]));
-            commentsChild.TopAttach = ((uint)(4));
-            commentsChild.BottomAttach = ((uint)(5));
-            commentsChild.LeftAttach = ((uint)(1));
-            commentsChild.RightAttach = ((uint)(2));
+            commentsChild.TopAttach = 4;
+            commentsChild.BottomAttach = 5;
+            commentsChild.LeftAttach = 1;
+            commentsChild.RightAttach = 2;
             // Container child table1.Gtk.Table+TableChild
             this.label4 = new Label();
             this.label4.Name = "label4";
@@ -201,10 +200,10 @@ namespace Insider.Views.CRM
             this.label4.LabelProp = Catalog.GetString("Комментарий:");
             this.table1.Add(this.label4);
             Table.TableChild commentsLabelChild = ((Table.TableChild)(this.table1[this.label4]));
-            commentsLabelChild.TopAttach = ((uint)(4));
-            commentsLabelChild.BottomAttach = ((uint)(5));
-            commentsLabelChild.XOptions = ((AttachOptions)(4));
-            commentsLabelChild.YOptions = ((AttachOptions)(4));
+            commentsLabelChild.TopAttach = 4;
+            commentsLabelChild.BottomAttach = 5;
+            commentsLabelChild.XOptions = AttachOptions.Fill;
+            commentsLabelChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.labelCity = new Label();
             this.labelCity.Name = "labelCity";
@@ -212,10 +211,10 @@ namespace Insider.Views.CRM
             this.labelCity.LabelProp = Catalog.GetString("Город:");
             this.table1.Add(this.labelCity);
             Table.TableChild cityLabelChild = ((Table.TableChild)(this.table1[this.labelCity]));
-            cityLabelChild.TopAttach = ((uint)(1));
-            cityLabelChild.BottomAttach = ((uint)(2));
-            cityLabelChild.XOptions = ((AttachOptions)(4));
-            cityLabelChild.YOptions = ((AttachOptions)(4));
+            cityLabelChild.TopAttach = 1;
+            cityLabelChild.BottomAttach = 2;
+            cityLabelChild.XOptions = AttachOptions.Fill;
+            cityLabelChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.labelEmail = new Label();
             this.labelEmail.Name = "labelEmail";
@@ -223,10 +222,10 @@ namespace Insider.Views.CRM
             this.labelEmail.LabelProp = Catalog.GetString("E-mail:");
             this.table1.Add(this.labelEmail);
             Table.TableChild emailLabelChild = ((Table.TableChild)(this.table1[this.labelEmail]));
-            emailLabelChild.TopAttach = ((uint)(2));
-            emailLabelChild.BottomAttach = ((uint)(3));
-            emailLabelChild.XOptions = ((AttachOptions)(4));
-            emailLabelChild.YOptions = ((AttachOptions)(4));
+            emailLabelChild.TopAttach = 2;
+            emailLabelChild.BottomAttach = 3;
+            emailLabelChild.XOptions = AttachOptions.Fill;
+            emailLabelChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.labelEmailNotification = new Label();
             this.labelEmailNotification.Name = "labelEmailNotification";
@@ -234,10 +233,10 @@ namespace Insider.Views.CRM
             this.labelEmailNotification.LabelProp = Catalog.GetString("E-mail для уведомлений:");
             this.table1.Add(this.labelEmailNotification);
             Table.TableChild emailNotificationLabelChild = ((Table.TableChild)(this.table1[this.labelEmailNotification]));
-            emailNotificationLabelChild.TopAttach = ((uint)(3));
-            emailNotificationLabelChild.BottomAttach = ((uint)(4));
-            emailNotificationLabelChild.XOptions = ((AttachOptions)(4));
-            emailNotificationLabelChild.YOptions = ((AttachOptions)(4));
+            emailNotificationLabelChild.TopAttach = 3;
+            emailNotificationLabelChild.BottomAttach = 4;
+            emailNotificationLabelChild.XOptions = AttachOptions.Fill;
+            emailNotificationLabelChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.labelName = new Label();
             this.labelName.Name = "labelName";
@@ -247,8 +246,8 @@ namespace Insider.Views.CRM
             // No Top, Bottom, Left or Right attach is set, so the defaults of row 0 and column 0
             // apply. That places the name caption in the first row.
             Table.TableChild nameLabelChild = ((Table.TableChild)(this.table1[this.labelName]));
-            nameLabelChild.XOptions = ((AttachOptions)(4));
-            nameLabelChild.YOptions = ((AttachOptions)(4));
+            nameLabelChild.XOptions = AttachOptions.Fill;
+            nameLabelChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.yentryCity = new yEntry();
             this.yentryCity.CanFocus = true;
@@ -259,12 +258,12 @@ namespace Insider.Views.CRM
             this.yentryCity.InvisibleChar = '●';
             this.table1.Add(this.yentryCity);
             Table.TableChild cityChild = ((Table.TableChild)(this.table1[this.yentryCity]));
-            cityChild.TopAttach = ((uint)(1));
-            cityChild.BottomAttach = ((uint)(2));
-            cityChild.LeftAttach = ((uint)(1));
-            cityChild.RightAttach = ((uint)(2));
-            cityChild.XOptions = ((AttachOptions)(4));
-            cityChild.YOptions = ((AttachOptions)(4));
+            cityChild.TopAttach = 1;
+            cityChild.BottomAttach = 2;
+            cityChild.LeftAttach = 1;
+            cityChild.RightAttach = 2;
+            cityChild.XOptions = AttachOptions.Fill;
+            cityChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.yentryEmail = new ValidatedEntry();
             this.yentryEmail.CanFocus = true;
@@ -274,12 +273,12 @@ namespace Insider.Views.CRM
             this.yentryEmail.InvisibleChar = '●';
             this.table1.Add(this.yentryEmail);
             Table.TableChild emailChild = ((Table.TableChild)(this.table1[this.yentryEmail]));
-            emailChild.TopAttach = ((uint)(2));
-            emailChild.BottomAttach = ((uint)(3));
-            emailChild.LeftAttach = ((uint)(1));
-            emailChild.RightAttach = ((uint)(2));
-            emailChild.XOptions = ((AttachOptions)(4));
-            emailChild.YOptions = ((AttachOptions)(4));
+            emailChild.TopAttach = 2;
+            emailChild.BottomAttach = 3;
+            emailChild.LeftAttach = 1;
+            emailChild.RightAttach = 2;
+            emailChild.XOptions = AttachOptions.Fill;
+            emailChild.YOptions = AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
             this.yentryName = new yEntry();
             this.yentryName.CanFocus = true;
@@ -292,10 +291,10 @@ namespace Insider.Views.CRM
             // Only the column is set. The row defaults to 0, which puts the name input beside its
             // caption.
             Table.TableChild nameChild = ((Table.TableChild)(this.table1[this.yentryName]));
-            nameChild.LeftAttach = ((uint)(1));
-            nameChild.RightAttach = ((uint)(2));
-            nameChild.XOptions = ((AttachOptions)(4));
-            nameChild.YOptions = ((AttachOptions)(4));
+            nameChild.LeftAttach = 1;
+            nameChild.RightAttach = 2;
+            nameChild.XOptions = AttachOptions.Fill;
+            nameChild.YOptions = AttachOptions.Fill;
             this.notebook1.Add(this.table1);
             // Notebook tab
             this.label1 = new Label();

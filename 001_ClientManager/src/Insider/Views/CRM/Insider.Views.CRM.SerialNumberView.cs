@@ -741,9 +741,9 @@ namespace Insider.Views.CRM
 			// Handlers are attached last, so the designer setup above does not trigger them; in
 			// particular, making radioV2 active in the group does not call back into the view
 			// model.
-			ycheckCreateNumber.Clicked += new EventHandler(OnYcheckCreateNumberClicked);
-			radioV2.Toggled += new EventHandler(OnRadioV2Toggled);
-			radioV3.Toggled += new EventHandler(OnRadioV3Toggled);
+			ycheckCreateNumber.Clicked += OnYcheckCreateNumberClicked;
+			radioV2.Toggled += OnRadioV2Toggled;
+			radioV3.Toggled += OnRadioV3Toggled;
 		}
 	}
 }
