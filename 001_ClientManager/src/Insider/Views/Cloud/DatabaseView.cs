@@ -41,7 +41,7 @@ namespace Insider.Views.Cloud {
         private Gtk.Label label1;
         private Gtk.Label label4;
         private Gtk.Label label5;
-        private Gtk.Label labelCity;
+        private Gtk.Label labelRealName;
         private Gtk.Label labelName;
         private yLabel labelPostomats;
         private yLabel labelWearLk;
@@ -562,12 +562,12 @@ namespace Insider.Views.Cloud {
 			tableChild.XOptions = Gtk.AttachOptions.Fill;
 			tableChild.YOptions = Gtk.AttachOptions.Fill;
 
-			labelCity = new Gtk.Label();
-			labelCity.Name = "labelCity";
-			labelCity.Xalign = 1F;
-			labelCity.LabelProp = Mono.Unix.Catalog.GetString("Реальное имя:");
-			table1.Add(labelCity);
-			tableChild = (Gtk.Table.TableChild)table1[labelCity];
+			labelRealName = new Gtk.Label();
+			labelRealName.Name = "labelRealName";
+			labelRealName.Xalign = 1F;
+			labelRealName.LabelProp = Mono.Unix.Catalog.GetString("Реальное имя:");
+			table1.Add(labelRealName);
+			tableChild = (Gtk.Table.TableChild)table1[labelRealName];
 			tableChild.TopAttach = 4;
 			tableChild.BottomAttach = 5;
 			tableChild.XOptions = Gtk.AttachOptions.Fill;
