@@ -202,7 +202,7 @@ namespace ClientManager.Tests
 			var page = TestProgram.Window.NavigationManager.OpenViewModel<TelemetrySummaryJournalViewModel>(null);
 			var journal = page.ViewModel;
 			journal.Filter.Product = product;
-			object Summary() => journal.Items.Select(n => (n.Action, n.TolalCount, n.SessionUsed, n.AvgCount, n.UniqIP.Count)).ToArray();
+			object Summary() => journal.Items.Select(n => (n.Action, n.TotalCount, n.SessionUsed, n.AvgCount, n.UniqIP.Count)).ToArray();
 
 			Assert.That(Summary(), Is.EqualTo(new[] { ("Open", 9, 3, 3.0, 2), ("Print", 1, 1, 1.0, 1) }));
 			journal.Filter.VersionStart = "2.8";

@@ -125,7 +125,7 @@ namespace ClientManager.Tests
 
 			var decoder = new PrivateSNDecoder { Number = vm.Number };
 			Assert.That(new object[] { decoder.IsValid, decoder.CodeVersion, decoder.ClientId, decoder.Instance, decoder.Users, decoder.Employees,
-				decoder.RegisterDate, decoder.ExpiryDate, decoder.ProductId, decoder.EditionId, decoder.PaidFeaturesFags },
+				decoder.RegisterDate, decoder.ExpiryDate, decoder.ProductId, decoder.EditionId, decoder.PaidFeaturesFlags },
 				Is.EqualTo(new object[] { true, 3, clientId, vm.Instance, 7, 33, vm.CreateDate, new DateTime(2026, 3, 1), productId, 4, 12 }));
 
 			Field<yRadioButton>(view, "radioV2").Active = true;

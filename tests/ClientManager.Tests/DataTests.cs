@@ -153,7 +153,7 @@ namespace ClientManager.Tests
 			var other = SaveGraph();
 			var otherUserId = (int)Id(other[typeof(CloudUser)]);
 			using(var uow = unitOfWorkFactory.CreateWithoutRoot()) {
-				uow.GetById<CloudUser>(otherUserId).Сlient = uow.GetById<Client>((int)Id(graph[typeof(Client)]));
+				uow.GetById<CloudUser>(otherUserId).Client = uow.GetById<Client>((int)Id(graph[typeof(Client)]));
 				uow.Commit();
 			}
 			Delete(graph[typeof(Client)]);
@@ -161,7 +161,7 @@ namespace ClientManager.Tests
 				typeof(BaseAccess), typeof(ApiToken));
 			AssertDeleted(other);
 			using(var uow = unitOfWorkFactory.CreateWithoutRoot()) {
-				Assert.IsNull(uow.GetById<CloudUser>(otherUserId).Сlient);
+				Assert.IsNull(uow.GetById<CloudUser>(otherUserId).Client);
 				var session = LoadSession(graph, uow);
 				Assert.IsNull(session.Account);
 				Assert.IsNull(session.User);

@@ -153,7 +153,7 @@ namespace ClientManager.Journal
 			// addresses themselves.
 			TreeViewColumnsConfigFactory.Register<TelemetrySummaryJournalViewModel>(() => FluentColumnsConfig<TelemetrySummaryJournalNode>.Create()
 				.AddColumn("Действие").AddTextRenderer(node => node.Action).SearchHighlight()
-				.AddColumn("Всего").AddTextRenderer(node => node.TolalCount.ToString())
+				.AddColumn("Всего").AddTextRenderer(node => node.TotalCount.ToString())
 				.AddColumn("Сеансов").AddTextRenderer(node => node.SessionUsed.ToString())
 				.AddColumn("Среднее на сеанс").AddTextRenderer(node => node.AvgCount.ToString())
 				.AddColumn("Уникальных IP").AddTextRenderer(node => node.UniqIP.Count.ToString())

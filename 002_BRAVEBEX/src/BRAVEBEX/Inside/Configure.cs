@@ -68,7 +68,7 @@ namespace BRAVEBEX.Inside
 			// Cloud users of a client are only unlinked, while accounts and serial numbers are
 			// deleted.
 			DeleteConfig.AddHibernateDeleteInfo<Client>()
-				.AddClearDependence<CloudUser>(x => x.Сlient)
+				.AddClearDependence<CloudUser>(x => x.Client)
 				.AddDeleteDependence<Account>(x => x.Client)
 				.AddDeleteDependence<SerialNumber>(x => x.Client);
 			DeleteConfig.AddHibernateDeleteInfo<SerialNumber>();

@@ -30,7 +30,7 @@ namespace ClientManager.Tools.Serial
 		public DateTime RegisterDate { get; private set; }
 		public byte ProductId { get; private set; }
 		public byte EditionId { get; private set; }
-		public uint PaidFeaturesFags { get; private set; }
+		public uint PaidFeaturesFlags { get; private set; }
 		public DateTime? ExpiryDate { get; private set; }
 
 		public string ComponentsText {
@@ -44,7 +44,7 @@ namespace ClientManager.Tools.Serial
 					text += $"Сотрудников: {Employees}\n";
 				text += $"Дата регистрации: {RegisterDate:d}\nПродукт: {ProductId}\nРедакция: {EditionId}\n";
 				if(CodeVersion == 3)
-					text += $"Оплаченные функции: {PaidFeaturesFags}\n";
+					text += $"Оплаченные функции: {PaidFeaturesFlags}\n";
 				return text + "Действует до: " + (ExpiryDate?.ToString("d") ?? "бессрочно");
 			}
 		}
@@ -67,7 +67,7 @@ namespace ClientManager.Tools.Serial
 			RegisterDate = dayZero.AddDays(BitConverter.ToUInt16(bytes, 6 + shift));
 			ProductId = bytes[8 + shift];
 			EditionId = bytes[9 + shift];
-			PaidFeaturesFags = v3 ? BitConverter.ToUInt32(bytes, 12) : 0;
+			PaidFeaturesFlags = v3 ? BitConverter.ToUInt32(bytes, 12) : 0;
 			var expiryDay = bytes.Length > length ? BitConverter.ToUInt16(bytes, length) : 0;
 			ExpiryDate = expiryDay > 0 ? dayZero.AddDays(expiryDay) : (DateTime?)null;
 		}

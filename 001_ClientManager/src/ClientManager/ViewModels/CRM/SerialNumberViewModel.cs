@@ -363,7 +363,7 @@ namespace Insider.ViewModels.CRM
 			Employees = decrypt.Employees;
 			// The zero flag is skipped, because ANDing with 0 is never nonzero and it would add
 			// nothing to the sum.
-			PaidFeatures = Enum.GetValues(typeof(PaidFeatures)).Cast<PaidFeatures>().Where(f => f != 0 && (decrypt.PaidFeaturesFags & (uint)f) != 0).ToList();
+			PaidFeatures = Enum.GetValues(typeof(PaidFeatures)).Cast<PaidFeatures>().Where(f => f != 0 && (decrypt.PaidFeaturesFlags & (uint)f) != 0).ToList();
 		}
 	}
 	#endregion Работа с классом генератора

@@ -61,7 +61,7 @@ namespace ClientManager.ViewModels.Cloud
 				.Finish();
 
 			ClientEntryViewModel = entryBuilder
-				.ForProperty(x => x.Сlient)
+				.ForProperty(x => x.Client)
 				.MakeByType()
 				.Finish();
 

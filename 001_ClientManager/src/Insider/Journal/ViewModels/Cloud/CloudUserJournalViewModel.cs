@@ -26,7 +26,7 @@ namespace Insider.Journal.ViewModels.Cloud
 			CloudUserJournalNode resultAlias = null;
 			var query = uow.Session.QueryOver(() => userAlias)
 				.JoinAlias(() => userAlias.Account, () => accountAlias, JoinType.LeftOuterJoin)
-				.JoinAlias(() => userAlias.Сlient, () => clientAlias, JoinType.LeftOuterJoin);
+				.JoinAlias(() => userAlias.Client, () => clientAlias, JoinType.LeftOuterJoin);
 			if(Filter.Account != null) {
 				var accountId = Filter.Account.Id;
 				query.Where(() => accountAlias.Id == accountId);

@@ -51,7 +51,7 @@ namespace Insider.Journal.ViewModels.Usage
 				foreach(var counter in row.CounterDic) {
 					if(!nodes.TryGetValue(counter.Key, out var node))
 						nodes[counter.Key] = node = new TelemetrySummaryJournalNode { Action = counter.Key };
-					node.TolalCount += counter.Value;
+					node.TotalCount += counter.Value;
 					node.SessionUsed++;
 					if(!String.IsNullOrEmpty(row.IpAddress))
 						node.UniqIP.Add(row.IpAddress);
@@ -59,17 +59,17 @@ namespace Insider.Journal.ViewModels.Usage
 			var words = Search.SearchValues;
 			return nodes.Values
 				.Where(n => words.All(w => n.Action.IndexOf(w, StringComparison.CurrentCultureIgnoreCase) >= 0))
-				.OrderByDescending(n => n.TolalCount);
+				.OrderByDescending(n => n.TotalCount);
 		}
 	}
 
 	public class TelemetrySummaryJournalNode
 	{
 		public string Action { get; set; }
-		public int TolalCount { get; set; }
+		public int TotalCount { get; set; }
 		public int SessionUsed { get; set; }
 		public HashSet<string> UniqIP { get; } = new HashSet<string>();
 
-		public double AvgCount => SessionUsed == 0 ? 0 : Math.Round((double)TolalCount / SessionUsed, 2);
+		public double AvgCount => SessionUsed == 0 ? 0 : Math.Round((double)TotalCount / SessionUsed, 2);
 	}
 }

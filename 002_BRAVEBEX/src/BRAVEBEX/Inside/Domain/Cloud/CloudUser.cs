@@ -98,9 +98,9 @@ namespace BRAVEBEX.Inside.Domain.Cloud
 		Client client;
 
 		[Display(Name = "Организация")]
-		public virtual Client Сlient {
+		public virtual Client Client {
 			get => client;
-			set => SetField(ref client, value, () => Сlient);
+			set => SetField(ref client, value, () => Client);
 		}
 
 		DateTime? lastLogin;

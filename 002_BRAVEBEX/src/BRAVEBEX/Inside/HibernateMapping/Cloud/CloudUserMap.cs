@@ -20,7 +20,7 @@ namespace BRAVEBEX.Inside.HibernateMapping.Cloud
 			Map(x => x.MultiIp).Column("multi_ip");
 			Map(x => x.LastLogin).Column("last_login");
 			References(x => x.Account).Column("account_id");
-			References(x => x.Сlient).Column("client_id");
+			References(x => x.Client).Column("client_id");
 			HasMany(x => x.Accesses).KeyColumn("user_id").Inverse().Cascade.AllDeleteOrphan();
 		}
 	}
