@@ -8,7 +8,6 @@ namespace QS.DomainModel.Entity
 	{
 		Masculine,
 		Feminine,
-		Feminime = Feminine,
 		Neuter
 	}
 

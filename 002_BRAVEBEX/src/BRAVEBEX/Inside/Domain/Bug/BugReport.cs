@@ -9,7 +9,7 @@ namespace BRAVEBEX.Inside.Domain.Bug
 	[Appellative(
 		NominativePlural = "ошибки",
 		Nominative = "ошибка",
-		Gender = GrammaticalGender.Feminime)]
+		Gender = GrammaticalGender.Feminine)]
 	public class BugReport : PropertyChangedBase, IDomainObject
 	{
 		 public virtual int Id { get; set; }

@@ -6,7 +6,7 @@ using QS.DomainModel.Entity;
 namespace BRAVEBEX.Inside.Domain.Usage
 {
 	[Appellative(NominativePlural = "телеметрия",
-		Gender = GrammaticalGender.Feminime)]
+		Gender = GrammaticalGender.Feminine)]
 	public class Telemetry : PropertyChangedBase, IDomainObject
 	{
 		public virtual int Id { get; set; }
@@ -54,13 +54,13 @@ namespace BRAVEBEX.Inside.Domain.Usage
 		/// <summary>
 		/// Parsed once and cached; changing Counter later does not refresh it.
 		/// </summary>
-		System.Collections.Generic.Dictionary<string, int> counterDic;
+		Dictionary<string, int> counterDic;
 
 		/// <summary>
 		/// Example: {"open":3} gives one entry, open = 3. A Counter that is not valid JSON throws
 		/// here.
 		/// </summary>
-		public virtual System.Collections.Generic.Dictionary<string, int> CounterDic => counterDic ?? (counterDic = JsonConvert.DeserializeObject<Dictionary<string, int>>(Counter));
+		public virtual Dictionary<string, int> CounterDic => counterDic ?? (counterDic = JsonConvert.DeserializeObject<Dictionary<string, int>>(Counter));
 
 		public virtual string Title => Product + " IP:" + IpAddress;
 	}
