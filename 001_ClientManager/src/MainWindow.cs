@@ -128,9 +128,7 @@ public partial class MainWindow : Gtk.Window
 		{
 			// The database server is checked before updates run.
 			ServerChecker.Check(scope.Resolve<MySqlConnector.MySqlConnection>(), scope.Resolve<IInteractiveMessage>());
-			var appUpdater = scope.Resolve<VersionCheckerService>();
-
-			appUpdater.RunUpdate();
+			scope.Resolve<VersionCheckerService>().RunUpdate();
 		}
 
 		progress.CheckPoint("Регистрация журналов");
@@ -138,9 +136,8 @@ public partial class MainWindow : Gtk.Window
 		JournalsColumnsConfigs.RegisterColumns();
 
 		progress.CheckPoint("Запуск QS: Облако");
-		var cloudClient = AutofacScope.Resolve<AliveCloudClient>();
 		// KeepAlive is started last, after the database and update steps have succeeded.
-		cloudClient.KeepAlive();
+		AutofacScope.Resolve<AliveCloudClient>().KeepAlive();
 
 		SetApplicationControlsSensitive(true);
 
@@ -151,8 +148,8 @@ public partial class MainWindow : Gtk.Window
 	private void SetApplicationControlsSensitive(bool sensitive)
 	{
 		menubar1.Sensitive = sensitive;
-		this.table1.Sensitive = sensitive;
-		this.tdiMain.Sensitive = sensitive;
+		table1.Sensitive = sensitive;
+		tdiMain.Sensitive = sensitive;
 	}
 
 	protected void OnDeleteEvent(object sender, DeleteEventArgs a)

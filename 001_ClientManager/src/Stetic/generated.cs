@@ -27,7 +27,7 @@ namespace Stetic
 			int width, height;
 			Gtk.Icon.SizeLookup(size, out width, out height);
 			try {
-				return Gtk.IconTheme.Default.LoadIcon(name, width, default(Gtk.IconLookupFlags));
+				return Gtk.IconTheme.Default.LoadIcon(name, width, 0);
 			}
 			catch(System.Exception) {
 				// The name check stops endless recursion if "gtk-missing-image" itself fails to
