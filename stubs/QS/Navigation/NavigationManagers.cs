@@ -144,7 +144,6 @@ namespace QS.Navigation
 	}
 
 	/// <summary>Registered for the start-up container only: every page opens through the main window's TdiNavigationManager, which replaces it in the application container.</summary>
-	/// <summary>Registered in the start-up container only; every page opens through the application container's TdiNavigationManager.</summary>
 	public class GtkWindowsNavigationManager : NavigationManagerBase
 	{
 		public GtkWindowsNavigationManager(IViewModelsPageFactory viewModelsFactory) : base(viewModelsFactory)

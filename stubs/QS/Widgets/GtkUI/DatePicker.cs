@@ -13,7 +13,7 @@ namespace QS.Widgets.GtkUI
 		readonly Entry entry = new Entry { WidthChars = 16 };
 		readonly Button buttonCalendar = new Button(new Image(Stock.Index, IconSize.Menu)) { TooltipText = "Выбрать дату" };
 		readonly Button buttonClear = new Button(new Image(Stock.Clear, IconSize.Menu)) { TooltipText = "Очистить дату" };
-		bool fromEntry;
+		bool updating;
 		int lastLength;
 
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -81,17 +81,17 @@ namespace QS.Widgets.GtkUI
 
 		void ShowDate()
 		{
-			if(fromEntry)
+			if(updating)
 				return;
-			fromEntry = true;
+			updating = true;
 			entry.Text = DateOrNull?.ToString(Format) ?? String.Empty;
 			lastLength = entry.Text.Length;
-			fromEntry = false;
+			updating = false;
 		}
 
 		void OnEntryChanged(object sender, EventArgs e)
 		{
-			if(fromEntry)
+			if(updating)
 				return;
 			var text = entry.Text;
 			var grown = text.Length > lastLength;
@@ -109,12 +109,12 @@ namespace QS.Widgets.GtkUI
 					return;
 				}
 			}
-			fromEntry = true;
+			updating = true;
 			if(text.Trim().Length == 0)
 				DateOrNull = null;
 			else if(DateTime.TryParseExact(text.Trim(), new[] { "d.M.yyyy", "d.M.yyyy H:mm" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
 				DateOrNull = WithTime ? date : date.Date;
-			fromEntry = false;
+			updating = false;
 		}
 
 		void OnCalendarClicked(object sender, EventArgs e)
