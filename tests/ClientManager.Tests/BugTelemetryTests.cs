@@ -26,9 +26,9 @@ namespace ClientManager.Tests
 			TestProgram.Start();
 			Directory.CreateDirectory(MailDirectory);
 			using(var db = TestProgram.Connect())
-				productId = db.ExecuteScalar<int>("INSERT INTO products (name, internal_name) VALUES (@name, 't9'); SELECT LAST_INSERT_ID();"
+				productId = db.ExecuteScalar<int>("INSERT INTO products (name, internal_name) VALUES (@name, 'bug'); SELECT LAST_INSERT_ID();"
 					+ "INSERT INTO product_versions (product_id, version_major, version_minor, disabled) VALUES (LAST_INSERT_ID(), 2, 8, 0), (LAST_INSERT_ID(), 2, 7, 1);",
-					new { name = "T9 " + Tag });
+					new { name = "Bug " + Tag });
 		}
 
 		static string Mail(string name) => $"{name}-{Tag}@example.com";
@@ -57,7 +57,7 @@ namespace ClientManager.Tests
 		[Test]
 		public void BugJournalFiltersByStatusProductVersionStackTraceAndSupport()
 		{
-			var supported = Report("2.8.0.0", "New", "System.T9AlphaException: x");
+			var supported = Report("2.8.0.0", "New", "System.BugAlphaException: x");
 			var disabledVersion = Report("2.7.0.0", "InWork");
 			var endOfLife = Report("2.8.0.0", "EndOfLife");
 			var page = TestProgram.Window.NavigationManager.OpenViewModel<BugReportJournalViewModel>(null);
@@ -74,7 +74,7 @@ namespace ClientManager.Tests
 			journal.Filter.Status = null;
 			journal.Filter.Version = "2.8.0.0";
 			Assert.That(Ids(), Is.EquivalentTo(new[] { supported, endOfLife }));
-			journal.Filter.StackTrace = "T9Alpha";
+			journal.Filter.StackTrace = "BugAlpha";
 			Assert.That(Ids(), Is.EqualTo(new[] { supported }));
 			journal.Filter.ClearStackTraceCommand.Execute();
 			Assert.That(Ids(), Is.EquivalentTo(new[] { supported, endOfLife }));
@@ -87,7 +87,7 @@ namespace ClientManager.Tests
 		[Test]
 		public void BugReportDialogHighlightsTraceAndLogsAndSavesStatus()
 		{
-			var id = Report("2.8.0.0", "New", "at Y\nSystem.T9BetaException: boom");
+			var id = Report("2.8.0.0", "New", "at Y\nSystem.BugBetaException: boom");
 			using(var db = TestProgram.Connect())
 				db.Execute("INSERT INTO bug_reports_messages (bug_reports_id, created, log_file) VALUES "
 					+ "(@id, NOW(), '2024-05-01 10:00|Error|Stock|failed'), (@id, NOW(), '-- Logs begin --\nMay 20 12:00:00 host app[12]: fail: crashed');"
@@ -98,7 +98,7 @@ namespace ClientManager.Tests
 			string TagAt(Gtk.TextBuffer buffer, string text)
 				=> buffer.GetIterAtOffset(buffer.Text.IndexOf(text) + 1).Tags.Single().Name;
 			var trace = Field<Gamma.GtkWidgets.yTextView>(dlg, "ytextviewStackTrace").Buffer;
-			Assert.That(TagAt(trace, "System.T9BetaException:"), Is.EqualTo("Exception"));
+			Assert.That(TagAt(trace, "System.BugBetaException:"), Is.EqualTo("Exception"));
 			Assert.That(trace.TagTable.Lookup("Exception").Weight, Is.EqualTo(Pango.Weight.Bold));
 			var messages = Field<Gamma.GtkWidgets.yTreeView>(dlg, "ytreeviewMessages");
 			foreach(var row in new[] { "0", "1" }) {
@@ -194,7 +194,7 @@ namespace ClientManager.Tests
 		[Test]
 		public void TelemetrySummaryCountsActionsAndIgnoresInvalidVersion()
 		{
-			var product = "t9-" + Tag;
+			var product = "bug-" + Tag;
 			using(var db = TestProgram.Connect())
 				db.Execute("INSERT INTO telemetry_statistics (last_update, product, version, ip_address, counter) VALUES "
 					+ "(NOW(), @product, '2.8.0.0', '10.0.0.1', '{\"Open\":3,\"Print\":1}'), (NOW(), @product, '2.8', '10.0.0.2', '{\"Open\":4}'), "

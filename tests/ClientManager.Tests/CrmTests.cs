@@ -43,9 +43,9 @@ namespace ClientManager.Tests
 		public void OneTimeSetUp()
 		{
 			TestProgram.Start();
-			productId = Insert("INSERT INTO products (name, internal_name) VALUES ('Т6 Продукт', 't6')");
-			Insert("INSERT INTO product_editions (product_id, code_number, name) VALUES (@productId, 1, 'Т6 Базовая'), (@productId, 4, 'Т6 Проф')", new { productId });
-			clientId = Insert("INSERT INTO clients (name, city, email) VALUES ('Т6 Клиент', 'Тверь', 't6.client@example.ru')");
+			productId = Insert("INSERT INTO products (name, internal_name) VALUES ('CRM Продукт', 'crm')");
+			Insert("INSERT INTO product_editions (product_id, code_number, name) VALUES (@productId, 1, 'CRM Базовая'), (@productId, 4, 'CRM Проф')", new { productId });
+			clientId = Insert("INSERT INTO clients (name, city, email) VALUES ('CRM Клиент', 'Тверь', 'crm.client@example.ru')");
 		}
 
 		/// <summary>A V3 number of the client: instance 1, 5 users, 120 employees, edition 4, barcodes, created 2024-03-01.</summary>
@@ -63,22 +63,22 @@ namespace ClientManager.Tests
 		public void ClientJournal_SearchFindsClientByEmail()
 		{
 			var page = Navigation.OpenViewModel<ClientJournalViewModel>(null);
-			page.ViewModel.Search.SearchText = "t6.client@";
+			page.ViewModel.Search.SearchText = "crm.client@";
 			var names = page.ViewModel.Items.Select(x => x.Name).ToList();
 			Navigation.ForceClosePage(page);
-			Assert.That(names, Is.EqualTo(new[] { "Т6 Клиент" }));
+			Assert.That(names, Is.EqualTo(new[] { "CRM Клиент" }));
 		}
 
 		[Test]
 		public void ClientView_SavesEditsIntoJournal_AndMarksInvalidEmail()
 		{
-			var id = Insert("INSERT INTO clients (name, email) VALUES ('Т6 Правка', 'old@example.ru')");
+			var id = Insert("INSERT INTO clients (name, email) VALUES ('CRM Правка', 'old@example.ru')");
 			var page = Navigation.OpenViewModel<ClientJournalViewModel>(null);
 			page.ViewModel.Refresh();
 			page.ViewModel.RowActivated(new object[] { page.ViewModel.Items.First(x => x.Id == id) });
 			var view = (ClientView)CurrentTab();
 
-			Field<yEntry>(view, "yentryName").Text = "Т6 Правка сохранена";
+			Field<yEntry>(view, "yentryName").Text = "CRM Правка сохранена";
 			var email = Field<ValidatedEntry>(view, "yentryEmail");
 			email.Text = "не адрес";
 			Assert.That(email.Style.Text(Gtk.StateType.Normal).Red, Is.EqualTo(ushort.MaxValue));
@@ -86,7 +86,7 @@ namespace ClientManager.Tests
 			Assert.That(email.Style.Text(Gtk.StateType.Normal).Red, Is.Not.EqualTo(ushort.MaxValue));
 			Field<Gtk.Button>(view, "buttonSave").Click();
 
-			Assert.That(page.ViewModel.Items.First(x => x.Id == id), Has.Property("Name").EqualTo("Т6 Правка сохранена").And.Property("Email").EqualTo("new@example.ru"));
+			Assert.That(page.ViewModel.Items.First(x => x.Id == id), Has.Property("Name").EqualTo("CRM Правка сохранена").And.Property("Email").EqualTo("new@example.ru"));
 			Navigation.ForceClosePage(page);
 		}
 
@@ -98,7 +98,7 @@ namespace ClientManager.Tests
 			page.ViewModel.Refresh();
 			var node = page.ViewModel.Items.First(x => x.Id == id);
 			Assert.That(new[] { node.UsersText, node.EmployeesText, node.Edition, node.Name, node.ActiveUntilColor, node.RowColor },
-				Is.EqualTo(new[] { "5", "120", "Т6 Проф", "Т6 Клиент", "red", "gray" }));
+				Is.EqualTo(new[] { "5", "120", "CRM Проф", "CRM Клиент", "red", "gray" }));
 			Navigation.ForceClosePage(page);
 		}
 
@@ -126,7 +126,7 @@ namespace ClientManager.Tests
 			var decoder = new PrivateSNDecoder { Number = vm.Number };
 			Assert.That(new object[] { decoder.IsValid, decoder.CodeVersion, decoder.ClientId, decoder.Instance, decoder.Users, decoder.Employees,
 				decoder.RegisterDate, decoder.ExpiryDate, decoder.ProductId, decoder.EditionId, decoder.PaidFeaturesFlags },
-				Is.EqualTo(new object[] { true, 3, clientId, vm.Instance, 7, 33, vm.CreateDate, new DateTime(2026, 3, 1), productId, 4, 12 }));
+				Is.EqualTo(new object[] { true, 3, clientId, vm.Instance, 7, 33, vm.CreateDate, new DateTime(2026, 3, 1), productId, 4, (uint)(PaidFeatures.Barcodes | PaidFeatures.Postomats) }));
 
 			Field<yRadioButton>(view, "radioV2").Active = true;
 			var number = vm.Number;
@@ -167,7 +167,7 @@ namespace ClientManager.Tests
 		[Test]
 		public void DeletingClientFromJournal_RemovesItsSerialNumbers()
 		{
-			var id = Insert("INSERT INTO clients (name) VALUES ('Т6 Удаляемый')");
+			var id = Insert("INSERT INTO clients (name) VALUES ('CRM Удаляемый')");
 			InsertSerial(id);
 			var page = Navigation.OpenViewModel<ClientJournalViewModel>(null);
 			page.ViewModel.Refresh();

@@ -21,7 +21,7 @@ namespace ClientManager.Tests
 		public void Start() => TestProgram.Start();
 
 		static int InsertProduct(string internalName)
-			=> Insert("INSERT INTO products (name, internal_name, telegram_for_notify) VALUES (@name, @internalName, '@chat_t7')",
+			=> Insert("INSERT INTO products (name, internal_name, telegram_for_notify) VALUES (@name, @internalName, '@chat_prod')",
 				new { name = "Продукт " + internalName, internalName });
 
 		static int InsertVersion(int productId, string version, DateTime date, int channel = 0, bool disabled = false, string modification = null)
@@ -35,16 +35,16 @@ namespace ClientManager.Tests
 		[Test]
 		public void ProductsJournalListsAndFindsProduct()
 		{
-			InsertProduct("t7journal");
+			InsertProduct("prodjournal");
 			var page = Navigation.OpenViewModel<ProductJournalViewModel>(null);
 			var journal = page.ViewModel;
 			journal.Refresh();
-			var node = journal.Items.Single(n => n.InternalName == "t7journal");
-			Assert.That((node.Name, node.TelegramForNotify), Is.EqualTo(("Продукт t7journal", "@chat_t7")));
+			var node = journal.Items.Single(n => n.InternalName == "prodjournal");
+			Assert.That((node.Name, node.TelegramForNotify), Is.EqualTo(("Продукт prodjournal", "@chat_prod")));
 
-			journal.Search.SearchText = "T7JOURN";
+			journal.Search.SearchText = "PRODJOURN";
 			Assert.That(journal.Items.Select(n => n.Id), Is.EqualTo(new[] { node.Id }));
-			journal.Search.SearchText = "t7journal нет-такого";
+			journal.Search.SearchText = "prodjournal нет-такого";
 			Assert.That(journal.Items, Is.Empty);
 			Navigation.ForceClosePage(page);
 		}
@@ -54,8 +54,8 @@ namespace ClientManager.Tests
 		{
 			var page = Navigation.OpenViewModel<ProductViewModel, IEntityUoWBuilder>(null, EntityUoWBuilder.ForCreate());
 			var dialog = page.ViewModel;
-			dialog.Entity.Name = "Продукт t7editions";
-			dialog.Entity.InternalName = "t7editions";
+			dialog.Entity.Name = "Продукт prodeditions";
+			dialog.Entity.InternalName = "prodeditions";
 			dialog.AddEdition();
 			dialog.AddEdition();
 			dialog.AddEdition();
@@ -82,10 +82,10 @@ namespace ClientManager.Tests
 		[Test]
 		public void VersionsJournalCountsUpdateRequestsPerVersionAndFilters()
 		{
-			var productId = InsertProduct("t7versions");
-			var otherId = InsertProduct("t7other");
+			var productId = InsertProduct("prodversions");
+			var otherId = InsertProduct("prodother");
 			var recent = InsertVersion(productId, "1.2.3.0", new DateTime(2024, 3, 10));
-			var old = InsertVersion(productId, "2.0.0.0", new DateTime(2020, 1, 1), 1, true);
+			var old = InsertVersion(productId, "2.0.0.0", new DateTime(2020, 1, 1), (int)UpdateChannel.Stable, true);
 			InsertVersion(otherId, "1.2.3.0", new DateTime(2024, 3, 10));
 			foreach(var (product, version, ip, serial) in new[] {
 				(productId, "1.2.3.0", "10.0.0.1", "S1"), (productId, "1.2.3.0", "10.0.0.2", "S1"), (productId, "1.2.3.0", "10.0.0.2", "S2"),
@@ -110,7 +110,7 @@ namespace ClientManager.Tests
 		[Test]
 		public void VersionTextSetsVersionPartsOrIsMarkedWrong()
 		{
-			var productId = InsertProduct("t7versiontext");
+			var productId = InsertProduct("prodversiontext");
 			var page = Navigation.OpenViewModel<ProductVersionViewModel, IEntityUoWBuilder>(null, EntityUoWBuilder.ForCreate());
 			var dialog = page.ViewModel;
 			dialog.Entity.Product = dialog.UoW.GetById<Product>(productId);
@@ -130,8 +130,8 @@ namespace ClientManager.Tests
 		[Test]
 		public void CopyProductVersionFromTakesOverAnotherVersion()
 		{
-			var productId = InsertProduct("t7copy");
-			var source = InsertVersion(productId, "3.4.5.6", new DateTime(2023, 1, 2), 1, modification: "мод");
+			var productId = InsertProduct("prodcopy");
+			var source = InsertVersion(productId, "3.4.5.6", new DateTime(2023, 1, 2), (int)UpdateChannel.Stable, modification: "мод");
 			var page = Navigation.OpenViewModel<ProductVersionViewModel, IEntityUoWBuilder>(null, EntityUoWBuilder.ForCreate());
 			var dialog = page.ViewModel;
 			dialog.VersionText = "неверно";

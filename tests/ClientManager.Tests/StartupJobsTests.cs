@@ -120,14 +120,14 @@ namespace ClientManager.Tests
 			using(var connection = TestProgram.Connect()) {
 				connection.Open();
 				ThrowInGui(Assert.Throws<MySqlException>(() => connection.Execute(
-					"SET SESSION sql_mode = 'STRICT_ALL_TABLES'; CREATE TEMPORARY TABLE t5_numbers (n INT); INSERT INTO t5_numbers VALUES ('t5')")));
+					"SET SESSION sql_mode = 'STRICT_ALL_TABLES'; CREATE TEMPORARY TABLE start_numbers (n INT); INSERT INTO start_numbers VALUES ('start')")));
 			}
 			Assert.That(Messages, Has.One.Contains("ошибка MySQL 1366"));
 
-			var marker = "t5 " + Guid.NewGuid();
+			var marker = "start " + Guid.NewGuid();
 			OnDialog("Ошибка в программе", dialog => {
-				Widgets(dialog).OfType<Gtk.Entry>().Single().Text = "t5@example.com";
-				Widgets(dialog).OfType<Gtk.TextView>().Single(t => t.Editable).Buffer.Text = "Нажал кнопку t5";
+				Widgets(dialog).OfType<Gtk.Entry>().Single().Text = "start@example.com";
+				Widgets(dialog).OfType<Gtk.TextView>().Single(t => t.Editable).Buffer.Text = "Нажал кнопку start";
 				dialog.Respond(Gtk.ResponseType.Ok);
 			});
 			ThrowInGui(new InvalidOperationException(marker));
@@ -135,7 +135,7 @@ namespace ClientManager.Tests
 			using(var connection = TestProgram.Connect())
 				Assert.That(connection.QuerySingle<(string, string)>("SELECT m.email, m.messages FROM bug_reports r "
 					+ "JOIN bug_reports_messages m ON m.bug_reports_id = r.id WHERE r.stack_trace LIKE @marker", new { marker = $"%{marker}%" }),
-					Is.EqualTo(("t5@example.com", "Нажал кнопку t5")));
+					Is.EqualTo(("start@example.com", "Нажал кнопку start")));
 		}
 
 		[Test]
@@ -146,7 +146,7 @@ namespace ClientManager.Tests
 
 			using(var connection = TestProgram.Connect()) {
 				var id = connection.ExecuteScalar<int>("INSERT INTO product_versions (product_id, version_major, version_minor, comment) "
-					+ "SELECT MIN(id), 9, 1, 'Новое в 9.1 (t5)' FROM products WHERE internal_name = 'clientmanager'; SELECT LAST_INSERT_ID();");
+					+ "SELECT MIN(id), 9, 1, 'Новое в 9.1 (start)' FROM products WHERE internal_name = 'clientmanager'; SELECT LAST_INSERT_ID();");
 				try {
 					string shown = null;
 					OnDialog("Доступна новая версия", dialog => {
@@ -155,7 +155,7 @@ namespace ClientManager.Tests
 						dialog.Respond(Gtk.ResponseType.Close);
 					});
 					Activate("ActionCheckUpdates");
-					Assert.That(shown, Does.Contain("ClientManager 9.1.0.0").And.Contain("Новое в 9.1 (t5)"));
+					Assert.That(shown, Does.Contain("ClientManager 9.1.0.0").And.Contain("Новое в 9.1 (start)"));
 				}
 				finally {
 					connection.Execute("DELETE FROM product_versions WHERE id = @id", new { id });
@@ -179,7 +179,7 @@ namespace ClientManager.Tests
 		{
 			var guid = Guid.NewGuid();
 			using(var connection = TestProgram.Connect())
-				connection.Execute("INSERT INTO bases (base_name, base_guid) VALUES ('t5 база', @guid)", new { guid = guid.ToString() });
+				connection.Execute("INSERT INTO bases (base_name, base_guid) VALUES ('start база', @guid)", new { guid = guid.ToString() });
 			var page = Window.NavigationManager.OpenViewModel<DatabaseViewModel, IEntityUoWBuilder>(null, EntityUoWBuilder.ForCreate());
 			page.ViewModel.Entity.BaseGuid = guid;
 			var validated = false;
