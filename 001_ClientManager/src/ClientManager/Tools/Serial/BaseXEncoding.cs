@@ -59,9 +59,7 @@ namespace ClientManager.Tools.Serial
 				decoded.ToByteArray()
 				.Reverse()// to big endian
 				.SkipWhile(b => b == 0);//strip sign byte
-			var result = leadingZeros.Concat(bytesWithoutLeadingZeros).ToArray();
-
-			return result;
+			return leadingZeros.Concat(bytesWithoutLeadingZeros).ToArray();
 		}
 	}
 }

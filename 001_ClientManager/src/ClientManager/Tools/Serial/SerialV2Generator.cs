@@ -27,14 +27,5 @@ namespace ClientManager.Tools.Serial
 				return SerialCommon.AddHyphens(Base58Encoding.EncodeWithCheckSum(allBytes));
 			}
 		}
-
-		static byte[] GetBinaryDate(DateTime date)
-		{
-			var res = date.Subtract(new DateTime(2008, 7, 28));
-			ushort converted = 0;
-			if(res.TotalDays >= 0 && res.TotalDays <= ushort.MaxValue)
-				converted = Convert.ToUInt16(res.TotalDays);
-			return BitConverter.GetBytes(converted);
-		}
 	}
 }

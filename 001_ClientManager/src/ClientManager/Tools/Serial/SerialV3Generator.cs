@@ -119,42 +119,34 @@ namespace ClientManager.Tools.Serial
 			get {
 				// Layout: version, client (2 bytes), instance, users (2), employees (2), creation
 				// day (2), product, edition, features (4), then an optional expiry day (2).
-				var length = ExpiryDate != null ? 18 : 16;
-				var allBytes = new byte[length];
+				var allBytes = new byte[ExpiryDate != null ? 18 : 16];
 
 				allBytes[0] = codeVersion;
 
 				// BitConverter follows machine byte order, so the layout assumes a little-endian
 				// host.
-				var clientIdBytes = BitConverter.GetBytes(ClientId);
-				clientIdBytes.CopyTo(allBytes, 1);
+				BitConverter.GetBytes(ClientId).CopyTo(allBytes, 1);
 
 				allBytes[3] = Instance;
 
-				var codeUsersBytes = BitConverter.GetBytes(users);
-				codeUsersBytes.CopyTo(allBytes, 4);
-				codeUsersBytes = BitConverter.GetBytes(employees);
-				codeUsersBytes.CopyTo(allBytes, 6);
+				BitConverter.GetBytes(users).CopyTo(allBytes, 4);
+				BitConverter.GetBytes(employees).CopyTo(allBytes, 6);
 
-				var registerBytes = GetBinaryDate(createDate);
-				registerBytes.CopyTo(allBytes, 8);
+				GetBinaryDate(createDate).CopyTo(allBytes, 8);
 
 				allBytes[10] = ProductId;
 				allBytes[11] = EditionId;
 
-				var featuresBytes = BitConverter.GetBytes(paidFeatures);
-				featuresBytes.CopyTo(allBytes, 12);
+				BitConverter.GetBytes(paidFeatures).CopyTo(allBytes, 12);
 
-				if (ExpiryDate.HasValue) {
-					var expireBytes = GetBinaryDate(ExpiryDate.Value);
-					expireBytes.CopyTo(allBytes, 16);
-				}
+				if (ExpiryDate.HasValue)
+					GetBinaryDate(ExpiryDate.Value).CopyTo(allBytes, 16);
 
 				return SerialCommon.AddHyphens(Base58Encoding.EncodeWithCheckSum(allBytes));
 			}
 		}
 
-		private byte[] GetBinaryDate(DateTime date)
+		protected byte[] GetBinaryDate(DateTime date)
 		{
 			// Days since 2008-07-28; dates outside 0..65535 days become 0. Convert.ToUInt16
 			// rounds, so a time of day of noon or later moves to the next day.

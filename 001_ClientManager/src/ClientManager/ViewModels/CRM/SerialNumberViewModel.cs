@@ -75,11 +75,11 @@ namespace Insider.ViewModels.CRM
 				.UseViewModelDialog<ClientViewModel>()
 				.Finish();
 
-			var entryPage2Builder = new CommonEEVMBuilderFactory<SerialNumberViewModel>(this, this, UoW, navigation){
+			var viewModelEntryBuilder = new CommonEEVMBuilderFactory<SerialNumberViewModel>(this, this, UoW, navigation){
 				AutofacScope = AutofacScope
 			};
 
-			ProductEntryViewModel = entryPage2Builder.ForProperty(x => x.Product)
+			ProductEntryViewModel = viewModelEntryBuilder.ForProperty(x => x.Product)
 				.UseViewModelJournalAndAutocompleter<ProductJournalViewModel>()
 				.UseViewModelDialog<ProductViewModel>()
 				.Finish();
@@ -91,10 +91,10 @@ namespace Insider.ViewModels.CRM
 
 			Entity.PropertyChanged += Entity_PropertyChanged;
 
-			this.serialV2Generator.PropertyChanged += SerialV2Generator_PropertyChanged;
+			this.serialV2Generator.PropertyChanged += SerialGenerator_PropertyChanged;
 			// Both generators share one handler; it only reacts to "Number", which each generator
 			// raises whenever any input that feeds the code changes.
-			this.serialV3Generator.PropertyChanged += SerialV2Generator_PropertyChanged;
+			this.serialV3Generator.PropertyChanged += SerialGenerator_PropertyChanged;
 			// A new record starts with the product whose id is 2 preselected.
 			if (Entity.Id == 0)
 				Product = UoW.GetById<Product>(2);
@@ -229,11 +229,11 @@ namespace Insider.ViewModels.CRM
 			}
 		}
 
-		DateTime createDateDate;
+		DateTime createDate;
 		public DateTime CreateDate {
-			get { return createDateDate;}
+			get { return createDate;}
 			set {
-				if(SetField (ref createDateDate, value, () => CreateDate))
+				if(SetField (ref createDate, value, () => CreateDate))
 					serialV2Generator.CreateDate = serialV3Generator.CreateDate = value;
 			}
 		}
@@ -252,7 +252,7 @@ namespace Insider.ViewModels.CRM
 			get => paidFeatures;
 			set {
 				if(SetField (ref paidFeatures, value, () => PaidFeatures))
-					serialV3Generator.PaidFeatures = (uint)paidFeatures.Sum((PaidFeatures x) => (long)(uint)x);
+					serialV3Generator.PaidFeatures = (uint)paidFeatures.Sum(x => (long)x);
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace Insider.ViewModels.CRM
 
 		#region Обработчики изменения данных
 
-		void SerialV2Generator_PropertyChanged (object sender, PropertyChangedEventArgs e)
+		void SerialGenerator_PropertyChanged (object sender, PropertyChangedEventArgs e)
 		{
 			if(e.PropertyName == "Number")
 			{
@@ -348,22 +348,22 @@ namespace Insider.ViewModels.CRM
 		///Заполняет поля информацией из старого номера. Реализован только
 		///для прав доступа пользователя
 		///</summary>
-		public void CopyFrom(int normId)
+		public void CopyFrom(int serialNumberId)
 		{
-			var number = UoW.GetById<SerialNumber>(normId);
+			var number = UoW.GetById<SerialNumber>(serialNumberId);
 			// Set first so the generators are loaded from the current number before the copied
 			// values override them.
 			ChangingNumber = true;
 			Entity.Client = number.Client;
-			var decrypt = new PrivateSNDecoder();
-			decrypt.Number = number.Number;
-			Product = UoW.GetById<Product>(decrypt.ProductId);
-			ProductEdition = Product?.Editions.FirstOrDefault(x => x.CodeNumber == decrypt.EditionId);
-			Users = decrypt.Users;
-			Employees = decrypt.Employees;
+			var decoder = new PrivateSNDecoder();
+			decoder.Number = number.Number;
+			Product = UoW.GetById<Product>(decoder.ProductId);
+			ProductEdition = Product?.Editions.FirstOrDefault(x => x.CodeNumber == decoder.EditionId);
+			Users = decoder.Users;
+			Employees = decoder.Employees;
 			// The zero flag is skipped, because ANDing with 0 is never nonzero and it would add
 			// nothing to the sum.
-			PaidFeatures = Enum.GetValues(typeof(PaidFeatures)).Cast<PaidFeatures>().Where(f => f != 0 && (decrypt.PaidFeaturesFlags & (uint)f) != 0).ToList();
+			PaidFeatures = Enum.GetValues(typeof(PaidFeatures)).Cast<PaidFeatures>().Where(f => f != 0 && (decoder.PaidFeaturesFlags & (uint)f) != 0).ToList();
 		}
 	}
 	#endregion Работа с классом генератора
