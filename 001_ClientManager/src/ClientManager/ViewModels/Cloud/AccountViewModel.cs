@@ -40,7 +40,6 @@ namespace ClientManager.ViewModels.Cloud
 				.ForProperty(x => x.Client)
 				.MakeByType()
 				.Finish();
-			this.autofacScope = autofacScope;
 		}
 	}
 }

@@ -122,10 +122,10 @@ namespace ClientManager.ViewModels.Cloud
 					// avoids duplicate user/database rows.
 					var access =
 						UoW.Session.QueryOver<BaseAccess>().Where(x => x.Database.Id == databaseId)
-						   .And(x => x.User.Id == this.Entity.Id).List().FirstOrDefault()
+						   .And(x => x.User.Id == Entity.Id).List().FirstOrDefault()
 						?? new BaseAccess {
-							Database = this.UoW.GetById<Database>(databaseId),
-							User = this.Entity,
+							Database = UoW.GetById<Database>(databaseId),
+							User = Entity,
 						};
 					Entity.Accesses.Add(access);
 				}
@@ -171,7 +171,7 @@ namespace ClientManager.ViewModels.Cloud
 			{
 				using (MySqlConnection conn = new MySqlConnection(access.Database.ServiceConnectionStringBuilder.ConnectionString)) {
 					var sql = "SELECT id AS Id, name as Name, admin as IsAdmin, deactivated as Deactivated FROM users WHERE LOWER(login) = LOWER(@login);";
-					var user = conn.QuerySingleOrDefault<BRAVEBEX.Project.Domain.UserBase>(sql, new { login = Entity.Login });
+					var user = conn.QuerySingleOrDefault<UserBase>(sql, new { login = Entity.Login });
 
 					if(user == null)
 						return;

@@ -63,10 +63,10 @@ namespace ClientManager.ViewModels.Cloud
 			AccessList.Remove(SelectedAccess);
 		}
 
-		public bool SensetiveRemoveUser => SelectedAccess != null;
+		public bool SensitiveRemoveUser => SelectedAccess != null;
 
 		BaseAccess selectedAccess;
-		[PropertyChangedAlso(nameof(SensetiveRemoveUser))]
+		[PropertyChangedAlso(nameof(SensitiveRemoveUser))]
 		public virtual BaseAccess SelectedAccess {
 			get => selectedAccess;
 			set => SetField(ref selectedAccess, value, () => SelectedAccess);

@@ -37,10 +37,10 @@ namespace ClientManager.ViewModels.Cloud
 			Entity.Tokens.Remove(SelectedToken);
 		}
 
-		public bool SensetiveRemoveToken => SelectedToken != null;
+		public bool SensitiveRemoveToken => SelectedToken != null;
 
 		ApiToken selectedToken;
-		[PropertyChangedAlso (nameof(SensetiveRemoveToken))]
+		[PropertyChangedAlso (nameof(SensitiveRemoveToken))]
 		public virtual ApiToken SelectedToken {
 			get => selectedToken;
 			set => SetField(ref selectedToken, value, () => SelectedToken);

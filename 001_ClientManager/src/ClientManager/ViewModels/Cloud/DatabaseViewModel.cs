@@ -95,7 +95,7 @@ namespace Insider.ViewModels.Cloud
 			// re-announced when either one changes.
 			if(e.PropertyName == nameof(Entity.EnableWearLk))
 			{
-				OnPropertyChanged(nameof(SensitiveWearLFunc));
+				OnPropertyChanged(nameof(SensitiveWearLkFunc));
 				OnPropertyChanged(nameof(SensitiveStockAvailability));
 				OnPropertyChanged(nameof(SensitivePersonalDataFunc));
 			}
@@ -115,7 +115,7 @@ namespace Insider.ViewModels.Cloud
 		/// </summary>
 		public bool VisibleWorkwearFeatures => Entity.Product?.InternalName == "workwear";
 
-		public bool SensitiveWearLFunc => Entity.EnableWearLk;
+		public bool SensitiveWearLkFunc => Entity.EnableWearLk;
 
 		public bool SensitiveStockAvailability => Entity.EnableWearLk && Entity.EnableStockAvailability;
 
@@ -172,10 +172,10 @@ namespace Insider.ViewModels.Cloud
 			try
 			{
 				using(MySqlConnection conn = new MySqlConnection(Entity.ServiceConnectionStringBuilder.ConnectionString)) {
-					List<BRAVEBEX.Project.Domain.UserBase> changedAdmins = new List<BRAVEBEX.Project.Domain.UserBase>();
+					List<UserBase> changedAdmins = new List<UserBase>();
 
 					var sql = "SELECT id AS Id, name as Name, login AS Login, admin as IsAdmin, deactivated as Deactivated FROM users";
-					var customerUsers = conn.Query<BRAVEBEX.Project.Domain.UserBase>(sql);
+					var customerUsers = conn.Query<UserBase>(sql);
 
 					foreach(var customerUser in customerUsers)
 					{

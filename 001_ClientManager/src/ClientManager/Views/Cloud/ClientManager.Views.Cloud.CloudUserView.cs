@@ -23,7 +23,7 @@ namespace ClientManager.Views.Cloud
 		private global::Gtk.Label label1;
 		private global::Gtk.Label label2;
 		private global::Gtk.Label label4;
-		private global::Gtk.Label labelCity;
+		private global::Gtk.Label labelLogin;
 		private global::Gtk.Label labelClient;
 		private global::Gtk.Label labelComment;
 		private global::Gtk.Label labelEmail;
@@ -268,12 +268,12 @@ namespace ClientManager.Views.Cloud
 			// entry.
 			w19.XOptions = global::Gtk.AttachOptions.Fill;
 			w19.YOptions = global::Gtk.AttachOptions.Fill;
-			this.labelCity = new global::Gtk.Label();
-			this.labelCity.Name = "labelCity";
-			this.labelCity.Xalign = 1F;
-			this.labelCity.LabelProp = global::Mono.Unix.Catalog.GetString("Логин:");
-			this.table1.Add(this.labelCity);
-			global::Gtk.Table.TableChild w20 = ((global::Gtk.Table.TableChild)(this.table1[this.labelCity]));
+			this.labelLogin = new global::Gtk.Label();
+			this.labelLogin.Name = "labelLogin";
+			this.labelLogin.Xalign = 1F;
+			this.labelLogin.LabelProp = global::Mono.Unix.Catalog.GetString("Логин:");
+			this.table1.Add(this.labelLogin);
+			global::Gtk.Table.TableChild w20 = ((global::Gtk.Table.TableChild)(this.table1[this.labelLogin]));
 			w20.TopAttach = 2;
 			w20.BottomAttach = 3;
 			w20.XOptions = global::Gtk.AttachOptions.Fill;

@@ -48,9 +48,9 @@ namespace ClientManager.Views.Cloud
                 .AddColumn("Только чтение").AddToggleRenderer(x => x.IsReadOnly)
                 .Finish();
             // The access table is filled from the entity's Accesses collection.
-            treeviewAccess.Binding.AddBinding(Entity, vm => vm.Accesses, w => w.ItemsDataSource).InitializeFromSource();
+            treeviewAccess.Binding.AddBinding(Entity, e => e.Accesses, w => w.ItemsDataSource).InitializeFromSource();
             // Delete starts disabled in Build and is enabled only while a row is selected.
-            treeviewAccess.Selection.Changed += YTreeViewBaseSelectionChanged;
+            treeviewAccess.Selection.Changed += TreeviewAccess_SelectionChanged;
 
             entityAccount.ViewModel = ViewModel.AccountEntryViewModel;
             // Whether the account may be changed is decided by the view model; the entry follows
@@ -74,7 +74,7 @@ namespace ClientManager.Views.Cloud
             ViewModel.AddAccess();
         }
 
-        void YTreeViewBaseSelectionChanged(object sender, EventArgs e)
+        void TreeviewAccess_SelectionChanged(object sender, EventArgs e)
         {
             buttonDelAccess.Sensitive = treeviewAccess.Selection.CountSelectedRows() > 0;
         }

@@ -26,23 +26,23 @@ namespace ClientManager.Views.Cloud
 			Build();
 			// The toggle columns are editable, so ticking a box writes straight into the
 			// BaseAccess row object.
-			this.treeviewUsers.CreateFluentColumnsConfig<BaseAccess>()
+			treeviewUsers.CreateFluentColumnsConfig<BaseAccess>()
 				.AddColumn("Пользователь").AddTextRenderer(x => x.User.Name, true)
 				.AddColumn("Администратор").AddToggleRenderer(x => x.IsAdmin, true).Editing(true)
 				.AddColumn("Только чтение").AddToggleRenderer(x => x.IsReadOnly, true).Editing(true)
 				.Finish();
 			// A null selection is passed through as null, so the view model sees when nothing is
 			// selected.
-			this.treeviewUsers.Selection.Changed += delegate(object sender, System.EventArgs e)
+			treeviewUsers.Selection.Changed += delegate(object sender, System.EventArgs e)
 			{
-				ViewModel.SelectedAccess = this.treeviewUsers.GetSelectedObject<BaseAccess>();
+				ViewModel.SelectedAccess = treeviewUsers.GetSelectedObject<BaseAccess>();
 			};
 			// The tree is bound to the view model's list, so additions and removals there are what
 			// the table shows.
-			this.treeviewUsers.ItemsDataSource = ViewModel.AccessList;
+			treeviewUsers.ItemsDataSource = ViewModel.AccessList;
 			// InitializeFromSource sets the button state now instead of waiting for the first
 			// property change.
-			buttonRemove.Binding.AddBinding(viewModel, v => v.SensetiveRemoveUser, w => w.Sensitive).InitializeFromSource();
+			buttonRemove.Binding.AddBinding(viewModel, v => v.SensitiveRemoveUser, w => w.Sensitive).InitializeFromSource();
 		}
 
 		protected void OnButtonAddClicked (object sender, System.EventArgs e) => ViewModel.AddUser();
@@ -63,7 +63,7 @@ namespace ClientManager.Views.Cloud
 			// Container child yvbox1.Gtk.Box+BoxChild
 			this.GtkScrolledWindow = new Gtk.ScrolledWindow();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
-			this.GtkScrolledWindow.ShadowType = ((Gtk.ShadowType)(1));
+			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
 			// Container child GtkScrolledWindow.Gtk.Container+ContainerChild
 			this.treeviewUsers = new Gamma.GtkWidgets.yTreeView();
 			this.treeviewUsers.CanFocus = true;

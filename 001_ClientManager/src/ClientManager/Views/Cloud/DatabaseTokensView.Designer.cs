@@ -23,7 +23,7 @@ namespace ClientManager.Views.Cloud
 			// Container child yvbox1.Gtk.Box+BoxChild
 			this.GtkScrolledWindow = new global::Gtk.ScrolledWindow ();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
-			this.GtkScrolledWindow.ShadowType = ((global::Gtk.ShadowType)(1));
+			this.GtkScrolledWindow.ShadowType = global::Gtk.ShadowType.In;
 			// Container child GtkScrolledWindow.Gtk.Container+ContainerChild
 			this.treeviewTokens = new Gamma.GtkWidgets.yTreeView ();
 			this.treeviewTokens.CanFocus = true;

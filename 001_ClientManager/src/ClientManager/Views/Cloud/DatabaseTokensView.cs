@@ -16,17 +16,17 @@ namespace ClientManager.Views.Cloud
 		public DatabaseTokensView (DatabaseTokensViewModel viewModel) : base(viewModel)
 		{
 			Build();
-			this.treeviewTokens.CreateFluentColumnsConfig<ApiToken>()
+			treeviewTokens.CreateFluentColumnsConfig<ApiToken>()
 				.AddColumn("Токен").AddTextRenderer(x => x.Token, true)
 				.Finish();
-			this.treeviewTokens.Selection.Changed += delegate(object sender, System.EventArgs e)
+			treeviewTokens.Selection.Changed += delegate(object sender, System.EventArgs e)
 			{
-				ViewModel.SelectedToken = this.treeviewTokens.GetSelectedObject<ApiToken>();
+				ViewModel.SelectedToken = treeviewTokens.GetSelectedObject<ApiToken>();
 			};
 			// Bound to the entity's own Tokens collection, so the table follows that collection
 			// directly.
-			this.treeviewTokens.ItemsDataSource = ViewModel.Entity.Tokens;
-			buttonRemove.Binding.AddBinding(viewModel, v => v.SensetiveRemoveToken, w => w.Sensitive).InitializeFromSource();
+			treeviewTokens.ItemsDataSource = ViewModel.Entity.Tokens;
+			buttonRemove.Binding.AddBinding(viewModel, v => v.SensitiveRemoveToken, w => w.Sensitive).InitializeFromSource();
 		}
 
 		protected void OnButtonRemoveClicked (object sender, System.EventArgs e) => ViewModel.DeleteToken();

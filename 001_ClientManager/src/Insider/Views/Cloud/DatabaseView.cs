@@ -124,7 +124,7 @@ namespace Insider.Views.Cloud {
 				.InitializeFromSource();
 			
             // Only the main switch carries no sensitivity binding. The widgets after it take their
-            // sensitivity from SensitiveWearLFunc and SensitiveStockAvailability.
+            // sensitivity from SensitiveWearLkFunc and SensitiveStockAvailability.
             checkWearLk.Binding
 				.AddBinding(Entity, e => e.EnableWearLk, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
@@ -135,31 +135,31 @@ namespace Insider.Views.Cloud {
             yspinWearLk.Binding
 				.AddBinding(Entity, e => e.NumberOfLkClient, w => w.ValueAsInt)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
             checkLkSizeEditing.Binding
 				.AddBinding(Entity, e => e.EnableSizeEditing, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
             checkClaimsLK.Binding
 				.AddBinding(Entity, e => e.EnableClaimsLk, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
             checkRatingLK.Binding
 				.AddBinding(Entity, e => e.EnableRatingLk, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
             checkStockAvailability.Binding
 				.AddBinding(Entity, e => e.EnableStockAvailability, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
             // The warehouse value can be null. The converter shows null as 0, and the tooltip
@@ -173,13 +173,13 @@ namespace Insider.Views.Cloud {
             checkWashing.Binding
 				.AddBinding(Entity, e => e.EnableWashingLk, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
             checkSpeccoin.Binding
 				.AddBinding(Entity, e => e.EnableSpeccoin, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
             // The postomat switch has no sensitivity binding, while its email duplicate below
@@ -192,7 +192,7 @@ namespace Insider.Views.Cloud {
             checkVisit.Binding
 				.AddBinding(Entity, e => e.EnableVisit, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 		
 			checkPostomatEmailNotification.Binding
@@ -202,7 +202,7 @@ namespace Insider.Views.Cloud {
 				.InitializeFromSource();
 
 			// Personal data transfer has its own sensitivity flag and is not tied to
-			// SensitiveWearLFunc like its neighbours.
+			// SensitiveWearLkFunc like its neighbours.
 			checkPersonalDataEnable.Binding.AddBinding(Entity, e => e.PersonalDataEnable, w => w.Active)
 				.AddBinding(ViewModel, v => v.SensitivePersonalDataFunc, w => w.Sensitive)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
@@ -211,19 +211,19 @@ namespace Insider.Views.Cloud {
 			checkCatalog.Binding
 				.AddBinding(Entity, e => e.Catalog, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
 			checkChoiceNomenclatureLk.Binding
 				.AddBinding(Entity, e => e.ChoiceNomenclatureLk, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 			
 			checkHeadFeaturesLk.Binding
 				.AddBinding(Entity, e => e.HeadFeaturesLk, w => w.Active)
 				.AddBinding(ViewModel, v => v.VisibleWorkwearFeatures, w => w.Visible)
-				.AddBinding(ViewModel, v => v.SensitiveWearLFunc, w => w.Sensitive)
+				.AddBinding(ViewModel, v => v.SensitiveWearLkFunc, w => w.Sensitive)
 				.InitializeFromSource();
 
             // The binding targets Buffer.Text, so the comment travels as a single string through
