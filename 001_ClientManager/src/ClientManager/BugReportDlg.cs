@@ -204,56 +204,56 @@ namespace ClientManager
 			// The six level tags are named after the level names SetFormattedLog searches for and
 			// the values SetFormattedJournaldLog maps to. Renaming one breaks its colouring.
 			logTextTags = new TextTagTable ();
-			var errorsTextTag = new TextTag ("Fatal"){ 
+			var textTag = new TextTag ("Fatal"){ 
 				Foreground = "Dark Red"
 			};
-			logTextTags.Add (errorsTextTag);
-			errorsTextTag = new TextTag ("Error"){
+			logTextTags.Add (textTag);
+			textTag = new TextTag ("Error"){
 				Foreground = "red"
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
-			errorsTextTag = new TextTag ("Warn"){ 
+			textTag = new TextTag ("Warn"){ 
 				Foreground = "orange" 
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
-			errorsTextTag = new TextTag ("Info"){ 
+			textTag = new TextTag ("Info"){ 
 				Foreground = "Dark Violet" 
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
-			errorsTextTag = new TextTag ("Debug"){ 
+			textTag = new TextTag ("Debug"){ 
 				Foreground = "Lime Green" 
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
-			errorsTextTag = new TextTag ("Trace"){ 
+			textTag = new TextTag ("Trace"){ 
 				Foreground = "Sky Blue" 
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
 			// Bold marks the token that follows a level, which SetFormattedLog treats as the
 			// sender.
-			errorsTextTag = new TextTag ("Sender") {
+			textTag = new TextTag ("Sender") {
 				Weight = Weight.Bold
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
-			errorsTextTag = new TextTag("DateTime"){
+			textTag = new TextTag("DateTime"){
 				Foreground = "Dark Cyan"
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
-			errorsTextTag = new TextTag("Machine"){
+			textTag = new TextTag("Machine"){
 				Foreground = "Dark Olive Green"
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 
-			errorsTextTag = new TextTag("Process") {
+			textTag = new TextTag("Process") {
 				Foreground = "Dark Slate Gray"
 			};
-			logTextTags.Add (errorsTextTag);
+			logTextTags.Add (textTag);
 	 
 		}
 
@@ -299,7 +299,7 @@ namespace ClientManager
 		private void SetFormattedJournaldLog(string log)
 		{
 			// Maps journald level prefixes onto the tag names created in BuildLogTagTable.
-			Dictionary<string, string> tagConversation = new Dictionary<string, string> {
+			Dictionary<string, string> levelTags = new Dictionary<string, string> {
 				{ "crit", "Fatal" },
 				{ "fail", "Error" },
 				{ "warn", "Warn" },
@@ -323,7 +323,7 @@ namespace ClientManager
 					// Skips the leading space and reads four characters, so " fail: x" gives
 					// "fail" and the Error tag. The length check keeps Substring(1, 4) in range on
 					// short messages.
-					if (lineMatch.Groups[4].Value.Length > 6 && tagConversation.TryGetValue (lineMatch.Groups [4].Value.Substring(1, 4), out tag))
+					if (lineMatch.Groups[4].Value.Length > 6 && levelTags.TryGetValue (lineMatch.Groups [4].Value.Substring(1, 4), out tag))
 						buffer.InsertWithTagsByName (ref iter, lineMatch.Groups [4].Value, tag);
 					else
 						buffer.Insert (ref iter, lineMatch.Groups [4].Value);

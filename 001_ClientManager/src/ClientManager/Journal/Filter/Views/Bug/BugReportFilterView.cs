@@ -22,13 +22,13 @@ namespace ClientManager.Journal.Filter.Views.Bug
             comboProduct.SelectedItemStrictTyped = true;
             comboProduct
                 .Binding
-                .AddSource(base.ViewModel)
+                .AddSource(ViewModel)
                 .AddBinding(vm => vm.Products, w => w.ItemsList)
                 .AddBinding(vm => vm.Product, w => w.SelectedItem)
                 .InitializeFromSource();
             comboVersion
                 .Binding
-                .AddSource(base.ViewModel)
+                .AddSource(ViewModel)
                 .AddBinding(vm => vm.SensitiveVersion, w => w.Sensitive)
                 .AddBinding(vm => vm.Versions, w => w.ItemsList)
                 .AddBinding(vm => vm.Version, w => w.SelectedItem)
