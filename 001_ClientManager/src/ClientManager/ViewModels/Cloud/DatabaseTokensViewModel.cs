@@ -24,12 +24,10 @@ namespace ClientManager.ViewModels.Cloud
 		public void CreateToken()
 		{
 			// Each token is a freshly generated random GUID in its default hyphenated text form.
-			Guid guid = Guid.NewGuid();
-			ApiToken newtoken = new ApiToken{
+			Entity.Tokens.Add(new ApiToken{
 				Database = Entity,
-				Token = guid.ToString(),
-			};
-			Entity.Tokens.Add(newtoken);
+				Token = Guid.NewGuid().ToString(),
+			});
 		}
 
 		public void DeleteToken()

@@ -17,7 +17,7 @@ namespace ClientManager.ViewModels.Production
 		private string versionText;
 		private bool versionIsCorrect;
 
-		public EntityEntryViewModel<Product> ProductVersionEntryViewModel;
+		public EntityEntryViewModel<Product> ProductEntryViewModel;
 
 		public ProductVersionViewModel(
 			IEntityUoWBuilder uowBuilder, 
@@ -31,7 +31,7 @@ namespace ClientManager.ViewModels.Production
 				AutofacScope = autofacScope
 			};
 
-			ProductVersionEntryViewModel = entryBuilder.ForProperty(x => x.Product)
+			ProductEntryViewModel = entryBuilder.ForProperty(x => x.Product)
 				.MakeByType()
 				.Finish();
 

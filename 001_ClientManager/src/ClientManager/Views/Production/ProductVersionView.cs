@@ -31,7 +31,7 @@ namespace ClientManager.Views.Production
 
 		private void ConfigureDlg()
 		{
-			entityProduct.ViewModel = ViewModel.ProductVersionEntryViewModel;
+			entityProduct.ViewModel = ViewModel.ProductEntryViewModel;
 			yentryVersion.Binding
 				.AddBinding(ViewModel, v => v.VersionText, w => w.Text)
 				.AddFuncBinding(ViewModel, v => v.VersionIsCorrect ? null : "red", w => w.TextColor)
